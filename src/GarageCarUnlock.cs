@@ -1,0 +1,13 @@
+/*
+ * Clicking this object asks its CarLock to try to unlock the car.
+ */
+using UnityEngine;
+
+public class GarageCarUnlock : MonoBehaviour
+{
+
+	void OnMouseDown()
+	{
+		GetComponent<CarLock>().TryPerformUnlock();
+	}
+}

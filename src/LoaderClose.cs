@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class LoaderClose : MonoBehaviour {
+	void OnMouseDown () {
+		FadeOut();
+	}
+
+	void FadeOut () {
+		Renderer[] array = Loader.instance.GetComponentsInChildren<Renderer>();
+		for (int i = 0; i < array.Length; i++) {
+			if (array[i].sharedMaterial.HasProperty("_Color")) {
+				iTween.FadeTo(array[i].gameObject, iTween.Hash("alpha", 0f, "time", SeasonSelectPane.moveTime));
+			}
+		}
+		if (PlayerData.trainingRaces > 0) {
+			Invoke("StartTutorial", SeasonSelectPane.moveTime);
+		}
+		else {
+			Invoke("DisableLoaderAndStartGame", SeasonSelectPane.moveTime);
+		}
+	}
+	void StartTutorial () {
+		Loader.instance.gameObject.SetActive(false);
+		GameController.instance.StartRaceWithDelay();
+	}
+	
+	void DisableLoaderAndStartGame () {
+		Loader.instance.gameObject.SetActive(false);
+		GameController.instance.StartCountdown();
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class NoVideoPopupClose : MonoBehaviour {
+
+	public void Close() {
+		gameObject.SetActive (false);
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Popup : MonoBehaviour {
+
+	void Hide()
+	{
+		this.gameObject.SetActive(false);
+	}
+	
+	void CancelAction()
+	{
+		Hide();
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RestartTutorial : MonoBehaviour {
+
+	void Awake () {
+		if (MenuController.isTrialRace)
+			gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class StageCup : MonoBehaviour 
+{
+    public int stageNum;
+    public GameObject upBar;
+    public GameObject[] stageCups;
+    public void Init(int seasonNum) {
+        upBar.SetActive(false);
+        for (int i = 0; i < stageCups.Length; i++) {
+            stageCups[i].SetActive(false);            
+        }
+        int statusNotZero = GetCupStatus(seasonNum);
+        for (int i = 0; i < statusNotZero; i++) {
+            stageCups[i].SetActive(true);
+        }
+        if (statusNotZero == 3) {
+            upBar.SetActive(true);
+        }
+    }
+    int GetCupStatus(int seasonNum) {
+        return PlayerPrefs.GetInt("Season" + seasonNum + "Stage" + stageNum + "Cup");
+    }
+}

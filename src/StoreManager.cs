@@ -1,0 +1,79 @@
+using UnityEngine;
+
+public class StoreManager : MonoBehaviour {
+	private static bool initialized = false;
+
+	private static string[] ids = {
+        "com.zensazo_entertainment.realracer.disableads"
+	};
+
+	private static bool productsLoaded = false;
+	private static bool canMakePurchases = true;
+
+	public static void Create () {
+		if (!initialized) {
+			CreationHelper.SpawnScriptInstance<StoreManager>(PersistentAnchor.Get());
+            initialized = true;
+		}
+	}
+
+	void Start () {
+		canMakePurchases = false;
+		ListenForEvents ();
+		 InitIAP ();
+	 }
+
+	public static void InitIAP () {
+	}
+
+	private static void GetIAP (int itemNum) {
+	}
+
+	public static void GetItem (int itemNum) {
+	}
+
+	public static bool CanRestore () {
+		return false;
+	}
+
+	public static void Restore () {
+	}
+
+	private void TransactionSuccessful (string id) {
+		if (id == ids[0]) {
+			if (!PlayerData.premiumVersion) {
+				PlayerData.PremiumBought();
+			}
+		}
+	}
+
+	private void LoadingProducts () {
+	}
+
+	private void LoadedProducts () {
+		productsLoaded = true;
+	}
+
+	private void UserCantMakePayments () {
+	}
+
+	private void TransactionCancelled (string id) {
+	}
+
+	private void RequestedItemNotFound (string id) {
+	}
+
+	private void ListenForEvents () {
+
+	}
+
+	private void BillingSupported () {
+		canMakePurchases = true;
+	}
+
+	private void QueryInventoryFailed (string reason) {
+	}
+
+	private void PurchaseFailed (string reason) {
+	}
+}
