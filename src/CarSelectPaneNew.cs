@@ -262,7 +262,7 @@ public class CarSelectPaneNew : MonoBehaviour
 		spinner.transform.localPosition = new Vector3(925f, spinner.transform.localPosition.y, spinner.transform.localPosition.z);
 		Renderer[] componentsInChildren = spinner.GetComponentsInChildren<Renderer>();
 		float x_pos = 413f;
-		if (Device.ScreenAspect == ASPECT_TYPE.LEVEL_01)
+		if (Device.ScreenAspect == ScreenRatio.Ratio43)
 		{
 			x_pos = 345f;
 		}

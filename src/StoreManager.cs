@@ -24,19 +24,23 @@ public class StoreManager : MonoBehaviour {
 	 }
 
 	public static void InitIAP () {
+		Unibiller.Initialise();
 	}
 
 	private static void GetIAP (int itemNum) {
+		Unibiller.initiatePurchase(Unibiller.GetPurchasableItemById(ids[itemNum]), string.Empty);
 	}
 
 	public static void GetItem (int itemNum) {
+		GetIAP(itemNum);
 	}
 
 	public static bool CanRestore () {
-		return false;
+		return true;
 	}
 
 	public static void Restore () {
+		Unibiller.restoreTransactions();
 	}
 
 	private void TransactionSuccessful (string id) {
@@ -64,7 +68,7 @@ public class StoreManager : MonoBehaviour {
 	}
 
 	private void ListenForEvents () {
-
+		Unibiller.onPurchaseComplete += item => TransactionSuccessful(item.Id);
 	}
 
 	private void BillingSupported () {

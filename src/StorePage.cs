@@ -36,7 +36,7 @@ public class StorePage : MonoBehaviour, IEscapeBackable
 
 	public void UnlockAction ()
 	{
-		StoreManager.GetItem(StoreManager.IAPItem.PremiumUnlock);
+		StoreManager.GetItem(0);
 	}
 
 	void RestoreAction ()

@@ -1,5 +1,5 @@
 public class TrackInfo {
-    public enum Track { Monza, Canyon, Country, Desert, Test }
+    public enum Track { Monza, Canyon, Country, Desert, Test, City = Monza }
     
     public Track track;
     public bool reversed;

@@ -89,7 +89,7 @@ public class UIControl : MonoBehaviour, IEscapeBackable
             timeDisplay.transform.parent.gameObject.SetActive(false);
             bestLapDisplay.gameObject.SetActive(false);
 
-        }else if (Global.gameMode != GameModeController.GameMode.NONE)
+        }else if (Global.gameMode != GameModeController.GameMode.None)
         {
             SetUiForGameMode();
         }

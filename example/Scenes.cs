@@ -1,0 +1,31 @@
+// The scenes and prefabs of the game, which live in the editor and not in the scripts: each is built in
+// code in its plainest form, only with the objects and references that the started code touches. The
+// menu's scenes are in MenuScenes.cs, the track levels and the prefabs they load in TrackScenes.cs.
+using UnityEngine;
+
+namespace Example {
+	public static partial class Scenes {
+		/// <summary> Hands the engine the scenes in build order (Loader 0, Main 1, the track levels) and the prefabs loaded by path. </summary>
+		public static void Register() {
+			Host.AddScene("Loader", Loader);
+			Host.AddScene("Main", MainMenu);
+			foreach (string level in new[] { "Monza Track", "Canyon Track", "Country Track", "Desert", "Test Track" }) {
+				string name = level;
+				Host.AddScene(name, () => Track(name));
+			}
+			Prefabs();
+		}
+
+		static T Add<T>(string name, Transform parent = null) where T : Component {
+			return Object(name, parent).AddComponent<T>();
+		}
+
+		static GameObject Object(string name, Transform parent = null) {
+			GameObject go = new GameObject(name);
+			if (parent != null) {
+				go.transform.parent = parent;
+			}
+			return go;
+		}
+	}
+}

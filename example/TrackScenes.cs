@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Example {
+	public static partial class Scenes {
+		static void Track(string level) {
+		}
+
+		static void Prefabs() {
+		}
+	}
+}

@@ -1,0 +1,7 @@
+public enum ScreenRatio {
+	RatioUnset,
+	Ratio43,
+	Ratio32,
+	Ratio1610,
+	Ratio169
+}

@@ -1,0 +1,5 @@
+namespace TipsSystem {
+	// Timer.cs imports this namespace but uses nothing from it; the class only makes the namespace exist.
+	internal class Placeholder {
+	}
+}
