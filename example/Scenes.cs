@@ -16,11 +16,12 @@ namespace Example {
 			Prefabs();
 		}
 
-		// parts of the menu scene and of the track levels, each in its own file beside this one
-		static partial void MainShop(Transform root);     // ShopScenes.cs: garage, shop, premium store, video for gold
-		static partial void MainOptions(Transform root);  // OptionsScenes.cs: options pages, classic car/track panes, credits
-		static partial void TrackControls(Transform root); // ControlScenes.cs: steering, pedals, tilt, touch camera
-		static partial void ModePrefabs();                 // ModeScenes.cs: the game modes' prefabs ("GameModes/...")
+		// parts of the menu scene and of the track levels, each in its own file beside this one; the menu's
+		// parts hang under the MenuController and fill the fields of it that reference them
+		static partial void MainShop(MenuController menu);    // ShopScenes.cs: garage, shop, premium store, video for gold
+		static partial void MainOptions(MenuController menu); // OptionsScenes.cs: options pages, classic car/track panes, credits
+		static partial void TrackControls(Transform root);    // ControlScenes.cs: steering, pedals, tilt, touch camera
+		static partial void ModePrefabs();                    // ModeScenes.cs: the game modes' prefabs ("GameModes/...")
 
 		static T Add<T>(string name, Transform parent = null) where T : Component {
 			return Object(name, parent).AddComponent<T>();
