@@ -1,13 +1,19 @@
 using UnityEngine;
 using Xunit;
 
-public class LaunchTests : GameTest {
+public class LaunchTests : MenuTest {
 	[Fact]
-	public void FirstLaunchLoadsDefaultsAndAsksForMain() {
+	public void FirstLaunchGoesFromTheLoaderToTheTutorialRace() {
 		Host.LoadScene("Loader");
-		Host.Run(2);
-		Assert.Equal(1, PlayerPrefs.GetInt("LaunchCnt", 0));
+		Assert.Equal("You", PlayerData.name);
 		Assert.Equal(1, PlayerData.trainingRaces);
-		Assert.Contains("Main", Host.LevelsRequested);
+		Assert.Equal(1, PlayerPrefs.GetInt("LaunchCnt", 0));
+		Assert.Equal(0.2f, Loader.instance.bar.tf.localScale.x, 3);
+		Assert.True(Host.RunUntil(() => Host.LevelsRequested.Contains("Monza Track"), 600));
+		Assert.Equal("Main", Host.LevelsRequested[0]);
+		Assert.True(Loader.instance.bar.tf.localScale.x > 0.5f);
+		Assert.True(MenuController.isTrialRace);
+		Assert.Equal(CarModel.Porsche911GT3, Global.raceData.carInfos[0].model);
+		Assert.Equal(TrackInfo.Track.Monza, Global.raceData.trackInfo.track);
 	}
 }
