@@ -82,7 +82,9 @@ public class ShopController : MonoBehaviour
         if (GaragePane.instance != null) {
             GaragePane.instance.noCashPopup.SetActive(false);
         }
-		MIVEFEN.Ads.AdManagerBase<AdManager>.Instance.TryShowRewardedVideo ();
+		if (!MIVEFEN.Ads.AdManagerBase<AdManager>.Instance.TryShowRewardedVideo ()) {
+			MainSettings.instance.noVideosObj.SetActive(true);
+		}
     }
 
 	public void GoToShop() {

@@ -77,7 +77,16 @@ namespace UnityEngine {
 					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 			}
 			foreach (Type type in types)
-				if (!type.ContainsGenericParameters && type.TypeInitializer != null) type.TypeInitializer.Invoke(null, null);
+				if (!type.ContainsGenericParameters && type.TypeInitializer != null) RunInitializer(type.TypeInitializer);
+		}
+
+		// reflection's Invoke runs a type initializer once a process: call its code anew, as a new process would
+		static void RunInitializer(ConstructorInfo initializer) {
+			var call = new System.Reflection.Emit.DynamicMethod("Initialize", null, Type.EmptyTypes, initializer.DeclaringType.Module, true);
+			var il = call.GetILGenerator();
+			il.Emit(System.Reflection.Emit.OpCodes.Call, initializer);
+			il.Emit(System.Reflection.Emit.OpCodes.Ret);
+			call.Invoke(null, null);
 		}
 
 		public static void Write(string kind, object message) {
