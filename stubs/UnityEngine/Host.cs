@@ -4,6 +4,7 @@
 // and the tests call this; the game's scripts never do.
 using System;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -77,7 +78,16 @@ namespace UnityEngine {
 					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 			}
 			foreach (Type type in types)
-				if (!type.ContainsGenericParameters && type.TypeInitializer != null) type.TypeInitializer.Invoke(null, null);
+				if (!type.ContainsGenericParameters && type.TypeInitializer != null) RunAgain(type.TypeInitializer);
+		}
+
+		// the runtime runs a static constructor once (reflection's Invoke does not run it again): called through IL
+		static void RunAgain(ConstructorInfo typeInitializer) {
+			DynamicMethod rerun = new DynamicMethod("RunAgain", null, Type.EmptyTypes, typeInitializer.Module, true);
+			ILGenerator il = rerun.GetILGenerator();
+			il.Emit(OpCodes.Call, typeInitializer);
+			il.Emit(OpCodes.Ret);
+			((Action)rerun.CreateDelegate(typeof(Action)))();
 		}
 
 		public static void Write(string kind, object message) {
