@@ -41,6 +41,25 @@ public abstract class RaceTest : GameTest {
 	protected void StartRace() {
 		Host.Click(Loader.instance.tapToContinue);
 		Host.RunUntil(() => control.raceStarted, 600);
+		Host.Frame();
+	}
+
+	/// <summary> A car drives a second, then through a checkpoint: its collider enters the checkpoint's trigger. </summary>
+	protected void Pass(int car, params int[] checkpoints) {
+		foreach (int checkpoint in checkpoints) {
+			Host.RunSeconds(1);
+			Host.TriggerEnter(TrackController.instance.checkpoints[checkpoint].collider, control.cars[car].GetComponentInChildren<MeshCollider>());
+		}
+	}
+
+	/// <summary> A car moves along the track to the given buoy, a buoy a frame (the physics is not simulated). </summary>
+	protected void DriveTo(int car, int buoy) {
+		TrackController track = TrackController.instance;
+		while (track.carsBuoys[car] != buoy) {
+			int next = track.carsBuoys[car] + (buoy > track.carsBuoys[car] ? 1 : -1);
+			control.cars[car].transform.position = track.buoys[next].position + Vector3.up;
+			Host.Frame();
+		}
 	}
 
 	/// <summary> A button of the race UI, tapped. </summary>
