@@ -264,12 +264,6 @@ namespace Example {
 			return Add<MeshRenderer>(name, parent).gameObject;
 		}
 
-		static TextMesh Text(string name, Transform parent) {
-			TextMesh text = Add<TextMesh>(name, parent);
-			text.gameObject.AddComponent<MeshRenderer>();
-			return text;
-		}
-
 		static TextMesh[] Texts(string name, int count, Transform parent) {
 			TextMesh[] texts = new TextMesh[count];
 			for (int i = 0; i < count; i++) {

@@ -27,6 +27,13 @@ namespace Example {
 			return Object(name, parent).AddComponent<T>();
 		}
 
+		// a label: a text with its (blank) renderer
+		static TextMesh Text(string name, Transform parent) {
+			TextMesh text = Add<TextMesh>(name, parent);
+			text.gameObject.AddComponent<MeshRenderer>();
+			return text;
+		}
+
 		static GameObject Object(string name, Transform parent = null) {
 			GameObject go = new GameObject(name);
 			if (parent != null) {

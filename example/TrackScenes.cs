@@ -54,12 +54,6 @@ namespace Example {
 			return go;
 		}
 
-		static TextMesh Text(string name, Transform parent) {
-			TextMesh text = Add<TextMesh>(name, parent);
-			text.gameObject.AddComponent<MeshRenderer>();
-			return text;
-		}
-
 		// a readout shown inside its own panel (the parent the UI hides per mode)
 		static TextMesh Readout(string name, Transform parent) {
 			return Text(name, Object(name + "Panel", parent).transform);
