@@ -108,6 +108,7 @@ namespace Example {
 
 			ui.exitOverlay = Hidden("ExitOverlay", tf);
 			Tap("Resume", ui.exitOverlay.transform, ui, "CancelExitAction");
+			Tap("Restart", ui.exitOverlay.transform, ui, "RaceAgainAction");
 			Tap("Quit", ui.exitOverlay.transform, ui, "ConfirmExitAction");
 
 			IngameHelp help = Add<IngameHelp>("IngameHelp", tf);
