@@ -15,7 +15,7 @@ public class RaceLapTests : RaceTest {
 		Assert.True(progress.finished);
 		Assert.True(progress.bestLapTime > 3f);
 		Assert.Equal("best " + Timer.FormatTime(progress.bestLapTime), control.ui.bestLapDisplay.text);
-		Assert.Equal("You", control.ui.raceFinishedOverlay.places[0].nameDisplay.text);
+		Assert.Equal(PlayerData.name, control.ui.raceFinishedOverlay.places[0].nameDisplay.text);
 		Assert.Equal(Timer.FormatTime(progress.GetTotalTime()), control.ui.raceFinishedOverlay.places[0].timeDisplay.text);
 		Assert.False(control.cars[0].GetComponent<CarController>().enabled);
 		Assert.True(control.ui.raceFinished.activeSelf);
@@ -32,7 +32,7 @@ public class RaceLapTests : RaceTest {
 		Assert.Equal(control.cars[1].playerName, control.ui.raceFinishedOverlay.places[0].nameDisplay.text);
 		Assert.True(control.cars[0].GetComponent<CarController>().enabled);
 		Pass(0, 0, 1, 2, 3, 0);
-		Assert.Equal("You", control.ui.raceFinishedOverlay.places[1].nameDisplay.text);
+		Assert.Equal(PlayerData.name, control.ui.raceFinishedOverlay.places[1].nameDisplay.text);
 	}
 
 	[Fact]

@@ -7,7 +7,7 @@ public class RaceStartTests : RaceTest {
 	public void TapRunsCountdownAndStartsTheRace() {
 		EnterRace(CarModel.BMW328iE36, 3);
 		Assert.Equal(4, control.cars.Length);
-		Assert.Equal("You", control.cars[0].playerName);
+		Assert.Equal(PlayerData.name, control.cars[0].playerName);
 		Assert.Equal(CarModel.BMW328iE36, control.cars[0].type);
 		Assert.Null(control.cars[0].GetComponent<AICar>());
 		for (int i = 1; i < 4; i++) {

@@ -1,40 +1,29 @@
 using UnityEngine;
 
 /// <summary>
-/// A race as a player reaches it on a later launch: the loader has brought up "Main", the menu loads the
-/// track level for Global.raceData, the level waits for the tap on "tap to continue".
+/// A race as a player reaches it on a later launch: the season screen (MenuTest.LaterLaunch), a season
+/// chosen, then the menu loads the track level for Global.raceData; the level waits for the tap on "tap to
+/// continue".
 /// </summary>
-public abstract class RaceTest : GameTest {
+public abstract class RaceTest : MenuTest {
 	protected GameController control;
 
-	protected RaceTest() {
-		// an earlier launch ran the tutorial race: the saved player data says none is left
-		Host.LoadScene("Loader");
-		PlayerData.trainingRaces = 0;
-		PlayerData.Save();
-		Relaunch();
+	protected void EnterRace(CarModel car, int opponents, string level = "Monza Track") {
+		LaterLaunch();
+		Tap(Season(1));
+		LoadTrack(car, opponents, level);
 	}
 
-	/// <summary> The menu's part: raceData chosen, the track level loaded as MenuController does; then its first frame. </summary>
-	protected void EnterRace(CarModel car, int opponents, string level = "Monza Track") {
-		Host.LoadScene("Loader");
-		Host.RunUntil(() => Application.loadedLevelName == "Main", 20);
-		LoaderTap();
+	/// <summary> The menu's part, as its car select does: raceData, the loader shown, the track level loaded; then its first frame. </summary>
+	protected void LoadTrack(CarModel car, int opponents, string level = "Monza Track") {
+		Global.playerCarModel = car;
 		Global.raceData = new RaceData(new CarInfo(car, 1), opponents);
 		Global.raceData.trackInfo = new TrackInfo(level);
+		Loader.instance.gameObject.SetActive(true);
 		Application.LoadLevelAsync(level);
 		Host.RunUntil(() => Application.loadedLevelName == level, 20);
 		Host.Frame();
 		control = GameController.instance;
-	}
-
-	// the loader scene's "tap to continue" with its art and its handler (LoaderClose), when the scene lacks them
-	static void LoaderTap() {
-		GameObject tap = Loader.instance.tapToContinue;
-		if (tap.GetComponent<LoaderClose>() == null) {
-			tap.AddComponent<MeshRenderer>();
-			tap.AddComponent<LoaderClose>();
-		}
 	}
 
 	/// <summary> The player taps "tap to continue": the countdown runs and the race starts. </summary>
