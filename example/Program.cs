@@ -12,6 +12,7 @@ namespace Example {
 			File.Delete(prefs);
 			Console.WriteLine("== first launch");
 			bool done = Launch(prefs, () => GameController.instance != null && GameController.instance.raceStarted, "the race has started");
+			done &= DriveLap();
 			Console.WriteLine("== second launch");
 			done &= Launch(prefs, () => Loader.loaderDone && !TouchLock.instance.gameObject.activeSelf, "the season screen is in");
 			return done && Host.Errors.Count == 0 ? 0 : 1;
@@ -24,7 +25,16 @@ namespace Example {
 			Scenes.Register();
 			Host.Log = (kind, message) => Console.WriteLine(kind + ": " + message);
 			Host.LevelLoaded = level => Console.WriteLine("level loaded: " + level);
-			Host.TextChanged = (text, value) => Console.WriteLine("text " + text.name + ": " + value.Replace("\n", " "));
+			Host.TextChanged = (text, value) => {
+				// a readout that changes every frame (the race clock) is printed once a second
+				if (text == lastText && Time.time - lastTextTime < 1f) {
+					return;
+				}
+				lastText = text;
+				lastTextTime = Time.time;
+				Console.WriteLine("text " + text.name + ": " + value.Replace("\n", " "));
+			};
+			shownProgress = -1f;
 			Host.LoadScene("Loader");
 			PrivacyPolicy policy = Loader.instance.privacyPolicy;
 			if (Run(() => policy.gameObject.activeInHierarchy)) {
@@ -36,9 +46,30 @@ namespace Example {
 			return done;
 		}
 
+		// the player drives the tutorial's lap: the engine's physics tells each checkpoint, from the start line
+		// round to it again, that the player's car went through it
+		static bool DriveLap() {
+			Collider car = GameController.instance.cars[0].GetComponentInChildren<CarCollider>().collider;
+			TrackCheckpoint[] checkpoints = TrackController.instance.checkpoints;
+			GameObject help = GameController.instance.helpController.underlay;
+			for (int i = 0; i <= checkpoints.Length; i++) {
+				// a stretch of road; a help screen that shows on the way is tapped away
+				if (Run(() => help.activeInHierarchy, 300)) {
+					Console.WriteLine("help shown: the player taps it away");
+					Host.Click(help);
+				}
+				Host.TriggerEnter(checkpoints[i % checkpoints.Length].collider, car);
+			}
+			bool done = Run(() => PlayerData.trainingRaces == 0);
+			Console.WriteLine(done ? "the tutorial race is finished" : "stopped: the tutorial race did not finish");
+			return done;
+		}
+
+		static float shownProgress, lastTextTime;
+		static TextMesh lastText;
+
 		// runs frames until the condition holds (at most a minute of play), printing the loading bar as it moves
-		static bool Run(Func<bool> until) {
-			float shownProgress = -1f;
+		static bool Run(Func<bool> until, int maxFrames = 3600) {
 			return Host.RunUntil(() => {
 				LoadingBar bar = Loader.instance != null ? Loader.instance.bar : null;
 				if (bar != null && bar.tf.localScale.x != shownProgress) {
@@ -46,7 +77,7 @@ namespace Example {
 					Console.WriteLine("loading bar: " + Mathf.RoundToInt(shownProgress * 100f) + "%");
 				}
 				return until();
-			}, 3600);
+			}, maxFrames);
 		}
 	}
 }
