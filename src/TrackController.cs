@@ -376,7 +376,7 @@ public class TrackController : MonoBehaviour
 		for(int i = 0; i < carsPositions.Length; i++)
 		{
 			//if the other car seems farther ahead (lap-wise) than this one
-			if((playerProgresses[i].currentLap > playerProgresses[carID].currentLap || playerProgresses[i].finished || (playerProgresses[i].currentLap == playerProgresses[carID].currentLap
+			if(i != carID && (playerProgresses[i].currentLap > playerProgresses[carID].currentLap || playerProgresses[i].finished || (playerProgresses[i].currentLap == playerProgresses[carID].currentLap
 				//and if one of these checks out:
 				&& ( (isReverse && carsBuoys[carID] < startBuoy && (carsBuoys[i] < carsBuoys[carID] || carsBuoys[i] > startBuoy))
 				||(isReverse && carsBuoys[carID] > startBuoy && carsBuoys[i] < carsBuoys[carID] && carsBuoys[i] > startBuoy)

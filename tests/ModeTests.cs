@@ -1,0 +1,236 @@
+using UnityEngine;
+using Xunit;
+
+// R5: each game mode from its start (the stage chosen, the level loaded, the countdown), its scoring, its end
+// and the value the results show with the cups and gold it pays
+public class ModeTests : ModeTest {
+	string Text(GameObject readout) {
+		return readout.GetComponent<TextMesh>().text;
+	}
+
+	// the results as shown: the value's label, each place's name and value, the cups filled, the gold paid
+	void AssertFinished(string label, string results, int cups, int gold) {
+		RaceFinishedOverlay overlay = control.ui.raceFinishedOverlay;
+		Assert.True(overlay.gameObject.activeSelf);
+		Assert.Equal(label, overlay.timeLabel.text);
+		Assert.Equal(results, Results());
+		Assert.Equal("+" + gold, overlay.gold.GetComponentInChildren<TextMesh>().text);
+		Assert.Equal(gold, Global.goldCount);
+		Assert.Equal(cups, System.Array.FindAll(overlay.winCupsFull, cup => cup.activeSelf).Length);
+		Assert.Equal(cups, Global.cupCount);
+	}
+
+	[Fact]
+	public void DuelCountsCheckpointsReachedFirst() {
+		EnterMode(TrackInfo.Track.Country, 1, 0);
+		Assert.Equal(GameModeController.GameMode.Duel, Global.gameMode);
+		Assert.Equal(2, control.cars.Length);
+		Assert.True(control.ui.firstPassed_duel.activeInHierarchy);
+		PassMode(0, 0);
+		PassMode(1, 0);
+		Assert.Equal("1", Text(control.ui.firstPassed_duel));
+		PassMode(1, 1);
+		PassMode(0, 1);
+		Assert.Equal("1", Text(control.ui.firstPassed_duel));
+		Assert.Equal(1, GameModeController.instance.opFirstPassed);
+		// the third checkpoint ends the duel
+		PassMode(0, 2);
+		Host.RunSeconds(3);
+		AssertFinished("First passed", "You:2;" + control.cars[1].playerName + ":1;:0;:0;", 2, 200);
+	}
+
+	[Fact]
+	public void DominationSplitsTheTimeInFirstPlace() {
+		// the Highway's finish line (FinishLineController), a checkpoint past the track's last one
+		EnterMode(TrackInfo.Track.Country, 2, 2, 1, true);
+		TrackCheckpoint finish = new GameObject("FinishLine").AddComponent<TrackCheckpoint>();
+		finish.gameObject.AddComponent<FinishLineController>();
+		finish.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+		finish.num = TrackController.instance.checkpointCount;
+		// behind the start line the player counts as last: the time goes to the opponent
+		Host.RunSeconds(2);
+		GameModeController mode = GameModeController.instance;
+		Assert.Equal(0f, mode.timeAsFirst);
+		Assert.Equal(Timer.FormatTime(mode.timeOponentFirst), Text(control.ui.oponentFirst_Domination));
+		Assert.InRange(mode.timeOponentFirst, 2.4f, 2.8f);
+		DriveTo(0, 340);
+		Host.RunSeconds(30);
+		Assert.Equal(Timer.FormatTime(mode.timeAsFirst), Text(control.ui.playerFirst_Domination));
+		Assert.InRange(mode.timeAsFirst, 38f, 40f);
+		Host.TriggerEnter(finish.collider, control.cars[0].GetComponentInChildren<MeshCollider>());
+		Host.RunSeconds(3);
+		Assert.True(Timer.stop);
+		AssertFinished("Domination time", "You:" + Text(control.ui.playerFirst_Domination) + ";" + control.cars[1].playerName + ":"
+			+ Text(control.ui.oponentFirst_Domination) + ";:;:;", 3, 300);
+	}
+
+	[Fact]
+	public void SurvivalEliminatesTheLastCar() {
+		EnterMode(TrackInfo.Track.Country, 3, 4);
+		DriveTo(0, 440);
+		DriveTo(1, 438);
+		DriveTo(2, 436);
+		DriveTo(3, 434);
+		// only a pass by the car before last eliminates: the last car itself and the leader do nothing now
+		PassMode(3, 0);
+		PassMode(0, 0);
+		Assert.True(control.cars[3].gameObject.activeSelf);
+		PassMode(2, 1);
+		Assert.False(control.cars[3].gameObject.activeSelf);
+		Assert.Equal(control.cars[3].playerName + " has been eliminated", Text(control.ui.eliminatedPlayer_Survival));
+		Assert.Equal("1/3", control.ui.placeDisplay.text);
+		Host.RunSeconds(3);
+		Assert.False(control.ui.eliminatedPlayer_Survival.activeSelf);
+		PassMode(1, 2);
+		PassMode(0, 3);
+		Host.RunSeconds(3);
+		Assert.Equal(3, GameModeController.instance.eliminatedPlayers);
+		AssertFinished("Status", "You:Winner;" + control.cars[1].playerName + ":Eliminated;" + control.cars[2].playerName + ":Eliminated;"
+			+ control.cars[3].playerName + ":Eliminated;", 3, 300);
+	}
+
+	[Fact]
+	public void OvertakeEndsWhenThePlayerLeads() {
+		EnterMode(TrackInfo.Track.Country, 4, 7, 1, true);
+		Host.RunSeconds(2);
+		Assert.Equal(4, TrackController.instance.playerProgresses[0].currentPosition);
+		Assert.InRange(Timer.timeLeft, 117f, 118f);
+		DriveTo(0, 300);
+		Host.Frame();
+		Assert.False(Timer.isRunning);
+		Assert.All(control.cars, car => Assert.False(car.gameObject.activeSelf));
+		Host.RunSeconds(3);
+		AssertFinished("Time left", "You:" + Timer.timeLeft.ToString("#.00") + ";" + control.cars[1].playerName + ":;" + control.cars[2].playerName + ":;"
+			+ control.cars[3].playerName + ":;", 3, 180);
+	}
+
+	[Fact]
+	public void LapRace3xRunsThreeLaps() {
+		EnterMode(TrackInfo.Track.Country, 5, 9);
+		Assert.Equal(3, TrackController.instance.lapCount);
+		Assert.Equal("1/3", control.ui.lapDisplay.text);
+		DriveTo(0, 440);
+		Pass(0, 0, 1, 2, 3, 0);
+		Assert.Equal("2/3", control.ui.lapDisplay.text);
+		Pass(0, 1, 2, 3, 0);
+		Assert.Equal("3/3", control.ui.lapDisplay.text);
+		Pass(0, 1, 2, 3, 0);
+		Host.RunSeconds(3);
+		TrackController track = TrackController.instance;
+		AssertFinished("time", "You:" + track.GetTotalTimeStringForPlayer(0) + ";:;:;:;", 3, 900);
+		// the results' time swap shows the best lap instead (the overlay's button, which the level lacks)
+		global::Button swap = control.ui.raceFinishedOverlay.gameObject.AddComponent<global::Button>();
+		swap.control = control.ui.raceFinishedOverlay;
+		swap.methodToCall = "SwapTimesAction";
+		Host.Click(swap.gameObject);
+		Host.Frame();
+		AssertFinished("best lap time", "You:" + track.GetBestLapTimeStringForPlayer(0) + ";:;:;:;", 3, 900);
+	}
+
+	[Fact]
+	public void EnduranceCountsDistanceUntilTheTimeRunsOut() {
+		EnterMode(TrackInfo.Track.City, 1, 1);
+		Assert.False(control.ui.lapDisplay.transform.parent.gameObject.activeSelf);
+		// a frame's move of three units counts one meter, a move under one unit none
+		for (int i = 0; i < 600; i++) {
+			control.cars[0].transform.position += new Vector3(0f, 0f, i % 2 == 0 ? 3f : 0.5f);
+			Host.Frame();
+		}
+		Assert.Equal("300m", Text(control.ui.metersStat_Endurance));
+		Host.RunSeconds(60);
+		Assert.Equal(0f, Timer.timeLeft);
+		AssertFinished("Traveled distance", "You:300m;:;:;:;", 0, 40);
+	}
+
+	[Fact]
+	public void BestSpeedTakesTheSpeedAtTheCheckpoint() {
+		EnterMode(TrackInfo.Track.City, 2, 3);
+		control.cars[0].GetComponent<Drivetrain>().velo = 30f;
+		PassMode(0, 0);
+		Assert.Equal("216km/h", Text(control.ui.passSpeed_BestSpeed));
+		Host.RunSeconds(3);
+		AssertFinished("Pass speed", "You:216km/h;:;:;:;", 3, 210);
+	}
+
+	[Fact]
+	public void FindingsCollectedUntilTheTimeRunsOut() {
+		EnterMode(TrackInfo.Track.City, 3, 5);
+		for (int i = 0; i < 8; i++) {
+			PassMode(0, i);
+		}
+		Assert.Equal("8/10", Text(control.ui.collected_Findings));
+		// a finding is taken once: it is gone after the pass
+		Assert.Equal(2, GameModeController.instance.GetComponentsInChildren<GameModeCheckpoint>().Length);
+		Host.RunSeconds(135);
+		Assert.False(control.ui.raceFinishedOverlay.gameObject.activeSelf);
+		Host.RunSeconds(6);
+		AssertFinished("Collected findings", "You:8/10 (SILVER);:;:;:;", 2, 200);
+	}
+
+	[Fact]
+	public void KingOfTheHillScoresByPlace() {
+		EnterMode(TrackInfo.Track.City, 4, 8);
+		Assert.True(control.ui.points_Koth.activeSelf);
+		DriveTo(1, 350);
+		DriveTo(0, 346);
+		DriveTo(2, 344);
+		DriveTo(3, 343);
+		// 3 points for first, 2 for second, 1 for third, once per car and checkpoint; the board sorted by points
+		PassMode(1, 0);
+		PassMode(0, 0);
+		PassMode(0, 0);
+		PassMode(2, 0);
+		PassMode(3, 0);
+		PassMode(0, 1);
+		Assert.Equal(new[] { 4, 3, 1, 0 }, GameModeController.instance.kothPoints);
+		Assert.Equal(control.cars[0].playerName, control.ui.playerName_Koth[0].text);
+		Assert.Equal("4", control.ui.playerPoints_Koth[0].text);
+		Assert.Equal(control.cars[1].playerName, control.ui.playerName_Koth[1].text);
+		// at the player's finish the rest of the 60 points goes to the opponents
+		Pass(0, 0, 1, 2, 3, 0);
+		Host.RunSeconds(3);
+		Assert.Equal(new[] { 4, 20, 19, 17 }, GameModeController.instance.kothPoints);
+		AssertFinished("Collected points", control.cars[1].playerName + ":20;" + control.cars[2].playerName + ":19;" + control.cars[3].playerName + ":17;You:4;", 0, 100);
+	}
+
+	[Fact]
+	public void BestTimeIsTheLapTime() {
+		EnterMode(TrackInfo.Track.Canyon, 1, 6);
+		// the Canyon's checkpoints past the generic track's four (the mode counts seven and keeps eight)
+		TrackController track = TrackController.instance;
+		Assert.Equal(7, track.checkpointCount);
+		for (int i = 4; i < track.checkpoints.Length; i++) {
+			track.checkpoints[i] = new GameObject("Checkpoint" + i).AddComponent<TrackCheckpoint>();
+			track.checkpoints[i].gameObject.AddComponent<BoxCollider>().isTrigger = true;
+			track.checkpoints[i].num = i;
+		}
+		Pass(0, 0, 1, 2, 3, 4, 5, 6, 0);
+		Host.RunSeconds(3);
+		Assert.Equal("best " + track.GetBestLapTimeStringForPlayer(0), control.ui.bestLapDisplay.text);
+		AssertFinished("time", "You:" + track.GetTotalTimeStringForPlayer(0) + ";:;:;:;", 3, 120);
+	}
+
+	[Fact]
+	public void DesertRunsTheStagesCheckpointGroup() {
+		EnterMode(TrackInfo.Track.Desert, 2, 0, 1, false, () => GameController.instance.track = Example.Scenes.DesertTrack());
+		// group 2: checkpoints 10, 11, 2, 13, 4, 7, 8, 21, 9 of the track's 21, the others gone
+		TrackController track = TrackController.instance;
+		Assert.Equal(9, track.checkpoints.Length);
+		Assert.Equal(1000f, track.checkpoints[0].transform.position.z);
+		Assert.Equal(900f, track.checkpoints[8].transform.position.z);
+		Assert.Equal(9, track.GetComponentsInChildren<DesertTrackCheckpoint>().Length);
+		Assert.Equal("cp 0/9", control.ui.lapDisplay.text);
+		Transform arrow = Object.FindObjectOfType<DesertArrow>().transform;
+		float toFirst = arrow.eulerAngles.z;
+		for (int i = 0; i < 9; i++) {
+			Host.TriggerEnter(track.checkpoints[i].collider, control.cars[0].GetComponentInChildren<MeshCollider>());
+			Host.RunSeconds(1);
+			Assert.Equal("cp " + (i + 1) + "/9", control.ui.lapDisplay.text);
+			if (i == 0) {
+				Assert.NotEqual(toFirst, arrow.eulerAngles.z);
+			}
+		}
+		Host.RunSeconds(3);
+		AssertFinished("time", "You:" + track.GetTotalTimeStringForPlayer(0) + ";:;:;:;", 0, 100);
+	}
+}
