@@ -28,7 +28,7 @@ public abstract class ModeTest : RaceTest {
 			tap.AddComponent<MeshRenderer>();
 			tap.AddComponent<LoaderClose>();
 		}
-		Global.raceData = new RaceData(new CarInfo(CarModel.BMW328iE36, 1), 3);
+		Global.raceData = new RaceData(new CarInfo(CarModel.Vice, 1), 3);
 		stages.AfterCarSelectSetup();
 		string level = Global.raceData.trackInfo.GetTrackLevelName();
 		Application.LoadLevelAsync(level);
