@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// On the race camera: maps every finger to the MultiTouchable its touch began over and hands it
+/// On the race camera: maps every finger to the nearest MultiTouchable its touch began over and hands it
 /// Down/Drag/Up, so steering and pedals work at once. Disabled components are reached too
 /// (SteeringSlider switches itself off while idle); while this controller is disabled nothing is handed on.
 /// </summary>
@@ -56,11 +56,14 @@ public class MTouchSCamController : MonoBehaviour {
 	MultiTouchable FindTouched(Vector2 screenPos) {
 		Ray ray = camera.ScreenPointToRay(screenPos);
 		RaycastHit hit;
+		MultiTouchable nearest = null;
+		float distance = rayLength;
 		foreach (MultiTouchable item in Object.FindObjectsOfType<MultiTouchable>()) {
-			if (item.collider != null && item.collider.Raycast(ray, out hit, rayLength)) {
-				return item;
+			if (item.collider != null && item.collider.Raycast(ray, out hit, distance)) {
+				nearest = item;
+				distance = hit.distance;
 			}
 		}
-		return null;
+		return nearest;
 	}
 }

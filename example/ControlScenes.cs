@@ -1,0 +1,48 @@
+using UnityEngine;
+
+namespace Example {
+	public static partial class Scenes {
+		/// <summary>
+		/// The race's touch controls, seen by their own orthographic camera (screen height 2 units): the
+		/// steering slider on the left, the brake and throttle pedals on the right (CarController takes the
+		/// leftmost pedal as the brake); the camera hands each finger to the control under it.
+		/// </summary>
+		static partial void TrackControls(Transform root) {
+			Camera hud = Add<Camera>("ControlsCamera", root);
+			hud.orthographicSize = 1f;
+			hud.depth = 1f;
+			hud.transform.position = new Vector3(0f, -500f, 0f);
+			hud.gameObject.AddComponent<MTouchSCamController>();
+			Transform parent = hud.transform;
+
+			SteeringSlider slider = Control<SteeringSlider>("SteeringSlider", parent, new Vector3(-1.1f, -0.7f, 2f), new Vector3(1.2f, 0.5f, 1f));
+			// behind the pedals: in tilt mode the brake's collider covers it
+			slider.startX = -0.5f;
+			slider.endX = 0.5f;
+			slider.mainCam = hud;
+			slider.indicator = Object("Indicator", slider.transform).transform;
+			slider.wheel = Object("Wheel", parent).transform;
+
+			BoolButton throttle = Pedal("Throttle", parent, 1.45f, hud);
+			throttle.transform.localScale = new Vector3(-1f, 1f, 1f); // the brake's mirror image: its tilt-mode collider reaches right
+			BoolButton brake = Pedal("Brake", parent, 0.9f, hud);
+			brake.gameObject.AddComponent<SetSteeringPos>().throttleCol = (BoxCollider)throttle.collider;
+		}
+
+		static BoolButton Pedal(string name, Transform parent, float x, Camera hud) {
+			BoolButton pedal = Control<BoolButton>(name, parent, new Vector3(x, -0.75f, 1f), new Vector3(0.5f, 0.5f, 1f));
+			UIFloatingElement floating = pedal.gameObject.AddComponent<UIFloatingElement>();
+			floating.cam = hud;
+			floating.side = UIFloatingElement.UIFloatSide.Right;
+			return pedal;
+		}
+
+		// a control a finger can press: the script on an object with a box collider to be touched
+		static T Control<T>(string name, Transform parent, Vector3 localPosition, Vector3 size) where T : Component {
+			T control = Add<T>(name, parent);
+			control.transform.localPosition = localPosition;
+			control.gameObject.AddComponent<BoxCollider>().size = size;
+			return control;
+		}
+	}
+}
