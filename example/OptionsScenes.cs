@@ -4,51 +4,49 @@ namespace Example {
 	public static partial class Scenes {
 		/// <summary>
 		/// The menu's options screen (steering and audio pages, shared by the slide-in pane and the classic
-		/// page), the sound, the controls popup, and the classic menu's car and track panes and credits.
-		/// Buttons are the game's Button: a tap invokes the named method of their control.
+		/// page), the controls popup and the classic menu's car and track panes and credits.
+		/// Buttons invoke the named method of their control when tapped.
 		/// </summary>
 		static partial void MainOptions(MenuController menu) {
 			Transform root = menu.transform;
 			Transform classic = menu.menuOld != null ? menu.menuOld.transform : root;
 
-			AudioControl sound = Add<AudioControl>("AudioControl");
-			sound.buttonSound = Add<AudioSource>("ButtonSound", sound.transform);
-			sound.magicSound = Add<AudioSource>("MagicSound", sound.transform);
-			sound.music = Add<AudioSource>("Music", sound.transform);
-
 			OptionsPane options = Add<OptionsPane>("Options", root);
-			options.transform.position = new Vector3(2369.64f, 0f, 0f); // the options screen's place, where its sliders measure from
+			// the options screen has its place in the menu, where its own camera looks and its sliders measure from
+			options.transform.position = new Vector3(2369.64f, 0f, 0f);
+			Camera cam = options.gameObject.AddComponent<Camera>();
 			menu.optionsPage = options.gameObject;
 			options.seasonSelect = menu.seasonSelect;
 			options.stageSelect = menu.stageSelect;
 			options.carSelect = menu.carSelect;
 			foreach (ShopController shop in root.GetComponentsInChildren<ShopController>(true)) {
 				options.shop = shop.gameObject;
+				shop.options = options.gameObject;
 			}
 			foreach (GaragePane garage in root.GetComponentsInChildren<GaragePane>(true)) {
 				options.garage = garage.gameObject;
+				garage.options = options.gameObject;
 			}
 			options.boxes = Object("Boxes", options.transform);
 			options.steering = Object("Steering", options.boxes.transform);
 			options.audio = Object("Audio", options.boxes.transform);
-			ButtonTo(options, "GoToOptions", root);
-			ButtonTo(options, "SwitchToSteering", options.transform);
-			ButtonTo(options, "SwitchToAudio", options.transform);
+			Button(options, "GoToOptions", root);
+			Button(options, "SwitchToSteering", options.transform);
+			Button(options, "SwitchToAudio", options.transform);
 
 			OptionsControlsSwitcher controls = options.steering.AddComponent<OptionsControlsSwitcher>();
-			controls.tiltRenderer = ButtonTo(controls, "TiltChosenAction", options.steering.transform).AddComponent<MeshRenderer>();
-			controls.swipeLeftRenderer = ButtonTo(controls, "SwipeChosenAction", options.steering.transform).AddComponent<MeshRenderer>();
+			controls.tiltRenderer = Button(controls, "TiltChosenAction", options.steering.transform).gameObject.AddComponent<MeshRenderer>();
+			controls.swipeLeftRenderer = Button(controls, "SwipeChosenAction", options.steering.transform).gameObject.AddComponent<MeshRenderer>();
 			controls.swipeRightRenderer = Object("SwipeRight", options.steering.transform).AddComponent<MeshRenderer>();
 			controls.tiltSelect = Object("TiltSelected", controls.tiltRenderer.transform);
 			controls.swipeLeftSelect = Object("SwipeLeftSelected", controls.swipeLeftRenderer.transform);
 			controls.swipeRightSelect = Object("SwipeRightSelected", controls.swipeRightRenderer.transform);
 
-			Camera cam = Camera.main;
 			foreach (bool music in new[] { true, false }) {
 				VolumeSlider slider = Add<VolumeSlider>(music ? "MusicSlider" : "SoundSlider", options.audio.transform);
 				slider.isMusic = music;
-				slider.startX = -200f;
-				slider.endX = 200f;
+				slider.startX = -4f;
+				slider.endX = 4f;
 				slider.mainCam = cam;
 				slider.bar = Add<MeshRenderer>("Bar", options.audio.transform).transform;
 			}
@@ -58,25 +56,34 @@ namespace Example {
 			pages.checkboxOffMat = new Material { name = "CheckboxOff" };
 			pages.controlsPage = options.steering;
 			pages.soundPage = options.audio;
-			pages.controlsPageLabel = ButtonTo(pages, "SwitchToControlsPage", options.transform).AddComponent<TextMesh>();
-			pages.soundPageLabel = ButtonTo(pages, "SwitchToSoundPage", options.transform).AddComponent<TextMesh>();
+			pages.controlsPageLabel = Button(pages, "SwitchToControlsPage", options.transform).gameObject.AddComponent<TextMesh>();
+			pages.soundPageLabel = Button(pages, "SwitchToSoundPage", options.transform).gameObject.AddComponent<TextMesh>();
 			pages.controlsPageCheckbox = Add<MeshRenderer>("Checkbox", pages.controlsPageLabel.transform);
 			pages.soundPageCheckbox = Add<MeshRenderer>("Checkbox", pages.soundPageLabel.transform);
 			options.gameObject.SetActive(false);
 
 			menu.controlsPopup = Add<PopupControls>("PopupControls", root);
 			foreach (string action in new[] { "SwipeAction", "TiltAction", "CancelAction" }) {
-				ButtonTo(menu.controlsPopup, action, menu.controlsPopup.transform);
+				Button(menu.controlsPopup, action, menu.controlsPopup.transform);
 			}
 			menu.controlsPopup.gameObject.SetActive(false);
 
-			ButtonTo(menu, "OptionsAction", classic);
-			ButtonTo(menu, "CreditsAction", classic);
+			Button(menu, "PlayAction", classic);
+			Button(menu, "OptionsAction", classic);
+			Button(menu, "CreditsAction", classic);
 			menu.creditsPage = Add<Credits>("Credits", classic).gameObject;
 			Roller roller = Add<Roller>("CreditsText", menu.creditsPage.transform);
 			roller.endY = 3f;
 			Add<RollerControl>("CreditsSwipe", menu.creditsPage.transform).roller = roller;
 			menu.creditsPage.SetActive(false);
+
+			// the dots under the seasons: a tap slides to that season
+			PaneSwipeNew seasons = menu.seasonSelect.GetComponent<SeasonSelectPane>().swipeControl;
+			for (int i = 0; i < seasons.panes.Length; i++) {
+				SetSwipeAtPos dot = Add<SetSwipeAtPos>("Dot" + i, menu.seasonSelect.transform);
+				dot.control = seasons;
+				dot.positionIndex = i;
+			}
 
 			menu.carSelectPane = CarPane(classic);
 			menu.trackSelectPane = TrackPane(classic);
@@ -115,11 +122,11 @@ namespace Example {
 				skin.skinNum = i;
 				pane.skinButtonRenderers[i] = skin.gameObject.AddComponent<MeshRenderer>();
 			}
-			pane.unlockButton = ButtonTo(pane, "UnlockAction", tf);
-			pane.selectButton = ButtonTo(pane, "SelectAction", tf);
-			ButtonTo(pane, "CarLeftAction", tf);
-			ButtonTo(pane, "CarRightAction", tf);
-			ButtonTo(pane, "BackAction", tf);
+			pane.unlockButton = Button(pane, "UnlockAction", tf).gameObject;
+			pane.selectButton = Button(pane, "SelectAction", tf).gameObject;
+			Button(pane, "CarLeftAction", tf);
+			Button(pane, "CarRightAction", tf);
+			Button(pane, "BackAction", tf);
 			pane.gameObject.SetActive(false);
 			return pane;
 		}
@@ -154,21 +161,13 @@ namespace Example {
 			pane.buttonUnselectedMat = new Material { name = "TrackUnselected" };
 			pane.trackNameDisplay = Add<TextMesh>("TrackName", tf);
 			pane.trackOverview = Add<MeshRenderer>("TrackOverview", tf);
-			pane.raceButton = ButtonTo(pane, "RaceAction", tf);
+			pane.raceButton = Button(pane, "RaceAction", tf).gameObject;
 			pane.unlockButton = Object("Unlock", tf);
-			ButtonTo(pane, "TrackLeftAction", tf);
-			ButtonTo(pane, "TrackRightAction", tf);
-			ButtonTo(pane, "BackAction", tf);
+			Button(pane, "TrackLeftAction", tf);
+			Button(pane, "TrackRightAction", tf);
+			Button(pane, "BackAction", tf);
 			pane.gameObject.SetActive(false);
 			return pane;
-		}
-
-		// a button named after its action: a tap invokes the method on the control
-		static GameObject ButtonTo(MonoBehaviour control, string method, Transform parent) {
-			Button button = Add<Button>(method, parent);
-			button.control = control;
-			button.methodToCall = method;
-			return button.gameObject;
 		}
 	}
 }
