@@ -8,6 +8,7 @@ public class LaunchTests : MenuTest {
 		Assert.Equal("You", PlayerData.name);
 		Assert.Equal(1, PlayerData.trainingRaces);
 		Assert.Equal(1, PlayerPrefs.GetInt("LaunchCnt", 0));
+		Assert.Equal(1, PlayerPrefs.GetInt("SessionCount", 0));
 		Assert.Equal(0.2f, Loader.instance.bar.tf.localScale.x, 3);
 		Assert.True(Host.RunUntil(() => Host.LevelsRequested.Contains("Monza Track"), 600));
 		Assert.Equal("Main", Host.LevelsRequested[0]);
