@@ -1,23 +1,25 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class ControlTests : GameTest {
+public class ControlTests : RaceTest, System.IDisposable {
 	Drivetrain drivetrain;
 	Camera hud;
 
-	// the race's controls and the player's car, its controller switched on as the race start does
-	void StartRace() {
-		Host.Build(() => {
-			GameObject root = new GameObject("Track");
-			typeof(Example.Scenes).GetMethod("TrackControls", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { root.transform });
-			GameObject car = new GameObject("PlayerCar");
-			drivetrain = car.AddComponent<Drivetrain>();
-			car.AddComponent<CarController>().enabled = false;
-		});
+	// the device's tilt sensors as they were, for the tests after this one
+	public new void Dispose() {
+		Host.SupportsAccelerometer = true;
+		Host.SupportsGyroscope = false;
+		Host.Acceleration = Host.Gravity = new Vector3(0f, 0f, -1f);
+		base.Dispose();
+	}
+
+	// a started race, steered by the slider (swipe) or by tilting as the saved options say
+	void Drive(bool tilt) {
+		PlayerPrefs.SetInt("SteeringMethod", tilt ? 1 : 0);
+		EnterRace(CarModel.BMW328iE36, 1);
+		StartRace();
+		drivetrain = control.cars[0].GetComponent<Drivetrain>();
 		hud = Object.FindObjectOfType<MTouchSCamController>().camera;
-		Host.Frame();
-		drivetrain.GetComponent<CarController>().enabled = true;
 	}
 
 	Vector2 On(string control, float dx = 0f) {
@@ -30,14 +32,16 @@ public class ControlTests : GameTest {
 	}
 
 	[Fact]
-	public void SteeringAndThrottleWorkAtOnce() {
-		Options.SteeringWithGyro = false;
-		StartRace();
+	public void SteeringAndThrottleWorkAtOnceAndTheSpeedShows() {
+		Drive(false);
 		Touch(Host.Finger(0, On("SteeringSlider"), TouchPhase.Began), Host.Finger(1, On("Throttle"), TouchPhase.Began));
 		Touch(Host.Finger(0, On("SteeringSlider", 0.25f), TouchPhase.Moved), Host.Finger(1, On("Throttle"), TouchPhase.Stationary));
 		Assert.Equal(0.5f, drivetrain.steerInput, 3);
 		Assert.Equal(1f, drivetrain.throttleInput);
 		Assert.Equal(0f, drivetrain.brakeInput);
+		drivetrain.velo = 20f;
+		Host.Frame();
+		Assert.Equal("144 kmh", control.ui.speedDisplay.speedDisplay.text);
 
 		Touch(Host.Finger(0, On("SteeringSlider", 0.25f), TouchPhase.Ended), Host.Finger(1, On("Throttle"), TouchPhase.Ended));
 		Assert.Equal(0f, drivetrain.throttleInput);
@@ -46,12 +50,17 @@ public class ControlTests : GameTest {
 		Host.Touches = new Touch[0];
 		Host.Run(120);
 		Assert.Equal(0f, drivetrain.steerInput); // the released slider springs back
+
+		// the opponent drives with what its AI decides
+		AICar ai = control.cars[1].GetComponent<AICar>();
+		Drivetrain opponent = control.cars[1].GetComponent<Drivetrain>();
+		Assert.Equal(ai.newThrottleVal, opponent.throttleInput);
+		Assert.Equal(Mathf.Clamp(ai.newSteerNormalize, -1f, 1f), opponent.steerInput);
 	}
 
 	[Fact]
 	public void SliderStopsAtItsEndsAndOnlyControlsTakeFingers() {
-		Options.SteeringWithGyro = false;
-		StartRace();
+		Drive(false);
 		Touch(Host.Finger(0, new Vector2(640f, 600f), TouchPhase.Began), Host.Finger(1, On("SteeringSlider"), TouchPhase.Began));
 		Touch(Host.Finger(0, On("Throttle"), TouchPhase.Moved), Host.Finger(1, On("SteeringSlider", -3f), TouchPhase.Moved));
 		Assert.Equal(-1f, drivetrain.steerInput); // dragged far past the left end
@@ -66,23 +75,22 @@ public class ControlTests : GameTest {
 		Assert.Equal(0f, drivetrain.throttleInput);
 		Assert.Equal(0f, drivetrain.brakeInput);
 
-		drivetrain.GetComponent<CarController>().Toggle(false);
+		control.cars[0].GetComponent<CarController>().Toggle(false);
 		Assert.Equal(1f, drivetrain.brakeInput);
 		Assert.Equal(0f, drivetrain.steerInput);
 	}
 
 	[Fact]
 	public void TiltSteersWithGyroscopeOrAccelerometerAndMovesThePedals() {
-		PlayerPrefs.SetInt("SteeringMethod", 1);
 		Host.SupportsAccelerometer = false;
+		PlayerPrefs.SetInt("SteeringMethod", 1);
 		Options.Load();
 		Assert.False(Options.SteeringWithGyro); // a device that cannot tilt steers with the slider
 
 		Host.SupportsAccelerometer = true;
-		Options.Load();
 		Host.Acceleration = new Vector3(0.35f, 0f, -1f);
-		StartRace();
-		Host.Run(3);
+		Drive(true);
+		Host.Run(2); // the tilt is read from the next frames on
 		Assert.Equal(0.5f, drivetrain.steerInput, 3);
 		// in tilt mode the pedals take the screen's halves: the brake the left one, the throttle the right
 		Touch(Host.Finger(0, new Vector2(200f, 100f), TouchPhase.Began), Host.Finger(1, new Vector2(1216f, 100f), TouchPhase.Began));
@@ -91,28 +99,9 @@ public class ControlTests : GameTest {
 
 		Relaunch();
 		Host.SupportsGyroscope = true;
-		Options.Load();
 		Host.Gravity = new Vector3(-2f, 0f, 0f);
-		StartRace();
-		Host.Run(3);
+		Drive(true);
+		Host.Run(2);
 		Assert.Equal(-1f, drivetrain.steerInput); // tilted past the end
-	}
-
-	[Fact]
-	public void AnAiCarDrivesWithItsOwnInputs() {
-		Host.Build(() => {
-			GameObject car = new GameObject("AiCar");
-			drivetrain = car.AddComponent<Drivetrain>();
-			CarController controller = car.AddComponent<CarController>();
-			controller.aiCar = true;
-			GameObject brain = new GameObject("AI");
-			brain.SetActive(false);
-			controller.aiCarScr = brain.AddComponent<AICar>();
-			controller.aiCarScr.newThrottleVal = 0.8f;
-			controller.aiCarScr.newSteerNormalize = -0.3f;
-		});
-		Host.Frame();
-		Assert.Equal(0.8f, drivetrain.throttleInput);
-		Assert.Equal(-0.3f, drivetrain.steerInput);
 	}
 }

@@ -81,12 +81,9 @@ public class OptionsTests : MenuTest {
 		Tap(Find("PopupControls/TiltActionButton"));
 		Assert.Equal(1, PlayerPrefs.GetInt("SteeringMethod"));
 
-		// saved values out of range, or tilt saved on a device that cannot tilt, load as what can be used
-		PlayerPrefs.SetFloat("OptionsMusicVol", 3f);
-		Host.SupportsAccelerometer = false;
+		PlayerPrefs.SetFloat("OptionsMusicVol", 3f); // a saved value out of range loads as the loudest
 		Options.Load();
 		Assert.Equal(1f, Options.MusicVolume);
-		Assert.False(Options.SteeringWithGyro);
 	}
 
 	[Fact]
@@ -126,7 +123,8 @@ public class OptionsTests : MenuTest {
 		Host.Run(2);
 		Assert.True(cars.IsActive());
 		Tap(Find("MenuOld/CarSelectPane/SelectActionButton"));
-		Tap(Find("MenuOld/TrackSelectPane/RaceActionButton"));
+		Host.Click(Find("MenuOld/TrackSelectPane/RaceActionButton"));
+		Host.Frame();
 		Assert.Equal(GameModeController.GameMode.Duel, Global.gameMode);
 		Assert.Equal(2, Global.raceData.carInfos.Length);
 		Assert.Contains("Country Track", Host.LevelsRequested);

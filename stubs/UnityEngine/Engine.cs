@@ -327,8 +327,10 @@ namespace UnityEngine {
 			Each("LateUpdate");
 			Host.GuiTexts.Clear();
 			Each("OnGUI");
-			RunLoads();
 			RunDestroys();
+			// a scene loaded now starts next frame (as the engine loads it at the next frame's start): what its
+			// Awake destroys is still there for its Start and first Update
+			RunLoads();
 			Input.EndFrame();
 		}
 
