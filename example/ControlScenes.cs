@@ -10,7 +10,6 @@ namespace Example {
 		static partial void TrackControls(Transform root) {
 			Camera hud = Add<Camera>("ControlsCamera", root);
 			hud.orthographicSize = 1f;
-			hud.depth = 1f;
 			hud.transform.position = new Vector3(0f, -500f, 0f);
 			hud.gameObject.AddComponent<MTouchSCamController>();
 			Transform parent = hud.transform;
