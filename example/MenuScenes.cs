@@ -54,10 +54,6 @@ namespace Example {
 			Button(menu, "CancelExitGame", menu.exitOverlayNew.transform);
 			menu.exitOverlayNew.SetActive(false);
 			Add<TouchLock>("TouchLock", root).gameObject.AddComponent<BoxCollider>();
-			AudioControl audio = Add<AudioControl>("AudioControl");
-			audio.buttonSound = Add<AudioSource>("ButtonSound", audio.transform);
-			audio.magicSound = Add<AudioSource>("MagicSound", audio.transform);
-			audio.music = Add<AudioSource>("Music", audio.transform);
 			BarUpController bar = Add<BarUpController>("GameUpBar", screens);
 			bar.cupCountLabel = Text("CupCount", bar.transform);
 			bar.goldCountLabel = Text("GoldCount", bar.transform);
@@ -69,9 +65,21 @@ namespace Example {
 			MainShop(menu);
 			MainOptions(menu);
 			// what the start touches of the parts the shop and options files build, when they are not there
-			menu.carSelectPane = Part(menu.carSelectPane, "CarSelectPane", menu.menuOld.transform);
-			menu.unlockButton = menu.unlockButton ?? Object("UnlockButton", screens);
-			Part(UnityEngine.Object.FindObjectOfType<AdColonyInstantVideo>(), "VideoButton", screens);
+			if (menu.carSelectPane == null) {
+				menu.carSelectPane = Add<CarSelectPane>("CarSelectPane", menu.menuOld.transform);
+			}
+			if (menu.unlockButton == null) {
+				menu.unlockButton = Object("UnlockButton", screens);
+			}
+			if (UnityEngine.Object.FindObjectOfType<AdColonyInstantVideo>() == null) {
+				Add<AdColonyInstantVideo>("VideoButton", screens);
+			}
+			if (UnityEngine.Object.FindObjectOfType<AudioControl>() == null) {
+				AudioControl audio = Add<AudioControl>("AudioControl");
+				audio.buttonSound = Add<AudioSource>("ButtonSound", audio.transform);
+				audio.magicSound = Add<AudioSource>("MagicSound", audio.transform);
+				audio.music = Add<AudioSource>("Music", audio.transform);
+			}
 		}
 
 		static SeasonSelectPane Seasons(MenuController menu, GameObject gameUpBar) {
@@ -253,11 +261,6 @@ namespace Example {
 			button.control = control;
 			button.methodToCall = methodToCall;
 			return button;
-		}
-
-		// a part of the scene that another file may have built already; else the plainest one
-		static T Part<T>(T built, string name, Transform parent) where T : Component {
-			return built != null ? built : Add<T>(name, parent);
 		}
 
 		static GameObject Plane(string name, Transform parent) {

@@ -11,11 +11,12 @@ namespace Example {
 			string prefs = Path.Combine(Path.GetTempPath(), "racing-example-prefs.json");
 			File.Delete(prefs);
 			Console.WriteLine("== first launch");
-			bool done = Launch(prefs, () => GameController.instance != null && GameController.instance.raceStarted, "the race has started");
-			done &= DriveLap();
+			bool first = Launch(prefs, () => GameController.instance != null && GameController.instance.raceStarted, "the race has started")
+				&& DriveLap() && Host.Errors.Count == 0;
 			Console.WriteLine("== second launch");
-			done &= Launch(prefs, () => Loader.loaderDone && !TouchLock.instance.gameObject.activeSelf, "the season screen is in");
-			return done && Host.Errors.Count == 0 ? 0 : 1;
+			bool second = Launch(prefs, () => Loader.loaderDone && !TouchLock.instance.gameObject.activeSelf, "the season screen is in")
+				&& Host.Errors.Count == 0;
+			return first && second ? 0 : 1;
 		}
 
 		// one start of the game: the loader scene, frames until the privacy policy shows and is closed, then
@@ -27,11 +28,13 @@ namespace Example {
 			Host.LevelLoaded = level => Console.WriteLine("level loaded: " + level);
 			Host.TextChanged = (text, value) => {
 				// a readout that changes every frame (the race clock) is printed once a second
-				if (text == lastText && Time.time - lastTextTime < 1f) {
+				bool everyFrame = text == lastText && Time.frameCount <= lastTextFrame + 1;
+				lastText = text;
+				lastTextFrame = Time.frameCount;
+				if (everyFrame && Time.realtimeSinceStartup < lastTextTime + 1f) {
 					return;
 				}
-				lastText = text;
-				lastTextTime = Time.time;
+				lastTextTime = Time.realtimeSinceStartup;
 				Console.WriteLine("text " + text.name + ": " + value.Replace("\n", " "));
 			};
 			shownProgress = -1f;
@@ -67,6 +70,7 @@ namespace Example {
 
 		static float shownProgress, lastTextTime;
 		static TextMesh lastText;
+		static int lastTextFrame;
 
 		// runs frames until the condition holds (at most a minute of play), printing the loading bar as it moves
 		static bool Run(Func<bool> until, int maxFrames = 3600) {
