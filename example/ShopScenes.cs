@@ -10,14 +10,14 @@ namespace Example {
 			Transform root = menu.transform;
 			ShopController shop = Add<ShopController>("Shop", root);
 			GaragePane garage = Add<GaragePane>("Garage", root);
-			Button("GarageButton", root, garage, "GoToGarage");
-			Button("ShopButton", root, shop, "GoToShop");
+			Button(garage, "GoToGarage", root);
+			Button(shop, "GoToShop", root);
 
 			// the garage: fifteen cars with their stat bars; cars 2 to 15 carry a lock bought with gold
 			garage.boxes = Object("Boxes", garage.transform);
 			garage.noCashPopup = Object("NoCashPopup", garage.transform);
-			Button("Close", garage.noCashPopup.transform, garage, "CloseNoCash");
-			Button("GoToShop", garage.noCashPopup.transform, shop, "GoToShopCarNoCash");
+			Button(garage, "CloseNoCash", garage.noCashPopup.transform);
+			Button(shop, "GoToShopCarNoCash", garage.noCashPopup.transform);
 			garage.noCashPopup.SetActive(false);
 			garage.carDetails = new CarDetails[15];
 			garage.statAccel = new MeshRenderer[15];
@@ -34,7 +34,12 @@ namespace Example {
 					garage.carLock[i - 1] = GarageLock(car, garage.noCashPopup);
 				}
 			}
-			Wire(garage, shop, menu);
+			// each slides out the menu screen it replaces (OptionsScenes.cs wires the options screen both ways)
+			garage.seasonSelect = shop.seasonSelect = menu.seasonSelect;
+			garage.stageSelect = shop.stageSelect = menu.stageSelect;
+			garage.carSelect = shop.carSelect = menu.carSelect;
+			garage.shop = shop.gameObject;
+			shop.garage = garage.gameObject;
 			garage.gameObject.SetActive(false);
 
 			// the shop: video and three gold packs on a swiped strip, restore, the no-net popup
@@ -50,21 +55,21 @@ namespace Example {
 				pack.control = packs;
 				packs.panes[i] = pack.transform;
 			}
-			Button("Restore", shop.boxes.transform, shop, "Restore");
+			Button(shop, "Restore", shop.boxes.transform);
 			shop.popupNoNet = Object("PopupNoNet", shop.transform);
-			Button("Close", shop.popupNoNet.transform, shop, "PopupNoNetClose");
+			Button(shop, "PopupNoNetClose", shop.popupNoNet.transform);
 			shop.popupNoNet.SetActive(false);
 			shop.gameObject.SetActive(false);
 
 			// the video offer's popups: no video to show, and the thanks with the gold won
 			MainSettings settings = Add<MainSettings>("MainSettings", root);
 			NoVideoPopupClose noVideos = Add<NoVideoPopupClose>("NoVideosPopup", settings.transform);
-			Button("Close", noVideos.transform, noVideos, "Close");
+			Button(noVideos, "Close", noVideos.transform);
 			settings.noVideosObj = noVideos.gameObject;
 			settings.noVideosObj.SetActive(false);
 			ResultPopup thanks = Add<ResultPopup>("ThanksPopup", settings.transform);
-			thanks.goldAmount = Add<TextMesh>("GoldAmount", thanks.transform);
-			Button("Close", thanks.transform, thanks, "Close");
+			thanks.goldAmount = Text("GoldAmount", thanks.transform);
+			Button(thanks, "Close", thanks.transform);
 			settings.thanksObj = thanks.gameObject;
 			settings.thanksObj.SetActive(false);
 			Add<AdColonyInstantVideo>("VideoButton", root);
@@ -77,13 +82,13 @@ namespace Example {
 			unlocker.startX = -4f;
 			unlocker.endX = 4f;
 			unlocker.transform.localPosition = new Vector3(unlocker.startX, 0f, 0f);
-			Button("Back", store.transform, store, "BackAction");
+			Button(store, "BackAction", store.transform);
 			RestoreButton restore = Add<RestoreButton>("Restore", store.transform);
 			restore.control = store;
 			restore.methodToCall = "RestoreAction";
 			menu.storePage = store.gameObject;
 			menu.storePage.SetActive(false);
-			menu.unlockButton = Button("UnlockButton", root, menu, "UnlockAction").gameObject;
+			menu.unlockButton = Button(menu, "UnlockAction", root).gameObject;
 		}
 
 		// a garage car's lock: tapped (GarageCarUnlock) it buys the car with gold or opens the no-cash popup
@@ -94,37 +99,17 @@ namespace Example {
 			carLock.gameObject.AddComponent<GarageCarUnlock>();
 			carLock.isGarage = true;
 			carLock.noCashPopup = noCashPopup;
-			carLock.priceLabel = Add<TextMesh>("Price", tf);
-			carLock.goldUnlockCountLabel = Add<TextMesh>("GoldPrice", tf);
+			carLock.priceLabel = Text("Price", tf);
+			carLock.goldUnlockCountLabel = Text("GoldPrice", tf);
 			carLock.carLock = Object("LockIcon", tf);
 			carLock.upBarLock = Object("UpBarLock", tf);
-			carLock.lockedElements = new[] { Add<ItemShine>("Picture", tf) };
-			carLock.lockedElements[0].gameObject.AddComponent<MeshRenderer>();
+			carLock.lockedElements = new[] { Plane("Picture", tf).AddComponent<ItemShine>() };
 			Transform select = Object("SelectButton", tf).transform;
-			carLock.selectButtonLabel = Add<TextMesh>("Label", select);
-			carLock.selectButtonLockedBG = Add<MeshRenderer>("LockedBG", select).gameObject;
-			carLock.selectButtonUnlockedBG = Add<MeshRenderer>("UnlockedBG", select).gameObject;
+			carLock.selectButtonLabel = Text("Label", select);
+			carLock.selectButtonLockedBG = Plane("LockedBG", select);
+			carLock.selectButtonUnlockedBG = Plane("UnlockedBG", select);
 			carLock.selectButtonUnlockedBG.SetActive(false);
 			return carLock;
-		}
-
-		// the garage and the shop each slide out the menu screen they replace
-		static void Wire(GaragePane garage, ShopController shop, MenuController menu) {
-			garage.seasonSelect = shop.seasonSelect = menu.seasonSelect;
-			garage.stageSelect = shop.stageSelect = menu.stageSelect;
-			garage.carSelect = shop.carSelect = menu.carSelect;
-			garage.shop = shop.gameObject;
-			shop.garage = garage.gameObject;
-			foreach (OptionsPane options in menu.GetComponentsInChildren<OptionsPane>(true)) {
-				garage.options = shop.options = options.gameObject;
-			}
-		}
-
-		static ButtonNew Button(string name, Transform parent, MonoBehaviour control, string method) {
-			ButtonNew button = Add<ButtonNew>(name, parent);
-			button.control = control;
-			button.methodToCall = method;
-			return button;
 		}
 	}
 }

@@ -1,151 +1,136 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary> The menu's garage, shop, video for gold and premium store (M6, M7, M8, M12). </summary>
-public class ShopTests : GameTest {
-	MenuController menu;
-
-	// the menu scene's part that these jobs touch, with the shop part of the example
-	void OpenMenu() {
+/// <summary> The menu's garage, shop, video for gold and premium store (M6, M7, M8, M12), reached from the season screen. </summary>
+public class ShopTests : MenuTest {
+	public ShopTests() {
 		Host.Reachability = NetworkReachability.NotReachable;
-		ShopController.Init();
-		Host.Build(() => {
-			GameObject cam = new GameObject("Camera");
-			cam.tag = "MainCamera";
-			cam.AddComponent<Camera>();
-			AudioControl audio = new GameObject("Audio").AddComponent<AudioControl>();
-			audio.buttonSound = audio.gameObject.AddComponent<AudioSource>();
-			audio.magicSound = audio.gameObject.AddComponent<AudioSource>();
-			audio.music = audio.gameObject.AddComponent<AudioSource>();
-			new GameObject("TouchLock").AddComponent<TouchLock>();
-			BarUpController bar = new GameObject("Bar").AddComponent<BarUpController>();
-			bar.cupCountLabel = new GameObject("Cups").AddComponent<TextMesh>();
-			bar.goldCountLabel = new GameObject("Gold").AddComponent<TextMesh>();
-			menu = new GameObject("Menu").AddComponent<MenuController>();
-			menu.mainPane = new GameObject("MainPane").AddComponent<Pane>();
-			menu.carSelectPane = new GameObject("CarSelectPane").AddComponent<CarSelectPane>();
-			menu.carSelectPane.gameObject.SetActive(false);
-			menu.gpsPopup = new GameObject("Gps").AddComponent<PopupGPS>();
-			menu.seasonSelect = new GameObject("SeasonSelect");
-			menu.stageSelect = new GameObject("StageSelect");
-			menu.carSelect = new GameObject("CarSelect");
-			menu.exitOverlayNew = new GameObject("ExitOverlay");
-			new GameObject("Options").AddComponent<OptionsPane>().transform.parent = menu.transform;
-			menu.transform.Find("Options").gameObject.SetActive(false);
-			menu.seasonSelect.SetActive(false);
-			menu.stageSelect.SetActive(false);
-			menu.carSelect.SetActive(false);
-			typeof(Example.Scenes).GetMethod("MainShop", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { menu });
-		});
-		Host.Run(2);
 	}
 
-	GameObject Find(string path) {
-		return menu.transform.Find(path).gameObject;
+	// the season screen as the garage, shop and store find it; its boxes' shine stops while it is hidden
+	// (the menu scene gives each shine its box as parentObj, which stays active when the screen goes)
+	new void LaterLaunch(int gold = 0, int cups = 0) {
+		base.LaterLaunch(gold, cups);
+		foreach (GameObject box in SeasonSelectPane.instance.seasonBoxes) {
+			box.GetComponent<SelectMode>().itemShine[0].parentObj = SeasonSelectPane.instance.gameObject;
+		}
+	}
+
+	static GameObject Find(string path) {
+		return MenuController.instance.transform.Find(path).gameObject;
+	}
+
+	static void Escape() {
+		Host.PressKey(KeyCode.Escape);
+		Host.Run(2);
 	}
 
 	[Fact]
 	public void GarageBuysACarWithGoldAndTooLittleGoldOpensNoCash() {
-		OpenMenu();
-		Global.ChangeGoldCount(1000);
-		Host.Click(Find("GarageButton"));
-		Host.RunSeconds(1.2f);
+		LaterLaunch(gold: 1000);
+		Tap(Find("GoToGarageButton"));
 		GaragePane garage = GaragePane.instance;
 		Assert.True(garage.gameObject.activeSelf);
-		Assert.False(TouchLock.instance.gameObject.activeSelf);
 		CarLock car2 = garage.carLock[0], car3 = garage.carLock[1], car4 = garage.carLock[2];
 		Assert.True(car2.isLocked);
 		Assert.Equal("280", car2.goldUnlockCountLabel.text);
 
-		Host.Click(car2.gameObject);
-		Host.RunSeconds(0.5f);
+		Tap(car2.gameObject);
 		Assert.False(car2.isLocked);
-		Assert.Equal(720, Global.goldCount);
 		Assert.Equal(720, PlayerPrefs.GetInt("GoldCount"));
 		Assert.Equal(1, PlayerPrefs.GetInt("S01CAR_2_Lock"));
 		Assert.Equal("720", BarUpController.instance.goldCountLabel.text);
 
-		// a car dearer than the gold held: no-cash popup, nothing taken; the first car of a season is the season's
-		Host.Click(car3.gameObject);
-		Host.Click(car4.gameObject);
-		Host.Frame();
+		// a car dearer than the gold held: the no-cash popup, nothing taken; a season's first car goes with the season
+		Tap(car4.gameObject);
+		Assert.False(garage.noCashPopup.activeSelf);
+		Tap(car3.gameObject);
 		Assert.True(car3.isLocked);
 		Assert.Equal(720, Global.goldCount);
 		Assert.True(garage.noCashPopup.activeSelf);
-		Host.Click(Find("Garage/NoCashPopup/Close"));
-		Host.Frame();
+		Escape();
 		Assert.False(garage.noCashPopup.activeSelf);
-		Host.Click(car3.gameObject);
-		Host.Click(Find("Garage/NoCashPopup/GoToShop"));
-		Host.RunSeconds(1.2f);
+		Assert.True(garage.gameObject.activeSelf);
+		Tap(car3.gameObject);
+		Tap(Find("Garage/NoCashPopup/CloseNoCashButton"));
+		Assert.False(garage.noCashPopup.activeSelf);
+		Tap(car3.gameObject);
+		Tap(Find("Garage/NoCashPopup/GoToShopCarNoCashButton"));
 		Assert.False(garage.noCashPopup.activeSelf);
 		Assert.False(garage.gameObject.activeSelf);
 		Assert.True(ShopController.instance.gameObject.activeSelf);
+
+		// back from the shop to the seasons
+		Escape();
+		Settle();
+		Assert.False(ShopController.instance.gameObject.activeSelf);
+		Assert.True(SeasonSelectPane.instance.gameObject.activeSelf);
 	}
 
 	[Fact]
 	public void ShopPacksGoToBillingWhichAnswersUnpaid() {
-		OpenMenu();
-		Host.Click(Find("ShopButton"));
-		Host.RunSeconds(1.2f);
+		LaterLaunch(gold: 5);
+		Tap(Season(1));
+		Tap(Find("GoToShopButton"));
 		ShopController shop = ShopController.instance;
 		Assert.True(shop.gameObject.activeSelf);
-		GameObject pack1 = Find("Shop/Boxes/Packs/Pack1"), restore = Find("Shop/Boxes/Restore");
+		Assert.False(StageSelectPane.instance.gameObject.activeSelf);
+		GameObject pack1 = Find("Shop/Boxes/Packs/Pack1"), restore = Find("Shop/Boxes/RestoreButton");
 
-		// no network: the no-net popup instead of billing, closed by its button or Back
-		Host.Click(pack1);
-		Host.Frame();
+		// no network: the no-net popup instead of billing, closed by its button or Escape
+		Tap(pack1);
 		Assert.True(shop.popupNoNet.activeSelf);
-		Host.Click(Find("Shop/PopupNoNet/Close"));
-		Host.Frame();
+		Tap(Find("Shop/PopupNoNet/PopupNoNetCloseButton"));
 		Assert.False(shop.popupNoNet.activeSelf);
-		Host.Click(restore);
-		Host.Frame();
+		Tap(restore);
 		Assert.True(shop.popupNoNet.activeSelf);
-		menu.Back();
+		Escape();
 		Assert.False(shop.popupNoNet.activeSelf);
 		Assert.True(shop.gameObject.activeSelf);
 
 		// with a network: billing answers unpaid, restore restores nothing
 		Host.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		Host.Click(pack1);
-		Host.Click(Find("Shop/Boxes/Packs/Pack3"));
-		Host.Click(restore);
-		Host.Frame();
-		Assert.Equal(0, Global.goldCount);
+		Tap(pack1);
+		Tap(Find("Shop/Boxes/Packs/Pack3"));
+		Tap(restore);
+		Assert.Equal(5, PlayerPrefs.GetInt("GoldCount"));
 		Assert.False(PlayerPrefs.HasKey("AdsEnabled"));
 		Assert.False(AdManager.adsDisabled);
 		Assert.False(shop.popupNoNet.activeSelf);
+
+		// back to the stage screen it came from
+		Escape();
+		Settle();
+		Assert.False(shop.gameObject.activeSelf);
+		Assert.True(StageSelectPane.instance.gameObject.activeSelf);
+		Escape();
+		Settle();
+		Assert.True(SeasonSelectPane.instance.gameObject.activeSelf);
 	}
 
 	[Fact]
 	public void CompletedPurchaseAddsThePacksGoldAndTurnsAdsOff() {
-		OpenMenu();
-		Host.Click(Find("ShopButton"));
-		Host.RunSeconds(1.2f);
+		LaterLaunch();
+		Tap(Find("GoToShopButton"));
 		Host.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Unibiller.TestOnlyPurchasesSucceed = true;
-		Host.Click(Find("Shop/Boxes/Packs/Pack2"));
-		Host.Frame();
-		Assert.Equal(250000, Global.goldCount);
+		Tap(Find("Shop/Boxes/Packs/Pack2"));
 		Assert.Equal(250000, PlayerPrefs.GetInt("GoldCount"));
+		Assert.Equal("250000", BarUpController.instance.goldCountLabel.text);
 		Assert.True(AdManager.adsDisabled);
-		Assert.Equal(1, PlayerPrefs.GetInt("AdsEnabled"));
+		LaterLaunch(gold: 250000);
+		Assert.True(AdManager.adsDisabled);
 	}
 
 	[Fact]
 	public void VideoButtonTapClosesUnrewardedAndGivesTheVolumesBack() {
-		OpenMenu();
+		LaterLaunch();
 		Options.MusicVolume = 0.7f;
 		Options.SoundVolume = 0.4f;
 		AdColonyInstantVideo video = AdColonyInstantVideo.instance;
+		// the season screen allows the button; its poll finds no video cached
 		Assert.False(video.gameObject.activeSelf);
-		// the screen allows the button; the poll finds no video cached
-		video.SetCanShow(true);
-		Host.RunSeconds(1.5f);
-		Assert.False(video.gameObject.activeSelf);
-		// a video reported loaded shows the button; the network then fails to play it
+		// a video reported loaded (as the ad layer's loaded event does) shows it; the network then plays none
 		Host.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		video.SetHasAd(true);
 		Assert.True(video.gameObject.activeSelf);
@@ -158,11 +143,10 @@ public class ShopTests : GameTest {
 		Assert.False(MainSettings.instance.thanksObj.activeSelf);
 
 		// the shop's video pack: no video to show
-		Host.Click(Find("ShopButton"));
-		Host.RunSeconds(1.2f);
-		Host.Click(Find("Shop/Boxes/Packs/Video"));
+		Tap(Find("GoToShopButton"));
+		Tap(Find("Shop/Boxes/Packs/Video"));
 		Assert.True(MainSettings.instance.noVideosObj.activeSelf);
-		menu.Back();
+		Escape();
 		Assert.False(MainSettings.instance.noVideosObj.activeSelf);
 		Assert.True(ShopController.instance.gameObject.activeSelf);
 		Assert.Equal(0, Global.goldCount);
@@ -170,23 +154,21 @@ public class ShopTests : GameTest {
 
 	[Fact]
 	public void PremiumStoreSlideGoesToBillingAndPremiumStaysOff() {
-		OpenMenu();
+		LaterLaunch();
+		MenuController menu = MenuController.instance;
 		Host.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		Host.Click(menu.unlockButton);
-		Host.Frame();
+		Tap(menu.unlockButton);
 		Assert.True(menu.storePage.activeSelf);
 		StoreUnlocker unlocker = menu.storePage.GetComponentInChildren<StoreUnlocker>();
 		Host.MouseDown(unlocker.gameObject, new Vector3(200f, 300f, 0f));
 		Host.MouseDrag(new Vector3(700f, 300f, 0f));
 		Host.MouseDrag(new Vector3(1250f, 300f, 0f));
 		Host.MouseUp(new Vector3(1250f, 300f, 0f));
-		Host.Click(Find("StorePage/Restore"));
-		Host.RunSeconds(1f);
+		Tap(Find("StorePage/Restore"));
 		Assert.False(PlayerData.premiumVersion);
 		Assert.True(menu.unlockButton.activeSelf);
 		Assert.True(menu.storePage.activeSelf);
-		Host.Click(Find("StorePage/Back"));
-		Host.Frame();
+		Escape();
 		Assert.False(menu.storePage.activeSelf);
 	}
 }
