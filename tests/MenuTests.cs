@@ -145,15 +145,14 @@ public class MenuTests : MenuTest {
 		LaterLaunch();
 		Tap(Season(1));
 		Tap(Stage(1));
-		Tap(Car(1));
-		Host.RunSeconds(2f);
+		Host.Click(Car(1));
+		Assert.True(Host.RunUntil(() => Host.LevelsRequested.Contains("Country Track"), 600));
 		Assert.Equal(CarModel.BMW328iE36, Global.raceData.carInfos[0].model);
 		Assert.Equal("Ace", Global.raceData.carInfos[0].name);
 		Assert.Equal(2, Global.raceData.carInfos.Length);
 		Assert.False(string.IsNullOrEmpty(Global.raceData.carInfos[1].name));
 		Assert.Equal(TrackInfo.Track.Country, Global.raceData.trackInfo.track);
 		Assert.Equal(GameModeController.GameMode.Duel, Global.gameMode);
-		Assert.Contains("Country Track", Host.LevelsRequested);
 		Assert.StartsWith("Ace;0;", PlayerPrefs.GetString("Player"));
 	}
 
