@@ -36,6 +36,9 @@ namespace Example {
 			control.firstTimeHelp = control.ui.firstTimeHelp;
 
 			TrackInfo info = new TrackInfo(level);
+			if (info.track == TrackInfo.Track.Desert) {
+				control.track = DesertTrack();
+			}
 			control.normalTrackPrefab = TrackPrefab(info.track, false, false);
 			control.reverseTrackPrefab = TrackPrefab(info.track, true, false);
 			control.tutorialPrefab = TrackPrefab(info.track, false, true);
@@ -246,22 +249,26 @@ namespace Example {
 			return Host.Prefab(() => {
 				TrackController controller = Add<TrackController>(track + (reversed ? "Reversed" : tutorial ? "Tutorial" : "") + "Track");
 				Transform tf = controller.transform;
-				// the start buoy TrackController.Init sets for each track; the way the buoy numbers run
+				// the start buoy TrackController.Init sets for each track (the test track's own, the prefab's); the way
+				// the buoy numbers run
 				int start = track == TrackInfo.Track.Monza ? 342 : track == TrackInfo.Track.Canyon ? 243
-					: track == TrackInfo.Track.Country ? (reversed ? 355 : 427) : 0;
+					: track == TrackInfo.Track.Country ? (reversed ? 355 : 427) : 10;
+				controller.startBuoy = track == TrackInfo.Track.Test ? start : 0;
 				bool countingDown = track == TrackInfo.Track.Canyon ? !reversed : reversed;
 				int way = countingDown ? -1 : 1;
 				controller.isReverse = countingDown;
 				controller.lapCount = 1;
 				controller.checkpointCount = -1;
 
+				// the path's own object (which the AI counts as its first point) stands at the loop's centre
+				float radius = trackPointCount * trackPointSpacing / (2f * Mathf.PI);
 				Transform points = Object("TrackPoints", tf).transform;
 				points.gameObject.tag = "TrackPoints";
-				float radius = trackPointCount * trackPointSpacing / (2f * Mathf.PI);
+				points.localPosition = new Vector3(-radius, 0f, 20f);
 				controller.buoys = new Transform[trackPointCount];
 				for (int i = 0; i < trackPointCount; i++) {
 					float angle = way * 2f * Mathf.PI * (i - start) / trackPointCount;
-					Vector3 position = new Vector3(radius * (Mathf.Cos(angle) - 1f), 0f, 20f + radius * Mathf.Sin(angle));
+					Vector3 position = new Vector3(radius * Mathf.Cos(angle), 0f, radius * Mathf.Sin(angle));
 					Quaternion heading = Quaternion.Euler(0f, -angle * Mathf.Rad2Deg, 0f);
 					controller.buoys[i] = Object("Point" + i, points).transform;
 					controller.buoys[i].localPosition = position;
@@ -272,18 +279,48 @@ namespace Example {
 				for (int i = 0; i < 4; i++) {
 					TrackCheckpoint checkpoint = Add<TrackCheckpoint>("Checkpoint" + i, tf);
 					checkpoint.gameObject.AddComponent<BoxCollider>().isTrigger = true;
-					checkpoint.transform.localPosition = Buoy(controller, start + way * (1 + i * trackPointCount / 4)).localPosition;
+					checkpoint.transform.position = Buoy(controller, start + way * (1 + i * trackPointCount / 4)).position;
 					controller.checkpoints[i] = checkpoint;
 				}
 				controller.startLocations = new Transform[4];
 				for (int i = 0; i < 4; i++) {
 					controller.startLocations[i] = Object("StartLocation" + i, tf).transform;
 					Transform behind = Buoy(controller, start - way * (i + 1));
-					controller.startLocations[i].localPosition = behind.localPosition + Vector3.up;
+					controller.startLocations[i].position = behind.position + Vector3.up;
 					controller.startLocations[i].localRotation = behind.localRotation;
 				}
 				return controller.gameObject;
 			});
+		}
+
+		/// <summary>
+		/// The desert (a scene object): 21 checkpoints on a ring, each with its ring marker, the start positions in
+		/// the middle; the track is also the AI's "TrackPoints", which heads from checkpoint to checkpoint.
+		/// </summary>
+		static TrackController DesertTrack() {
+			DesertTrackController desert = Add<DesertTrackController>("DesertTrack");
+			Transform tf = desert.transform;
+			desert.tag = "TrackPoints";
+			desert.lapCount = 1;
+			desert.checkpoints = new TrackCheckpoint[21];
+			desert.buoys = new Transform[21];
+			for (int i = 0; i < 21; i++) {
+				float angle = 2f * Mathf.PI * i / 21;
+				DesertTrackCheckpoint checkpoint = Add<DesertTrackCheckpoint>("Checkpoint" + i, tf);
+				checkpoint.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+				checkpoint.transform.localPosition = new Vector3(200f * Mathf.Sin(angle), 0f, 200f * Mathf.Cos(angle));
+				checkpoint.ring = Add<MeshRenderer>("Ring", checkpoint.transform);
+				desert.checkpoints[i] = checkpoint;
+				desert.buoys[i] = checkpoint.transform;
+			}
+			desert.startPositions = Object("StartPositions", tf);
+			desert.startLocations = new Transform[4];
+			for (int i = 0; i < 4; i++) {
+				desert.startLocations[i] = Object("StartLocation" + i, desert.startPositions.transform).transform;
+				desert.startLocations[i].localPosition = new Vector3(4f * i, 1f, 0f);
+			}
+			desert.arrowPrefab = Host.Prefab(() => Add<DesertArrow>("Arrow").gameObject);
+			return desert;
 		}
 
 		static Transform Buoy(TrackController controller, int index) {
@@ -323,6 +360,9 @@ namespace Example {
 				return manager.gameObject;
 			});
 			Host.Prefab("Common/Prefabs/Shadow", () => Add<MeshRenderer>("Shadow").gameObject);
+			for (int i = 1; i <= 3; i++) {
+				Host.Prefab("AI/DesertExtraPoints_" + i, () => Object("DesertExtraPoints"));
+			}
 			ModePrefabs();
 		}
 
