@@ -12,8 +12,7 @@ public class FinishTests : ModeTest {
 		int[] stageCups = { 0, 1, 3, 3 };
 		int[] golds = { 70, 140, 350, 420 };
 		for (int race = 0; race < velocities.Length; race++) {
-			Relaunch();
-			EnterMode(TrackInfo.Track.City, 2, 3);
+			EnterMode(4);
 			control.cars[0].GetComponent<Drivetrain>().velo = velocities[race];
 			Host.Frame();
 			PassMode(0, 0);
@@ -28,10 +27,10 @@ public class FinishTests : ModeTest {
 			// a finish with no cup earned saves none for the stage
 			Assert.Equal(race > 0, PlayerPrefs.HasKey("Season1Stage4Cup"));
 			Assert.Equal(stageCups[race], PlayerPrefs.GetInt("Season1Stage4Cup", 0));
-			Assert.Equal(stageCups[race], PlayerPrefs.GetInt("CupCount", 0));
+			Assert.Equal(earlierCups + stageCups[race], PlayerPrefs.GetInt("CupCount", 0));
 			Assert.Equal(golds[race], PlayerPrefs.GetInt("GoldCount", 0));
 			Assert.Equal(race + 1, PlayerStats.timesRacedOnTracks[0]);
-			Assert.Equal(race + 1, PlayerStats.timesRacedWithCars[5][1]);
+			Assert.Equal(race + 1, PlayerStats.timesRacedWithCars[0][0]);
 			if (race == 2) {
 				Assert.Equal(216, PlayerStats.maxSpeed);
 			}

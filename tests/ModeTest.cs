@@ -1,41 +1,23 @@
 using UnityEngine;
+using Xunit;
 
 /// <summary>
-/// A race in one of the game modes, entered as the stage select leaves it: the season and the stage chosen,
-/// the player's car picked (CarSelectPaneNew's raceData), StageSelectPane.AfterCarSelectSetup turning the stage's
-/// track and parameter into the mode and the number of cars, the level loaded. The panes stay behind as the
-/// menu's did (destroyed with "Main", their fields still read by the results).
+/// A race in one of the game modes, entered as a player does: a later launch (first with the cups that open every tier),
+/// season 1, a stage (1 to 10, Duel to Lap Race) and the first car; the menu sets the mode and the cars and loads
+/// the level; then the tap on "tap to continue" and the countdown.
 /// </summary>
 public abstract class ModeTest : RaceTest {
-	protected void EnterMode(TrackInfo.Track track, int additionalParam, int stage, int season = 1, bool reversed = false, System.Action scene = null) {
-		Host.LoadScene("Loader");
-		Host.RunUntil(() => Application.loadedLevelName == "Main", 20);
-		GameObject menu = new GameObject("Menu");
-		menu.SetActive(false);
-		SeasonSelectPane seasons = menu.AddComponent<SeasonSelectPane>();
-		seasons.selectedSeasonNum = season;
-		StageSelectPane stages = menu.AddComponent<StageSelectPane>();
-		stages.selectedTrackNum = stage;
-		stages.selectedTrackInfo = menu.AddComponent<TrackSelectInfo>();
-		stages.selectedTrackInfo.track = track;
-		stages.selectedTrackInfo.isReverse = reversed;
-		stages.selectedTrackInfo.additionalParam = additionalParam;
-		SeasonSelectPane.instance = seasons;
-		StageSelectPane.instance = stages;
+	protected const int earlierCups = 9;
 
-		GameObject tap = Loader.instance.tapToContinue;
-		if (tap.GetComponent<LoaderClose>() == null) {
-			tap.AddComponent<MeshRenderer>();
-			tap.AddComponent<LoaderClose>();
-		}
-		Global.raceData = new RaceData(new CarInfo(CarModel.Vice, 1), 3);
-		stages.AfterCarSelectSetup();
-		string level = Global.raceData.trackInfo.GetTrackLevelName();
-		Application.LoadLevelAsync(level);
-		Host.RunUntil(() => Application.loadedLevelName == level, 20);
-		if (scene != null) {
-			Host.Build(scene);
-		}
+	protected void EnterMode(int stage, bool highway = false) {
+		// the saved gold and cups carry over to the next launch
+		LaterLaunch(PlayerPrefs.GetInt("GoldCount", 0), PlayerPrefs.GetInt("CupCount", earlierCups));
+		Tap(Season(1));
+		Tap(Stage(stage));
+		// Domination and Overtake race on the Highway, the Country track reversed, which the menu's stages lack
+		StageSelectPane.instance.selectedTrackInfo.isReverse = highway;
+		Host.Click(Car(1));
+		Assert.True(Host.RunUntil(() => GameController.instance != null, 900));
 		Host.Frame();
 		control = GameController.instance;
 		StartRace();

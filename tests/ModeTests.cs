@@ -17,12 +17,12 @@ public class ModeTests : ModeTest {
 		Assert.Equal("+" + gold, overlay.gold.GetComponentInChildren<TextMesh>().text);
 		Assert.Equal(gold, Global.goldCount);
 		Assert.Equal(cups, System.Array.FindAll(overlay.winCupsFull, cup => cup.activeSelf).Length);
-		Assert.Equal(cups, Global.cupCount);
+		Assert.Equal(earlierCups + cups, Global.cupCount);
 	}
 
 	[Fact]
 	public void DuelCountsCheckpointsReachedFirst() {
-		EnterMode(TrackInfo.Track.Country, 1, 0);
+		EnterMode(1);
 		Assert.Equal(GameModeController.GameMode.Duel, Global.gameMode);
 		Assert.Equal(2, control.cars.Length);
 		Assert.True(control.ui.firstPassed_duel.activeInHierarchy);
@@ -36,13 +36,13 @@ public class ModeTests : ModeTest {
 		// the third checkpoint ends the duel
 		PassMode(0, 2);
 		Host.RunSeconds(3);
-		AssertFinished("First passed", "You:2;" + control.cars[1].playerName + ":1;:0;:0;", 2, 200);
+		AssertFinished("First passed", "Ace:2;" + control.cars[1].playerName + ":1;:0;:0;", 2, 200);
 	}
 
 	[Fact]
 	public void DominationSplitsTheTimeInFirstPlace() {
 		// the Highway's finish line (FinishLineController), a checkpoint past the track's last one
-		EnterMode(TrackInfo.Track.Country, 2, 2, 1, true);
+		EnterMode(3, true);
 		TrackCheckpoint finish = new GameObject("FinishLine").AddComponent<TrackCheckpoint>();
 		finish.gameObject.AddComponent<FinishLineController>();
 		finish.gameObject.AddComponent<BoxCollider>().isTrigger = true;
@@ -60,13 +60,13 @@ public class ModeTests : ModeTest {
 		Host.TriggerEnter(finish.collider, control.cars[0].GetComponentInChildren<MeshCollider>());
 		Host.RunSeconds(3);
 		Assert.True(Timer.stop);
-		AssertFinished("Domination time", "You:" + Text(control.ui.playerFirst_Domination) + ";" + control.cars[1].playerName + ":"
+		AssertFinished("Domination time", "Ace:" + Text(control.ui.playerFirst_Domination) + ";" + control.cars[1].playerName + ":"
 			+ Text(control.ui.oponentFirst_Domination) + ";:;:;", 3, 300);
 	}
 
 	[Fact]
 	public void SurvivalEliminatesTheLastCar() {
-		EnterMode(TrackInfo.Track.Country, 3, 4);
+		EnterMode(5);
 		DriveTo(0, 440);
 		DriveTo(1, 438);
 		DriveTo(2, 436);
@@ -85,13 +85,13 @@ public class ModeTests : ModeTest {
 		PassMode(0, 3);
 		Host.RunSeconds(3);
 		Assert.Equal(3, GameModeController.instance.eliminatedPlayers);
-		AssertFinished("Status", "You:Winner;" + control.cars[1].playerName + ":Eliminated;" + control.cars[2].playerName + ":Eliminated;"
+		AssertFinished("Status", "Ace:Winner;" + control.cars[1].playerName + ":Eliminated;" + control.cars[2].playerName + ":Eliminated;"
 			+ control.cars[3].playerName + ":Eliminated;", 3, 300);
 	}
 
 	[Fact]
 	public void OvertakeEndsWhenThePlayerLeads() {
-		EnterMode(TrackInfo.Track.Country, 4, 7, 1, true);
+		EnterMode(8, true);
 		Host.RunSeconds(2);
 		Assert.Equal(4, TrackController.instance.playerProgresses[0].currentPosition);
 		Assert.InRange(Timer.timeLeft, 117f, 118f);
@@ -100,13 +100,13 @@ public class ModeTests : ModeTest {
 		Assert.False(Timer.isRunning);
 		Assert.All(control.cars, car => Assert.False(car.gameObject.activeSelf));
 		Host.RunSeconds(3);
-		AssertFinished("Time left", "You:" + Timer.timeLeft.ToString("#.00") + ";" + control.cars[1].playerName + ":;" + control.cars[2].playerName + ":;"
+		AssertFinished("Time left", "Ace:" + Timer.timeLeft.ToString("#.00") + ";" + control.cars[1].playerName + ":;" + control.cars[2].playerName + ":;"
 			+ control.cars[3].playerName + ":;", 3, 180);
 	}
 
 	[Fact]
 	public void LapRace3xRunsThreeLaps() {
-		EnterMode(TrackInfo.Track.Country, 5, 9);
+		EnterMode(10);
 		Assert.Equal(3, TrackController.instance.lapCount);
 		Assert.Equal("1/3", control.ui.lapDisplay.text);
 		DriveTo(0, 440);
@@ -117,19 +117,19 @@ public class ModeTests : ModeTest {
 		Pass(0, 1, 2, 3, 0);
 		Host.RunSeconds(3);
 		TrackController track = TrackController.instance;
-		AssertFinished("time", "You:" + track.GetTotalTimeStringForPlayer(0) + ";:;:;:;", 3, 900);
+		AssertFinished("time", "Ace:" + track.GetTotalTimeStringForPlayer(0) + ";:;:;:;", 3, 900);
 		// the results' time swap shows the best lap instead (the overlay's button, which the level lacks)
 		global::Button swap = control.ui.raceFinishedOverlay.gameObject.AddComponent<global::Button>();
 		swap.control = control.ui.raceFinishedOverlay;
 		swap.methodToCall = "SwapTimesAction";
 		Host.Click(swap.gameObject);
 		Host.Frame();
-		AssertFinished("best lap time", "You:" + track.GetBestLapTimeStringForPlayer(0) + ";:;:;:;", 3, 900);
+		AssertFinished("best lap time", "Ace:" + track.GetBestLapTimeStringForPlayer(0) + ";:;:;:;", 3, 900);
 	}
 
 	[Fact]
 	public void EnduranceCountsDistanceUntilTheTimeRunsOut() {
-		EnterMode(TrackInfo.Track.City, 1, 1);
+		EnterMode(2);
 		Assert.False(control.ui.lapDisplay.transform.parent.gameObject.activeSelf);
 		// a frame's move of three units counts one meter, a move under one unit none
 		for (int i = 0; i < 600; i++) {
@@ -139,22 +139,22 @@ public class ModeTests : ModeTest {
 		Assert.Equal("300m", Text(control.ui.metersStat_Endurance));
 		Host.RunSeconds(60);
 		Assert.Equal(0f, Timer.timeLeft);
-		AssertFinished("Traveled distance", "You:300m;:;:;:;", 0, 40);
+		AssertFinished("Traveled distance", "Ace:300m;:;:;:;", 0, 40);
 	}
 
 	[Fact]
 	public void BestSpeedTakesTheSpeedAtTheCheckpoint() {
-		EnterMode(TrackInfo.Track.City, 2, 3);
+		EnterMode(4);
 		control.cars[0].GetComponent<Drivetrain>().velo = 30f;
 		PassMode(0, 0);
 		Assert.Equal("216km/h", Text(control.ui.passSpeed_BestSpeed));
 		Host.RunSeconds(3);
-		AssertFinished("Pass speed", "You:216km/h;:;:;:;", 3, 210);
+		AssertFinished("Pass speed", "Ace:216km/h;:;:;:;", 3, 210);
 	}
 
 	[Fact]
 	public void FindingsCollectedUntilTheTimeRunsOut() {
-		EnterMode(TrackInfo.Track.City, 3, 5);
+		EnterMode(6);
 		for (int i = 0; i < 8; i++) {
 			PassMode(0, i);
 		}
@@ -164,12 +164,12 @@ public class ModeTests : ModeTest {
 		Host.RunSeconds(135);
 		Assert.False(control.ui.raceFinishedOverlay.gameObject.activeSelf);
 		Host.RunSeconds(6);
-		AssertFinished("Collected findings", "You:8/10 (SILVER);:;:;:;", 2, 200);
+		AssertFinished("Collected findings", "Ace:8/10 (SILVER);:;:;:;", 2, 200);
 	}
 
 	[Fact]
 	public void KingOfTheHillScoresByPlace() {
-		EnterMode(TrackInfo.Track.City, 4, 8);
+		EnterMode(9);
 		Assert.True(control.ui.points_Koth.activeSelf);
 		DriveTo(1, 350);
 		DriveTo(0, 346);
@@ -190,12 +190,12 @@ public class ModeTests : ModeTest {
 		Pass(0, 0, 1, 2, 3, 0);
 		Host.RunSeconds(3);
 		Assert.Equal(new[] { 4, 20, 19, 17 }, GameModeController.instance.kothPoints);
-		AssertFinished("Collected points", control.cars[1].playerName + ":20;" + control.cars[2].playerName + ":19;" + control.cars[3].playerName + ":17;You:4;", 0, 100);
+		AssertFinished("Collected points", control.cars[1].playerName + ":20;" + control.cars[2].playerName + ":19;" + control.cars[3].playerName + ":17;Ace:4;", 0, 100);
 	}
 
 	[Fact]
 	public void BestTimeIsTheLapTime() {
-		EnterMode(TrackInfo.Track.Canyon, 1, 6);
+		EnterMode(7);
 		// the Canyon's checkpoints past the generic track's four (the mode counts seven and keeps eight)
 		TrackController track = TrackController.instance;
 		Assert.Equal(7, track.checkpointCount);
@@ -207,12 +207,25 @@ public class ModeTests : ModeTest {
 		Pass(0, 0, 1, 2, 3, 4, 5, 6, 0);
 		Host.RunSeconds(3);
 		Assert.Equal("best " + track.GetBestLapTimeStringForPlayer(0), control.ui.bestLapDisplay.text);
-		AssertFinished("time", "You:" + track.GetTotalTimeStringForPlayer(0) + ";:;:;:;", 3, 120);
+		AssertFinished("time", "Ace:" + track.GetTotalTimeStringForPlayer(0) + ";:;:;:;", 3, 120);
 	}
 
 	[Fact]
 	public void DesertRunsTheStagesCheckpointGroup() {
-		EnterMode(TrackInfo.Track.Desert, 2, 0, 1, false, () => GameController.instance.track = Example.Scenes.DesertTrack());
+		// the classic track select's race (TrackSelectPane.RaceAction): the Desert with its second checkpoint group
+		LaterLaunch(cups: earlierCups);
+		Tap(Season(1));
+		Global.raceData = new RaceData(new CarInfo(CarModel.BMW328iE36, 0), 3);
+		Global.raceData.trackInfo = new TrackInfo(TrackInfo.Track.Desert, false, true);
+		Global.raceData.trackInfo.additionalParam = 2;
+		Loader.instance.gameObject.SetActive(true);
+		Application.LoadLevelAsync("Desert");
+		Host.RunUntil(() => Application.loadedLevelName == "Desert", 20);
+		// the level's own track, which the level as built lacks
+		Host.Build(() => GameController.instance.track = Example.Scenes.DesertTrack());
+		Host.Frame();
+		control = GameController.instance;
+		StartRace();
 		// group 2: checkpoints 10, 11, 2, 13, 4, 7, 8, 21, 9 of the track's 21, the others gone
 		TrackController track = TrackController.instance;
 		Assert.Equal(9, track.checkpoints.Length);
@@ -231,6 +244,6 @@ public class ModeTests : ModeTest {
 			}
 		}
 		Host.RunSeconds(3);
-		AssertFinished("time", "You:" + track.GetTotalTimeStringForPlayer(0) + ";:;:;:;", 0, 100);
+		AssertFinished("time", "Ace:" + track.GetTotalTimeStringForPlayer(0) + ";:;:;:;", 0, 100);
 	}
 }
