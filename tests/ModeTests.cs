@@ -90,6 +90,20 @@ public class ModeTests : ModeTest {
 	}
 
 	[Fact]
+	public void SurvivalEndsWhenThePlayerIsEliminated() {
+		EnterMode(5);
+		// the player stays behind the start line, last; the car before last passes and the player is out
+		DriveTo(1, 440);
+		DriveTo(2, 438);
+		DriveTo(3, 436);
+		PassMode(3, 0);
+		Host.RunSeconds(3);
+		Assert.Equal(control.cars[1].playerName + ":Winner;" + control.cars[2].playerName + ":Eliminated;"
+			+ control.cars[3].playerName + ":Eliminated;Ace:Eliminated;", Results());
+		AssertFinished("Status", Results(), 0, 100);
+	}
+
+	[Fact]
 	public void OvertakeEndsWhenThePlayerLeads() {
 		EnterMode(8, true);
 		Host.RunSeconds(2);
@@ -131,7 +145,7 @@ public class ModeTests : ModeTest {
 	public void EnduranceCountsDistanceUntilTheTimeRunsOut() {
 		EnterMode(2);
 		Assert.False(control.ui.lapDisplay.transform.parent.gameObject.activeSelf);
-		// a frame's move of three units counts one meter, a move under one unit none
+		// a frame that leaves the car over a unit from the last counted point counts one meter, however far it went
 		for (int i = 0; i < 600; i++) {
 			control.cars[0].transform.position += new Vector3(0f, 0f, i % 2 == 0 ? 3f : 0.5f);
 			Host.Frame();
