@@ -40,6 +40,16 @@ public class ModeTests : ModeTest {
 	}
 
 	[Fact]
+	public void DuelLostToTheOpponentPaysNoCup() {
+		EnterMode(1);
+		PassMode(1, 0);
+		PassMode(1, 1);
+		PassMode(1, 2);
+		Host.RunSeconds(3);
+		AssertFinished("First passed", control.cars[1].playerName + ":3;Ace:0;:0;:0;", 0, 100);
+	}
+
+	[Fact]
 	public void DominationSplitsTheTimeInFirstPlace() {
 		// the Highway's finish line (FinishLineController), a checkpoint past the track's last one
 		EnterMode(3, true);
