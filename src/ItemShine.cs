@@ -33,7 +33,7 @@ public class ItemShine : MonoBehaviour
 
 	public void StartShining()
 	{
-		if (parentObj.activeSelf)
+		if (parentObj.activeInHierarchy)
 		{
 			StartCoroutine("StartShiningCoroutine");
 		}

@@ -47,6 +47,24 @@ public class OptionsTests : MenuTest {
 		Assert.Equal(0.25f, Options.MusicVolume, 3);
 		Assert.Equal(0.25f, AudioControl.instance.music.volume, 3);
 		Assert.Equal(1f, Options.SoundVolume);
+		Tap(Find("GoToOptionsButton"));
+		Tap(Find("Options/SwitchToAudioButton"));
+		Assert.Equal(-2f, Find("Options/Boxes/Audio/MusicSlider").transform.localPosition.x, 3); // a quarter along
+	}
+
+	[Fact]
+	public void OptionsOpenOverTheShopAndBackGoesToTheSeasons() {
+		LaterLaunch();
+		Tap(Find("GoToShopButton"));
+		Tap(Find("GoToOptionsButton"));
+		Assert.True(OptionsPane.instance.gameObject.activeSelf);
+		Assert.False(ShopController.instance.gameObject.activeSelf);
+		Tap(Find("GoToOptionsButton")); // tapped again while open: nothing more
+		Host.PressKey(KeyCode.Escape);
+		Settle();
+		Assert.False(OptionsPane.instance.gameObject.activeSelf);
+		Assert.True(SeasonSelectPane.instance.gameObject.activeSelf);
+		Assert.Equal(Vector3.zero, Season(1).transform.localPosition);
 	}
 
 	[Fact]
