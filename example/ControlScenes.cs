@@ -14,8 +14,8 @@ namespace Example {
 			hud.gameObject.AddComponent<MTouchSCamController>();
 			Transform parent = hud.transform;
 
-			SteeringSlider slider = Control<SteeringSlider>("SteeringSlider", parent, new Vector3(-1.1f, -0.7f, 2f), new Vector3(1.2f, 0.5f, 1f));
 			// behind the pedals: in tilt mode the brake's collider covers it
+			SteeringSlider slider = Control<SteeringSlider>("SteeringSlider", parent, new Vector3(-1.1f, -0.7f, 2f), new Vector3(1.2f, 0.5f, 1f));
 			slider.startX = -0.5f;
 			slider.endX = 0.5f;
 			slider.mainCam = hud;
