@@ -202,6 +202,26 @@ public class MenuTests : MenuTest {
 	}
 
 	[Fact]
+	public void EscapeOnTheCarsClosesThePopupFirstThenGoesBackToTheStages() {
+		LaterLaunch();
+		Tap(Season(1));
+		Tap(Stage(1));
+		Tap(Car(2));
+		Assert.True(CarSelectPaneNew.instance.popupNoCash.activeSelf);
+		Host.PressKey(KeyCode.Escape);
+		Settle();
+		Assert.False(CarSelectPaneNew.instance.popupNoCash.activeSelf);
+		Assert.True(CarSelectPaneNew.instance.gameObject.activeSelf);
+		Host.PressKey(KeyCode.Escape);
+		Settle();
+		Assert.False(CarSelectPaneNew.instance.gameObject.activeSelf);
+		Assert.True(StageSelectPane.instance.gameObject.activeSelf);
+		Host.PressKey(KeyCode.Escape);
+		Settle();
+		Assert.True(SeasonSelectPane.instance.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void MenuSchedulesFourWeeklyReminders() {
 		LaterLaunch();
 		Assert.Equal(4, NotificationsAndroid.scheduled.Count);
