@@ -165,11 +165,11 @@ namespace Example {
 					StageCup cup = pane.stageCups[stage] = box.gameObject.AddComponent<StageCup>();
 					cup.stageNum = stage + 1;
 					cup.upBar = Object("UpBarCup", pane.upBarStages.transform);
-					cup.stageCups = new[] { Object("Cup1", box.transform), Object("Cup2", box.transform), Object("Cup3", box.transform) };
+					Transform cups = (tierLock.stageBoxCups[j] = Object("Cups", box.transform)).transform;
+					cup.stageCups = new[] { Object("Cup1", cups), Object("Cup2", cups), Object("Cup3", cups) };
 					tierLock.lockedElements[j] = box.itemShine[0];
 					tierLock.stageBoxLock[j] = Object("Lock", box.transform);
 					tierLock.stageBoxNewSign[j] = Object("New", box.transform);
-					tierLock.stageBoxCups[j] = Object("Cups", box.transform);
 					tierLock.upBarLock[j] = Object("Lock", cup.upBar.transform);
 					tierLock.upBarNewSign[j] = Object("New", cup.upBar.transform);
 					tierLock.upBarCups[j] = Object("Cups", cup.upBar.transform);

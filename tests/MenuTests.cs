@@ -111,8 +111,12 @@ public class MenuTests : MenuTest {
 
 	[Fact]
 	public void TierOpensWithCupsAndStageSetsPrizes() {
+		PlayerPrefs.SetInt("Season1Stage2Cup", 3);
 		LaterLaunch(cups: 3);
 		Tap(Season(1));
+		StageCup[] cups = StageSelectPane.instance.stageCups;
+		Assert.True(Array.TrueForAll(cups[1].stageCups, cup => cup.activeSelf) && cups[1].upBar.activeSelf);
+		Assert.False(Array.Exists(cups[0].stageCups, cup => cup.activeSelf) || cups[0].upBar.activeSelf);
 		Assert.False(StageSelectPane.instance.tierLocks[1].isLocked);
 		Assert.True(StageSelectPane.instance.tierLocks[2].isLocked);
 		Tap(Stage(7));
