@@ -111,8 +111,12 @@ public class MenuTests : MenuTest {
 
 	[Fact]
 	public void TierOpensWithCupsAndStageSetsPrizes() {
+		PlayerPrefs.SetInt("Season1Stage2Cup", 3);
 		LaterLaunch(cups: 3);
 		Tap(Season(1));
+		StageCup[] cups = StageSelectPane.instance.stageCups;
+		Assert.True(Array.TrueForAll(cups[1].stageCups, cup => cup.activeSelf) && cups[1].upBar.activeSelf);
+		Assert.False(Array.Exists(cups[0].stageCups, cup => cup.activeSelf) || cups[0].upBar.activeSelf);
 		Assert.False(StageSelectPane.instance.tierLocks[1].isLocked);
 		Assert.True(StageSelectPane.instance.tierLocks[2].isLocked);
 		Tap(Stage(7));
@@ -199,6 +203,26 @@ public class MenuTests : MenuTest {
 		Host.PressKey(KeyCode.Escape);
 		Host.Run(2);
 		Assert.True(Host.QuitRequested);
+	}
+
+	[Fact]
+	public void EscapeOnTheCarsClosesThePopupFirstThenGoesBackToTheStages() {
+		LaterLaunch();
+		Tap(Season(1));
+		Tap(Stage(1));
+		Tap(Car(2));
+		Assert.True(CarSelectPaneNew.instance.popupNoCash.activeSelf);
+		Host.PressKey(KeyCode.Escape);
+		Settle();
+		Assert.False(CarSelectPaneNew.instance.popupNoCash.activeSelf);
+		Assert.True(CarSelectPaneNew.instance.gameObject.activeSelf);
+		Host.PressKey(KeyCode.Escape);
+		Settle();
+		Assert.False(CarSelectPaneNew.instance.gameObject.activeSelf);
+		Assert.True(StageSelectPane.instance.gameObject.activeSelf);
+		Host.PressKey(KeyCode.Escape);
+		Settle();
+		Assert.True(SeasonSelectPane.instance.gameObject.activeSelf);
 	}
 
 	[Fact]
