@@ -72,11 +72,12 @@ namespace Example {
 			Button(thanks, "Close", thanks.transform);
 			settings.thanksObj = thanks.gameObject;
 			settings.thanksObj.SetActive(false);
-			Add<AdColonyInstantVideo>("VideoButton", root);
+			Add<AdColonyInstantVideo>("VideoButton", root).gameObject.AddComponent<BoxCollider>();
 
 			// the premium store: the slide to unlock, restore and back; opened by the unlock button
 			StorePage store = Add<StorePage>("StorePage", root);
 			StoreUnlocker unlocker = Add<StoreUnlocker>("Unlocker", store.transform);
+			unlocker.gameObject.AddComponent<BoxCollider>();
 			unlocker.control = store;
 			unlocker.mainCam = Camera.main;
 			unlocker.startX = -4f;
@@ -84,6 +85,7 @@ namespace Example {
 			unlocker.transform.localPosition = new Vector3(unlocker.startX, 0f, 0f);
 			Button(store, "BackAction", store.transform);
 			RestoreButton restore = Add<RestoreButton>("Restore", store.transform);
+			restore.gameObject.AddComponent<BoxCollider>();
 			restore.control = store;
 			restore.methodToCall = "RestoreAction";
 			menu.storePage = store.gameObject;

@@ -2,9 +2,11 @@ using UnityEngine;
 using Xunit;
 
 /// <summary> The menu's garage, shop, video for gold and premium store (M6, M7, M8, M12), reached from the season screen. </summary>
-public class ShopTests : MenuTest {
-	public ShopTests() {
+public class ShopTests : MenuTest, System.IDisposable {
+	// no network again, for the tests after this one
+	public new void Dispose() {
 		Host.Reachability = NetworkReachability.NotReachable;
+		base.Dispose();
 	}
 
 	// the season screen as the garage, shop and store find it; its boxes' shine stops while it is hidden
