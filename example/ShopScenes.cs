@@ -18,6 +18,7 @@ namespace Example {
 			garage.noCashPopup = Object("NoCashPopup", garage.transform);
 			Button(garage, "CloseNoCash", garage.noCashPopup.transform);
 			Button(shop, "GoToShopCarNoCash", garage.noCashPopup.transform);
+			Button(shop, "GoToShopCarNoCash", menu.carSelect.GetComponent<CarSelectPaneNew>().popupNoCash.transform);
 			garage.noCashPopup.SetActive(false);
 			garage.carDetails = new CarDetails[15];
 			garage.statAccel = new MeshRenderer[15];

@@ -100,14 +100,23 @@ public class ShopTests : MenuTest, System.IDisposable {
 		Assert.False(AdManager.adsDisabled);
 		Assert.False(shop.popupNoNet.activeSelf);
 
-		// back to the stage screen it came from
+		// back to the stage screen it came from; then from the cars' no-cash popup to the shop and back
 		Escape();
 		Settle();
 		Assert.False(shop.gameObject.activeSelf);
 		Assert.True(StageSelectPane.instance.gameObject.activeSelf);
+		Tap(Stage(1));
+		Tap(Car(3));
+		GameObject noCash = CarSelectPaneNew.instance.popupNoCash;
+		Assert.True(noCash.activeSelf);
+		Tap(noCash.transform.Find("GoToShopCarNoCashButton").gameObject);
+		Assert.False(noCash.activeSelf);
+		Assert.False(CarSelectPaneNew.instance.gameObject.activeSelf);
+		Assert.True(shop.gameObject.activeSelf);
 		Escape();
 		Settle();
-		Assert.True(SeasonSelectPane.instance.gameObject.activeSelf);
+		Assert.True(CarSelectPaneNew.instance.gameObject.activeSelf);
+		Assert.Equal(5, Global.goldCount);
 	}
 
 	[Fact]
