@@ -25,48 +25,6 @@ namespace Example {
 			ModePrefab("GameModes/CanyonBestTime", ring, 0);
 			ModePrefab("GameModes/HighwayOvertake", ring, 0);
 			ModePrefab("GameModes/CountryLapRace3x", ring, 0);
-			// the AI's extra path points on the Desert for each checkpoint group
-			for (int group = 1; group <= 3; group++) {
-				Host.Prefab("AI/DesertExtraPoints_" + group, () => {
-					GameObject points = new GameObject("DesertExtraPoints");
-					for (int i = 0; i < 3; i++) {
-						GameObject point = Object("Point9" + i, points.transform);
-						point.tag = "TrackSinglePoints";
-						point.transform.localPosition = new Vector3(20f, 0f, 150f * i);
-					}
-					return points;
-				});
-			}
-		}
-
-		/// <summary>
-		/// The Desert level's track, which lives in that scene (GameController.track; the level spawns no track
-		/// prefab there): a DesertTrackController tagged as the AI's path, 21 checkpoints with their rings, the start
-		/// positions with four start locations, a buoy at each checkpoint and the arrow's prefab.
-		/// </summary>
-		public static DesertTrackController DesertTrack() {
-			DesertTrackController track = Add<DesertTrackController>("DesertTrack");
-			track.tag = "TrackPoints";
-			track.lapCount = 1;
-			track.checkpointCount = -1;
-			track.arrowPrefab = Host.Prefab(() => Add<DesertArrow>("DesertArrow").gameObject);
-			track.checkpoints = new TrackCheckpoint[21];
-			track.buoys = new Transform[21];
-			for (int i = 0; i < 21; i++) {
-				DesertTrackCheckpoint checkpoint = Add<DesertTrackCheckpoint>("Checkpoint" + i, track.transform);
-				checkpoint.transform.localPosition = new Vector3(30f * (i % 3), 0f, 100f * (i + 1));
-				checkpoint.gameObject.AddComponent<BoxCollider>().isTrigger = true;
-				checkpoint.ring = Add<MeshRenderer>("Ring", checkpoint.transform);
-				track.checkpoints[i] = checkpoint;
-				track.buoys[i] = checkpoint.transform;
-			}
-			track.startPositions = Object("StartPositions", track.transform);
-			track.startLocations = new Transform[4];
-			for (int i = 0; i < 4; i++) {
-				track.startLocations[i] = Object("StartLocation" + i, track.startPositions.transform).transform;
-				track.startLocations[i].localPosition = new Vector3(4f * i, 1f, 0f);
-			}
-			return track;
 		}
 
 		static void ModePrefab(string path, GameObject ring, int checkpointCount) {

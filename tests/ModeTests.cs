@@ -245,16 +245,15 @@ public class ModeTests : ModeTest {
 		Loader.instance.gameObject.SetActive(true);
 		Application.LoadLevelAsync("Desert");
 		Host.RunUntil(() => Application.loadedLevelName == "Desert", 20);
-		// the level's own track, which the level as built lacks
-		Host.Build(() => GameController.instance.track = Example.Scenes.DesertTrack());
+		TrackCheckpoint[] all = GameController.instance.track.checkpoints;
 		Host.Frame();
 		control = GameController.instance;
 		StartRace();
 		// group 2: checkpoints 10, 11, 2, 13, 4, 7, 8, 21, 9 of the track's 21, the others gone
 		TrackController track = TrackController.instance;
 		Assert.Equal(9, track.checkpoints.Length);
-		Assert.Equal(1000f, track.checkpoints[0].transform.position.z);
-		Assert.Equal(900f, track.checkpoints[8].transform.position.z);
+		Assert.Same(all[9], track.checkpoints[0]);
+		Assert.Same(all[8], track.checkpoints[8]);
 		Assert.Equal(9, track.GetComponentsInChildren<DesertTrackCheckpoint>().Length);
 		Assert.Equal("cp 0/9", control.ui.lapDisplay.text);
 		Transform arrow = Object.FindObjectOfType<DesertArrow>().transform;
