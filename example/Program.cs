@@ -63,8 +63,9 @@ namespace Example {
 				}
 				Host.TriggerEnter(checkpoints[i % checkpoints.Length].collider, car);
 			}
-			bool done = Run(() => PlayerData.trainingRaces == 0);
-			Console.WriteLine(done ? "the tutorial race is finished" : "stopped: the tutorial race did not finish");
+			GameObject results = GameController.instance.ui.raceFinishedOverlay.gameObject;
+			bool done = Run(() => results.activeInHierarchy);
+			Console.WriteLine(done ? "the tutorial race is finished: the results show" : "stopped: the tutorial race did not finish");
 			return done;
 		}
 
