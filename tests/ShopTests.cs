@@ -9,15 +9,6 @@ public class ShopTests : MenuTest, System.IDisposable {
 		base.Dispose();
 	}
 
-	// the season screen as the garage, shop and store find it; its boxes' shine stops while it is hidden
-	// (the menu scene gives each shine its box as parentObj, which stays active when the screen goes)
-	new void LaterLaunch(int gold = 0, int cups = 0) {
-		base.LaterLaunch(gold, cups);
-		foreach (GameObject box in SeasonSelectPane.instance.seasonBoxes) {
-			box.GetComponent<SelectMode>().itemShine[0].parentObj = SeasonSelectPane.instance.gameObject;
-		}
-	}
-
 	static GameObject Find(string path) {
 		return MenuController.instance.transform.Find(path).gameObject;
 	}
