@@ -42,11 +42,12 @@ public class RaceOpponentTests : RaceTest {
 
 	[Fact]
 	public void OpponentStuckForTwoSecondsIsPutBackOnTheTrack() {
-		EnterRace(CarModel.Porsche911GT3, 1);
+		EnterRace(CarModel.FordFiesta, 1);
 		StartRace();
-		Transform car = control.cars[1].transform;
-		Drivetrain drivetrain = car.GetComponent<Drivetrain>();
+		// it drives, then stops off the track
+		Drivetrain drivetrain = control.cars[1].GetComponent<Drivetrain>();
 		drivetrain.velo = 10f;
+		Transform car = drivetrain.transform;
 		Host.RunSeconds(3);
 		drivetrain.velo = 0f;
 		Vector3 offTrack = TrackController.instance.buoys[341].position + new Vector3(30f, 1f, 0f);
