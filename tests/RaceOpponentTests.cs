@@ -58,4 +58,21 @@ public class RaceOpponentTests : RaceTest {
 		Assert.Equal(TrackController.instance.buoys[341].position + Vector3.up, car.position);
 		Assert.True(car.GetComponent<AfterRestartCheck>().isRestarting);
 	}
+
+	[Fact]
+	public void OnTheReversedTrackTheOpponentDrivesTheOtherWayWithItsLimits() {
+		LaterLaunch();
+		Tap(Season(1));
+		LoadTrack(CarModel.Porsche911GT3, 1, "Monza Track", true);
+		StartRace();
+		AICar ai = control.cars[1].GetComponent<AICar>();
+		Drivetrain drivetrain = ai.GetComponent<Drivetrain>();
+		// the last stretch of the lap comes first: 350 at 70 % skill
+		Assert.Equal(245f / 2f / 3.6f, drivetrain.veloLimit, 3);
+		drivetrain.velo = 10f;
+		DriveTo(1, 330);
+		Host.Frame();
+		Assert.True(Mathf.Abs(ai.newSteerNormalize) < 0.1f);
+		Assert.Equal(1f, ai.newThrottleVal);
+	}
 }

@@ -10,9 +10,10 @@ public class RaceStartTests : RaceTest {
 		Assert.Equal(PlayerData.name, control.cars[0].playerName);
 		Assert.Equal(CarModel.BMW328iE36, control.cars[0].type);
 		Assert.Null(control.cars[0].GetComponent<AICar>());
-		for (int i = 1; i < 4; i++) {
+		Assert.Equal("BMW328iE36Skin1", control.cars[0].GetComponentInChildren<MeshRenderer>().sharedMaterial.mainTexture.name);
+		for (int i = 0; i < 4; i++) {
 			Assert.Equal(Global.raceData.carInfos[i].name, control.cars[i].playerName);
-			Assert.NotNull(control.cars[i].GetComponent<AICar>());
+			Assert.Equal(i > 0, control.cars[i].GetComponent<CarController>().aiCar);
 			Assert.Equal(TrackController.instance.startLocations[i].position, control.cars[i].transform.position);
 		}
 		Assert.False(control.cars[0].GetComponent<CarController>().enabled);

@@ -15,10 +15,10 @@ public abstract class RaceTest : MenuTest {
 	}
 
 	/// <summary> The menu's part, as its car select does: raceData, the loader shown, the track level loaded; then its first frame. </summary>
-	protected void LoadTrack(CarModel car, int opponents, string level = "Monza Track") {
+	protected void LoadTrack(CarModel car, int opponents, string level = "Monza Track", bool reversed = false) {
 		Global.playerCarModel = car;
 		Global.raceData = new RaceData(new CarInfo(car, 1), opponents);
-		Global.raceData.trackInfo = new TrackInfo(level);
+		Global.raceData.trackInfo = new TrackInfo(level, reversed);
 		Loader.instance.gameObject.SetActive(true);
 		Application.LoadLevelAsync(level);
 		Host.RunUntil(() => Application.loadedLevelName == level, 20);
@@ -41,12 +41,13 @@ public abstract class RaceTest : MenuTest {
 		}
 	}
 
-	/// <summary> A car moves along the track to the given buoy, a buoy a frame (the physics is not simulated). </summary>
+	/// <summary> A car moves along the track to the given buoy, a buoy a frame, facing the way of the race (the physics is not simulated). </summary>
 	protected void DriveTo(int car, int buoy) {
 		TrackController track = TrackController.instance;
 		while (track.carsBuoys[car] != buoy) {
 			int next = track.carsBuoys[car] + (buoy > track.carsBuoys[car] ? 1 : -1);
 			control.cars[car].transform.position = track.buoys[next].position + Vector3.up;
+			control.cars[car].transform.rotation = track.buoys[next].rotation;
 			Host.Frame();
 		}
 	}
