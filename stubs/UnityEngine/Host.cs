@@ -4,7 +4,6 @@
 // and the tests call this; the game's scripts never do.
 using System;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -78,16 +77,16 @@ namespace UnityEngine {
 					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 			}
 			foreach (Type type in types)
-				if (!type.ContainsGenericParameters && type.TypeInitializer != null) RunAgain(type.TypeInitializer);
+				if (!type.ContainsGenericParameters && type.TypeInitializer != null) RunInitializer(type.TypeInitializer);
 		}
 
-		// the runtime runs a static constructor once (reflection's Invoke does not run it again): called through IL
-		static void RunAgain(ConstructorInfo typeInitializer) {
-			DynamicMethod rerun = new DynamicMethod("RunAgain", null, Type.EmptyTypes, typeInitializer.Module, true);
-			ILGenerator il = rerun.GetILGenerator();
-			il.Emit(OpCodes.Call, typeInitializer);
-			il.Emit(OpCodes.Ret);
-			((Action)rerun.CreateDelegate(typeof(Action)))();
+		// reflection's Invoke runs a type initializer once a process: call its code anew, as a new process would
+		static void RunInitializer(ConstructorInfo initializer) {
+			var call = new System.Reflection.Emit.DynamicMethod("Initialize", null, Type.EmptyTypes, initializer.DeclaringType.Module, true);
+			var il = call.GetILGenerator();
+			il.Emit(System.Reflection.Emit.OpCodes.Call, initializer);
+			il.Emit(System.Reflection.Emit.OpCodes.Ret);
+			call.Invoke(null, null);
 		}
 
 		public static void Write(string kind, object message) {
