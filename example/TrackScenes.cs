@@ -38,10 +38,11 @@ namespace Example {
 			TrackInfo info = new TrackInfo(level);
 			if (info.track == TrackInfo.Track.Desert) {
 				control.track = DesertTrack();
+			} else {
+				control.normalTrackPrefab = TrackPrefab(info.track, false, false);
+				control.reverseTrackPrefab = TrackPrefab(info.track, true, false);
+				control.tutorialPrefab = TrackPrefab(info.track, false, true);
 			}
-			control.normalTrackPrefab = TrackPrefab(info.track, false, false);
-			control.reverseTrackPrefab = TrackPrefab(info.track, true, false);
-			control.tutorialPrefab = TrackPrefab(info.track, false, true);
 			control.gameModePrefab = Host.Prefab(() => {
 				GameModeController normalRace = Add<GameModeController>("NormalRace");
 				normalRace.checkpoints = new Transform[0];

@@ -5,12 +5,12 @@ using Xunit;
 public class RaceStartTests : RaceTest {
 	[Fact]
 	public void TapRunsCountdownAndStartsTheRace() {
-		EnterRace(CarModel.BMW328iE36, 3);
+		EnterRace(CarModel.FordMustangGT, 3);
 		Assert.Equal(4, control.cars.Length);
 		Assert.Equal(PlayerData.name, control.cars[0].playerName);
-		Assert.Equal(CarModel.BMW328iE36, control.cars[0].type);
+		Assert.Equal(CarModel.FordMustangGT, control.cars[0].type);
 		Assert.Null(control.cars[0].GetComponent<AICar>());
-		Assert.Equal("BMW328iE36Skin1", control.cars[0].GetComponentInChildren<MeshRenderer>().sharedMaterial.mainTexture.name);
+		Assert.Equal("FordMustangGTSkin1", control.cars[0].GetComponentInChildren<MeshRenderer>().sharedMaterial.mainTexture.name);
 		for (int i = 0; i < 4; i++) {
 			Assert.Equal(Global.raceData.carInfos[i].name, control.cars[i].playerName);
 			Assert.Equal(i > 0, control.cars[i].GetComponent<CarController>().aiCar);
