@@ -244,8 +244,8 @@ namespace Example {
 			return Host.Prefab(() => {
 				TrackController controller = Add<TrackController>(track + (reversed ? "Reversed" : tutorial ? "Tutorial" : "") + "Track");
 				Transform tf = controller.transform;
-				// the start buoy TrackController.Init sets for each track (the test track's own, the prefab's); the way
-				// the buoy numbers run
+				// the start buoy that TrackController.Init sets for each track (the test track keeps the prefab's own),
+				// and the way the buoy numbers run
 				int start = track == TrackInfo.Track.Monza ? 342 : track == TrackInfo.Track.Canyon ? 243
 					: track == TrackInfo.Track.Country ? (reversed ? 355 : 427) : 10;
 				controller.startBuoy = track == TrackInfo.Track.Test ? start : 0;
