@@ -38,10 +38,11 @@ namespace Example {
 			TrackInfo info = new TrackInfo(level);
 			if (info.track == TrackInfo.Track.Desert) {
 				control.track = DesertTrack();
+			} else {
+				control.normalTrackPrefab = TrackPrefab(info.track, false, false);
+				control.reverseTrackPrefab = TrackPrefab(info.track, true, false);
+				control.tutorialPrefab = TrackPrefab(info.track, false, true);
 			}
-			control.normalTrackPrefab = TrackPrefab(info.track, false, false);
-			control.reverseTrackPrefab = TrackPrefab(info.track, true, false);
-			control.tutorialPrefab = TrackPrefab(info.track, false, true);
 			control.gameModePrefab = Host.Prefab(() => {
 				GameModeController normalRace = Add<GameModeController>("NormalRace");
 				normalRace.checkpoints = new Transform[0];
@@ -243,8 +244,8 @@ namespace Example {
 			return Host.Prefab(() => {
 				TrackController controller = Add<TrackController>(track + (reversed ? "Reversed" : tutorial ? "Tutorial" : "") + "Track");
 				Transform tf = controller.transform;
-				// the start buoy TrackController.Init sets for each track (the test track's own, the prefab's); the way
-				// the buoy numbers run
+				// the start buoy that TrackController.Init sets for each track (the test track keeps the prefab's own),
+				// and the way the buoy numbers run
 				int start = track == TrackInfo.Track.Monza ? 342 : track == TrackInfo.Track.Canyon ? 243
 					: track == TrackInfo.Track.Country ? (reversed ? 355 : 427) : 10;
 				controller.startBuoy = track == TrackInfo.Track.Test ? start : 0;
