@@ -1,17 +1,9 @@
 using UnityEngine;
 using Xunit;
 
-public class ControlTests : RaceTest, System.IDisposable {
+public class ControlTests : RaceTest {
 	Drivetrain drivetrain;
 	Camera hud;
-
-	// the device's tilt sensors as they were, for the tests after this one
-	public new void Dispose() {
-		Host.SupportsAccelerometer = true;
-		Host.SupportsGyroscope = false;
-		Host.Acceleration = Host.Gravity = new Vector3(0f, 0f, -1f);
-		base.Dispose();
-	}
 
 	// a started race, steered by the slider (swipe) or by tilting as the saved options say
 	void Drive(bool tilt) {

@@ -14,6 +14,11 @@ public abstract class GameTest : IDisposable {
 	protected readonly string prefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
 
 	protected GameTest() {
+		// a device as it comes, kept over its launches: no network, the tilt sensors level
+		Host.Reachability = NetworkReachability.NotReachable;
+		Host.SupportsAccelerometer = true;
+		Host.SupportsGyroscope = false;
+		Host.Acceleration = Host.Gravity = new Vector3(0f, 0f, -1f);
 		Relaunch();
 	}
 

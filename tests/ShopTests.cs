@@ -2,13 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary> The menu's garage, shop, video for gold and premium store (M6, M7, M8, M12), reached from the menu screens. </summary>
-public class ShopTests : MenuTest, System.IDisposable {
-	// no network again, for the tests after this one
-	public new void Dispose() {
-		Host.Reachability = NetworkReachability.NotReachable;
-		base.Dispose();
-	}
-
+public class ShopTests : MenuTest {
 	static GameObject Find(string path) {
 		return MenuController.instance.transform.Find(path).gameObject;
 	}
