@@ -62,24 +62,12 @@ namespace Example {
 			menu.stageSelect = Stages(screens).gameObject;
 			menu.carSelect = Cars(screens, bar.gameObject).gameObject;
 
+			AudioControl audio = Add<AudioControl>("AudioControl");
+			audio.buttonSound = Add<AudioSource>("ButtonSound", audio.transform);
+			audio.magicSound = Add<AudioSource>("MagicSound", audio.transform);
+			audio.music = Add<AudioSource>("Music", audio.transform);
 			MainShop(menu);
 			MainOptions(menu);
-			// what the start touches of the parts the shop and options files build, when they are not there
-			if (menu.carSelectPane == null) {
-				menu.carSelectPane = Add<CarSelectPane>("CarSelectPane", menu.menuOld.transform);
-			}
-			if (menu.unlockButton == null) {
-				menu.unlockButton = Object("UnlockButton", screens);
-			}
-			if (UnityEngine.Object.FindObjectOfType<AdColonyInstantVideo>() == null) {
-				Add<AdColonyInstantVideo>("VideoButton", screens);
-			}
-			if (UnityEngine.Object.FindObjectOfType<AudioControl>() == null) {
-				AudioControl audio = Add<AudioControl>("AudioControl");
-				audio.buttonSound = Add<AudioSource>("ButtonSound", audio.transform);
-				audio.magicSound = Add<AudioSource>("MagicSound", audio.transform);
-				audio.music = Add<AudioSource>("Music", audio.transform);
-			}
 		}
 
 		static SeasonSelectPane Seasons(MenuController menu, GameObject gameUpBar) {
