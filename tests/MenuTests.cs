@@ -36,6 +36,11 @@ public abstract class MenuTest : GameTest {
 		Settle();
 	}
 
+	// an object of the menu scene by its path under the MenuController
+	protected static GameObject Find(string path) {
+		return MenuController.instance.transform.Find(path).gameObject;
+	}
+
 	protected static GameObject Season(int seasonNum) {
 		return SeasonSelectPane.instance.seasonBoxes[seasonNum - 1];
 	}

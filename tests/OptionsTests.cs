@@ -2,10 +2,6 @@ using UnityEngine;
 using Xunit;
 
 public class OptionsTests : MenuTest {
-	static GameObject Find(string path) {
-		return MenuController.instance.transform.Find(path).gameObject;
-	}
-
 	// drags a volume slider to the place that stands for the volume given, as its options camera sees it
 	static void DragVolume(string slider, float volume) {
 		VolumeSlider control = Find("Options/Boxes/Audio/" + slider).GetComponent<VolumeSlider>();

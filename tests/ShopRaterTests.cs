@@ -2,9 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary> M14: the rater, asked when the player quits a race to the menu (from the second launch, the second race on). </summary>
-public class ShopRaterTests : MenuTest {
-	UIControl ui;
-
+public class ShopRaterTests : RaceTest {
 	// from the stage screen: the first stage with the first car, the race started, then quit through the pause
 	// menu; true if the rater window came up instead of the menu
 	bool RaceAndQuit() {
@@ -13,26 +11,17 @@ public class ShopRaterTests : MenuTest {
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Country Track" && Loader.instance.tapToContinue.activeInHierarchy, 600));
 		Host.Click(Loader.instance.tapToContinue);
 		Assert.True(Host.RunUntil(() => GameController.instance.raceStarted, 600));
-		ui = UIControl.instance;
-		Press("Pause");
-		Press("Quit");
-		if (ui.raterWindow.activeSelf) {
-			Assert.False(ui.raceFinishedOverlay.gameObject.activeSelf);
+		control = GameController.instance;
+		Tap("Pause");
+		Tap("Quit");
+		if (control.ui.raterWindow.activeSelf) {
+			Assert.False(control.ui.raceFinishedOverlay.gameObject.activeSelf);
 			Assert.Equal("Country Track", Application.loadedLevelName);
 			return true;
 		}
 		Assert.Equal("Main", Application.loadedLevelName);
 		Settle();
 		return false;
-	}
-
-	void Press(string button) {
-		foreach (global::Button b in ui.GetComponentsInChildren<global::Button>(true)) {
-			if (b.name == button) {
-				Host.Click(b.gameObject);
-			}
-		}
-		Host.Run(3);
 	}
 
 	// a launch after earlier ones (sessionsBefore of them), on the stage screen of season 1
@@ -47,7 +36,7 @@ public class ShopRaterTests : MenuTest {
 		Launch(1);
 		Assert.False(RaceAndQuit());
 		Assert.True(RaceAndQuit());
-		Press("Rate45");
+		Tap("Rate45");
 		Assert.Equal("Main", Application.loadedLevelName);
 		Settle();
 		Assert.False(RaceAndQuit());
@@ -62,7 +51,7 @@ public class ShopRaterTests : MenuTest {
 		Launch(1);
 		Assert.False(RaceAndQuit());
 		Assert.True(RaceAndQuit());
-		Press("RateLater");
+		Tap("RateLater");
 		Assert.Equal("Main", Application.loadedLevelName);
 		Settle();
 		Assert.False(RaceAndQuit());
@@ -74,11 +63,11 @@ public class ShopRaterTests : MenuTest {
 		Launch(3);
 		RaceAndQuit();
 		Assert.True(RaceAndQuit());
-		Press("Rate13");
-		Assert.Equal("Thanks for your feedback", ui.raterText.text);
-		Assert.False(ui.raterButtons.activeSelf);
+		Tap("Rate13");
+		Assert.Equal("Thanks for your feedback", control.ui.raterText.text);
+		Assert.False(control.ui.raterButtons.activeSelf);
 		Assert.Equal("Country Track", Application.loadedLevelName);
-		Press("RaterThanks");
+		Tap("RaterThanks");
 		Assert.Equal("Main", Application.loadedLevelName);
 		Settle();
 		Assert.False(RaceAndQuit());

@@ -3,10 +3,6 @@ using Xunit;
 
 /// <summary> The menu's garage, shop, video for gold and premium store (M6, M7, M8, M12), reached from the menu screens. </summary>
 public class ShopTests : MenuTest {
-	static GameObject Find(string path) {
-		return MenuController.instance.transform.Find(path).gameObject;
-	}
-
 	static void Escape() {
 		Host.PressKey(KeyCode.Escape);
 		Host.Run(2);
