@@ -9,7 +9,7 @@ namespace Example {
 		/// </summary>
 		static partial void MainOptions(MenuController menu) {
 			Transform root = menu.transform;
-			Transform classic = menu.menuOld != null ? menu.menuOld.transform : root;
+			Transform classic = menu.menuOld.transform;
 
 			OptionsPane options = Add<OptionsPane>("Options", root);
 			// the options screen has its place in the menu, where its own camera looks and its sliders measure from
