@@ -13,9 +13,6 @@ public class PurchasableItem {
 }
 
 public static class Unibiller {
-	// TEST-ONLY: tests set this to make initiatePurchase complete (paid). Nothing outside tests sets it.
-	public static bool TestOnlyPurchasesSucceed;
-
 	static readonly Dictionary<string, PurchasableItem> items = new Dictionary<string, PurchasableItem>();
 
 	public static event Action<UnibillState> onBillerReady;
@@ -35,11 +32,7 @@ public static class Unibiller {
 	}
 
 	public static void initiatePurchase(PurchasableItem item, string developerPayload) {
-		if (TestOnlyPurchasesSucceed) {
-			if (onPurchaseComplete != null) onPurchaseComplete(item);
-		} else if (onPurchaseFailed != null) {
-			onPurchaseFailed(new Unibill.PurchaseFailedEvent(item));
-		}
+		if (onPurchaseFailed != null) onPurchaseFailed(new Unibill.PurchaseFailedEvent(item));
 	}
 
 	// The restore runs and restores nothing.

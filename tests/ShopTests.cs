@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -105,8 +106,11 @@ public class ShopTests : MenuTest {
 		LaterLaunch();
 		Tap(Find("GoToShopButton"));
 		Host.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		Unibiller.TestOnlyPurchasesSucceed = true;
 		Tap(Find("Shop/Boxes/Packs/Pack2"));
+		Assert.Equal(0, PlayerPrefs.GetInt("GoldCount"));
+		// the store's answer for a paid purchase, raised here: the billing stand-in never pays
+		var complete = (System.Action<PurchasableItem>)typeof(Unibiller).GetField("onPurchaseComplete", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		complete(ShopController.MoneyPack2);
 		Assert.Equal(250000, PlayerPrefs.GetInt("GoldCount"));
 		Assert.Equal("250000", BarUpController.instance.goldCountLabel.text);
 		Assert.True(AdManager.adsDisabled);
