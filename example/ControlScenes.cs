@@ -22,14 +22,17 @@ namespace Example {
 			slider.indicator = Object("Indicator", slider.transform).transform;
 			slider.wheel = Object("Wheel", parent).transform;
 
-			BoolButton throttle = Pedal("Throttle", parent, 1.45f, hud);
-			throttle.transform.localScale = new Vector3(-1f, 1f, 1f); // the brake's mirror image: its tilt-mode collider reaches right
-			BoolButton brake = Pedal("Brake", parent, 0.9f, hud);
+			// in tilt mode SetSteeringPos widens their boxes: the brake's, nearer the camera, takes the screen's left half and
+			// the throttle's, reaching left from its pedal, the rest
+			BoolButton throttle = Pedal("Throttle", parent, new Vector3(1.45f, -0.75f, 1.5f), hud);
+			BoolButton brake = Pedal("Brake", parent, new Vector3(0.9f, -0.75f, 1f), hud);
 			brake.gameObject.AddComponent<SetSteeringPos>().throttleCol = (BoxCollider)throttle.collider;
 		}
 
-		static BoolButton Pedal(string name, Transform parent, float x, Camera hud) {
-			BoolButton pedal = Control<BoolButton>(name, parent, new Vector3(x, -0.75f, 1f), new Vector3(0.5f, 0.5f, 1f));
+		// a pedal at half scale, as SetSteeringPos's boxes fit it
+		static BoolButton Pedal(string name, Transform parent, Vector3 localPosition, Camera hud) {
+			BoolButton pedal = Control<BoolButton>(name, parent, localPosition, Vector3.one);
+			pedal.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
 			UIFloatingElement floating = pedal.gameObject.AddComponent<UIFloatingElement>();
 			floating.cam = hud;
 			floating.side = UIFloatingElement.UIFloatSide.Right;

@@ -145,6 +145,7 @@ namespace Example {
 					TrackSelectInfo info = pane.tracks[stage] = box.gameObject.AddComponent<TrackSelectInfo>();
 					info.displayName = stageNames[stage];
 					info.track = stageTracks[stage];
+					info.isReverse = stageNames[stage] == "Domination" || stageNames[stage] == "Overtake"; // on the Highway, the Country track reversed
 					info.additionalParam = stageParams[stage];
 					info.selectedTrackNum = stage;
 					info.gameMode = (TrackSelectInfo.GameMode)(stage + 1);

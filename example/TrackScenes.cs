@@ -191,6 +191,7 @@ namespace Example {
 				place.placeNumeral = (i + 1).ToString();
 				overlay.places[i] = place;
 			}
+			Tap("SwapTimes", tf, overlay, "SwapTimesAction");
 			overlay.raceAgainObj = Tap("RaceAgain", tf, ui, "RaceAgainAction");
 			overlay.raceAgainLabel = Text("RaceAgainLabel", overlay.raceAgainObj.transform);
 			overlay.backButton = Tap("Back", tf, ui, "BackToMenuAction");
@@ -269,13 +270,16 @@ namespace Example {
 					controller.buoys[i].localPosition = position;
 					controller.buoys[i].localRotation = heading;
 				}
-				// checkpoint 0 is the start line; the others split the lap in four
-				controller.checkpoints = new TrackCheckpoint[4];
-				for (int i = 0; i < 4; i++) {
-					TrackCheckpoint checkpoint = Add<TrackCheckpoint>("Checkpoint" + i, tf);
-					checkpoint.gameObject.AddComponent<BoxCollider>().isTrigger = true;
-					checkpoint.transform.position = Buoy(controller, start + way * (1 + i * trackPointCount / 4)).position;
-					controller.checkpoints[i] = checkpoint;
+				// checkpoint 0 is the start line; the others split the lap in four, on the Canyon in the eight that its Best Time counts
+				controller.checkpoints = new TrackCheckpoint[track == TrackInfo.Track.Canyon ? 8 : 4];
+				for (int i = 0; i < controller.checkpoints.Length; i++) {
+					controller.checkpoints[i] = Checkpoint("Checkpoint" + i, tf, Buoy(controller, start + way * (1 + i * trackPointCount / controller.checkpoints.Length)));
+				}
+				// the Highway (the Country track reversed) holds the finish line that ends Domination: a checkpoint numbered past the last
+				if (track == TrackInfo.Track.Country && reversed) {
+					TrackCheckpoint finish = Checkpoint("FinishLine", tf, Buoy(controller, start));
+					finish.gameObject.AddComponent<FinishLineController>();
+					finish.num = controller.checkpoints.Length;
 				}
 				controller.startLocations = new Transform[4];
 				for (int i = 0; i < 4; i++) {
@@ -316,6 +320,13 @@ namespace Example {
 			}
 			desert.arrowPrefab = Host.Prefab(() => Add<DesertArrow>("Arrow").gameObject);
 			return desert;
+		}
+
+		static TrackCheckpoint Checkpoint(string name, Transform track, Transform at) {
+			TrackCheckpoint checkpoint = Add<TrackCheckpoint>(name, track);
+			checkpoint.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+			checkpoint.transform.position = at.position;
+			return checkpoint;
 		}
 
 		static Transform Buoy(TrackController controller, int index) {

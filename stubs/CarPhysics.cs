@@ -60,13 +60,14 @@ public class CarCamerasController : MonoBehaviour {
 
 public class SettingsMenu : MonoBehaviour {
 	public GameObject car;
+	// Hidden at the start of a race; its object stays active so that the GameController finds it.
+	public bool shown;
 
 	public void InitWithCar(GameObject car) {
 		this.car = car;
 	}
 
-	// Shows or hides the menu's own object.
 	public void ToggleAction() {
-		gameObject.SetActive(!gameObject.activeSelf);
+		shown = !shown;
 	}
 }

@@ -85,7 +85,7 @@ public class ControlTests : RaceTest {
 		Host.Run(2); // the tilt is read from the next frames on
 		Assert.Equal(0.5f, drivetrain.steerInput, 3);
 		// in tilt mode the pedals take the screen's halves: the brake the left one, the throttle the right
-		Touch(Host.Finger(0, new Vector2(200f, 100f), TouchPhase.Began), Host.Finger(1, new Vector2(1216f, 100f), TouchPhase.Began));
+		Touch(Host.Finger(0, new Vector2(600f, 200f), TouchPhase.Began), Host.Finger(1, new Vector2(700f, 200f), TouchPhase.Began));
 		Assert.Equal(1f, drivetrain.brakeInput);
 		Assert.Equal(1f, drivetrain.throttleInput);
 

@@ -9,13 +9,11 @@ using Xunit;
 public abstract class ModeTest : RaceTest {
 	protected const int earlierCups = 9;
 
-	protected void EnterMode(int stage, bool highway = false) {
+	protected void EnterMode(int stage) {
 		// the saved gold and cups carry over to the next launch
 		LaterLaunch(PlayerPrefs.GetInt("GoldCount", 0), PlayerPrefs.GetInt("CupCount", earlierCups));
 		Tap(Season(1));
 		Tap(Stage(stage));
-		// Domination and Overtake race on the Highway, the Country track reversed, which the menu's stages lack
-		StageSelectPane.instance.selectedTrackInfo.isReverse = highway;
 		Host.Click(Car(1));
 		Assert.True(Host.RunUntil(() => GameController.instance != null, 900));
 		Host.Frame();

@@ -51,12 +51,8 @@ public class ModeTests : ModeTest {
 
 	[Fact]
 	public void DominationSplitsTheTimeInFirstPlace() {
-		// the Highway's finish line (FinishLineController), a checkpoint past the track's last one
-		EnterMode(3, true);
-		TrackCheckpoint finish = new GameObject("FinishLine").AddComponent<TrackCheckpoint>();
-		finish.gameObject.AddComponent<FinishLineController>();
-		finish.gameObject.AddComponent<BoxCollider>().isTrigger = true;
-		finish.num = TrackController.instance.checkpointCount;
+		EnterMode(3);
+		Assert.True(Global.raceData.trackInfo.reversed); // on the Highway
 		// behind the start line the player counts as last: the time goes to the opponent
 		Host.RunSeconds(2);
 		GameModeController mode = GameModeController.instance;
@@ -67,7 +63,8 @@ public class ModeTests : ModeTest {
 		Host.RunSeconds(30);
 		Assert.Equal(Timer.FormatTime(mode.timeAsFirst), Text(control.ui.playerFirst_Domination));
 		Assert.InRange(mode.timeAsFirst, 38f, 40f);
-		Host.TriggerEnter(finish.collider, control.cars[0].GetComponentInChildren<MeshCollider>());
+		// the Highway's finish line ends it
+		Host.TriggerEnter(Object.FindObjectOfType<FinishLineController>().collider, control.cars[0].GetComponentInChildren<MeshCollider>());
 		Host.RunSeconds(3);
 		Assert.True(Timer.stop);
 		AssertFinished("Domination time", "Ace:" + Text(control.ui.playerFirst_Domination) + ";" + control.cars[1].playerName + ":"
@@ -115,7 +112,7 @@ public class ModeTests : ModeTest {
 
 	[Fact]
 	public void OvertakeEndsWhenThePlayerLeads() {
-		EnterMode(8, true);
+		EnterMode(8);
 		Host.RunSeconds(2);
 		Assert.Equal(4, TrackController.instance.playerProgresses[0].currentPosition);
 		Assert.InRange(Timer.timeLeft, 117f, 118f);
@@ -142,12 +139,8 @@ public class ModeTests : ModeTest {
 		Host.RunSeconds(3);
 		TrackController track = TrackController.instance;
 		AssertFinished("time", "Ace:" + track.GetTotalTimeStringForPlayer(0) + ";:;:;:;", 3, 900);
-		// the results' time swap shows the best lap instead (the overlay's button, which the level lacks)
-		global::Button swap = control.ui.raceFinishedOverlay.gameObject.AddComponent<global::Button>();
-		swap.control = control.ui.raceFinishedOverlay;
-		swap.methodToCall = "SwapTimesAction";
-		Host.Click(swap.gameObject);
-		Host.Frame();
+		// the results' time swap shows the best lap instead
+		Tap("SwapTimes");
 		AssertFinished("best lap time", "Ace:" + track.GetBestLapTimeStringForPlayer(0) + ";:;:;:;", 3, 900);
 	}
 
@@ -220,14 +213,9 @@ public class ModeTests : ModeTest {
 	[Fact]
 	public void BestTimeIsTheLapTime() {
 		EnterMode(7);
-		// the Canyon's checkpoints past the generic track's four (the mode counts seven and keeps eight)
+		// the Canyon's lap: the mode counts seven checkpoints of the track's eight
 		TrackController track = TrackController.instance;
 		Assert.Equal(7, track.checkpointCount);
-		for (int i = 4; i < track.checkpoints.Length; i++) {
-			track.checkpoints[i] = new GameObject("Checkpoint" + i).AddComponent<TrackCheckpoint>();
-			track.checkpoints[i].gameObject.AddComponent<BoxCollider>().isTrigger = true;
-			track.checkpoints[i].num = i;
-		}
 		Pass(0, 0, 1, 2, 3, 4, 5, 6, 0);
 		Host.RunSeconds(3);
 		Assert.Equal("best " + track.GetBestLapTimeStringForPlayer(0), control.ui.bestLapDisplay.text);

@@ -31,10 +31,15 @@ public class RaceActionTests : RaceTest {
 		Tap("Camera");
 		Assert.False(control.auxCam.activeSelf);
 
+		// the settings menu shows while the buttons it covers hide
+		SettingsMenu settings = control.GetComponentInChildren<SettingsMenu>();
+		Assert.False(settings.shown);
 		Tap("Settings");
-		Assert.Equal(car.gameObject, control.GetComponentsInChildren<SettingsMenu>(true)[0].car);
+		Assert.Equal(car.gameObject, settings.car);
+		Assert.True(settings.shown);
 		Assert.All(control.ui.buttonsToHideWithSettings, button => Assert.False(button.activeSelf));
 		Tap("Settings");
+		Assert.False(settings.shown);
 		Assert.All(control.ui.buttonsToHideWithSettings, button => Assert.True(button.activeSelf));
 
 		Tap("Help");
