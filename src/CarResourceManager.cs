@@ -65,7 +65,7 @@ public class CarResourceManager : MonoBehaviour
 
 		Material bodyMat = Instantiate(baseBodyMat) as Material;
 		if(carInfo.model == CarModel.BMW328iE36)
-			bodyMat = bmwBaseBody;
+			bodyMat = Instantiate(bmwBaseBody) as Material;
 
 		if(carInfo.model == CarModel.Porsche911GT3)
 			bodyMat = porscheBaseBody;

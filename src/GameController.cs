@@ -435,7 +435,8 @@ public class GameController : MonoBehaviour {
 					int CurrentCarId = i;
 					int rankKoth = 0;
 					for (int j = 0; j < GameModeController.instance.kothPoints.Length; j++) {
-						if (j != CurrentCarId && GameModeController.instance.kothPoints[j] > GameModeController.instance.kothPoints[CurrentCarId])
+						if (j != CurrentCarId && (GameModeController.instance.kothPoints[j] > GameModeController.instance.kothPoints[CurrentCarId]
+							|| GameModeController.instance.kothPoints[j] == GameModeController.instance.kothPoints[CurrentCarId] && j < CurrentCarId))
 							rankKoth++;
 					}
 					ui.raceFinishedOverlay.SetFinished(rankKoth, cars[CurrentCarId].playerName, i == 0,

@@ -451,8 +451,9 @@ public class GameModeController : MonoBehaviour
 	/// <summary>
 	/// Awards points by race position on a car's first pass of a checkpoint: 3 for first, 2 for
 	/// second, 1 for third, none otherwise. The leaderboard is then rewritten, with each car placed
-	/// in the row equal to the number of other cars holding at least as many points. Example: with
-	/// points {6, 3, 9, 0}, car 2 goes to row 0, car 0 to row 1, car 1 to row 2 and car 3 to row 3.
+	/// in the row equal to the number of other cars holding more points, or as many with a lower car
+	/// id. Example: with points {6, 3, 6, 0}, car 0 goes to row 0, car 2 to row 1, car 1 to row 2 and
+	/// car 3 to row 3.
 	/// </summary>
 	public void CheckpointPassed_KingOfTheHill(int carID, int checkpointNum, bool alreadyPassed)
 	{
@@ -482,7 +483,7 @@ public class GameModeController : MonoBehaviour
 
 			for(int j = 0; j < kothPoints.Length; j++)
 			{
-				if(j != curCar && kothPoints[j] >= kothPoints[curCar])
+				if(j != curCar && (kothPoints[j] > kothPoints[curCar] || kothPoints[j] == kothPoints[curCar] && j < curCar))
 				{
 					place++;
 					continue;

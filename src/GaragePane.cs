@@ -144,15 +144,16 @@ public class GaragePane : MonoBehaviour
 		}
 		else if(shop.activeSelf)
 		{
-			// From Shop, Back returns to season select, and nextBackAction keeps whatever value it
-			// already had.
+			// From Shop, Back returns to season select.
 			ShopController.instance.SlideOutToRight();
+			nextBackAction = MenuController.instance.BackFromSeasonSelect;
 			prevScr = PreviousActiveScreen.SeasonSelect;
 		}
 		else if(options.activeSelf)
 		{
-			// From Options, Back also returns to season select, with nextBackAction unchanged.
+			// From Options, Back also returns to season select.
 			OptionsPane.instance.SlideOutFromUpBar();
+			nextBackAction = MenuController.instance.BackFromSeasonSelect;
 			prevScr = PreviousActiveScreen.SeasonSelect;
 		}
 
@@ -190,6 +191,8 @@ public class GaragePane : MonoBehaviour
 
 	public void SlideOutToRight()
 	{
+		// The pane that replaces the garage takes over the back event.
+		MenuController.backEvent -= Back;
 		// Slides the boxes far to the left, then deactivates the pane when the 0.5 s move ends.
 		iTween.MoveTo(boxes, iTween.Hash("position", new Vector3(-11737f, boxes.transform.localPosition.y, boxes.transform.localPosition.z), "time", 0.5f, "isLocal", true, "easetype", iTween.EaseType.easeInCubic));
 		Invoke("Deactivate", 0.5f);

@@ -57,9 +57,11 @@ public class OptionsPane : MonoBehaviour {
 			prevScr = PreviousActiveScreen.CarSelect;
 		} else if (shop.activeSelf) {
 			ShopController.instance.SlideOutToRight();
+			nextBackAction = MenuController.instance.BackFromSeasonSelect;
 			prevScr = PreviousActiveScreen.SeasonSelect;
 		} else if (garage.activeSelf) {
 			GaragePane.instance.SlideOutToRight();
+			nextBackAction = MenuController.instance.BackFromSeasonSelect;
 			prevScr = PreviousActiveScreen.SeasonSelect;
 		}
 		
@@ -78,6 +80,7 @@ public class OptionsPane : MonoBehaviour {
 	}
 	
 	public void SlideOutFromUpBar () {
+		MenuController.backEvent -= Back;
 		iTween.MoveTo(boxes, iTween.Hash("position", new Vector3 (-1800f, boxes.transform.localPosition.y, boxes.transform.localPosition.z), "time", 0.5f, "isLocal", true, "easetype", iTween.EaseType.easeInCubic));
 		Invoke("Deactivate", 0.5f);
 	}

@@ -114,10 +114,12 @@ public class ShopController : MonoBehaviour
         }
 		else if (options.activeSelf) {
 			OptionsPane.instance.SlideOutFromUpBar();
+			nextBackAction = MenuController.instance.BackFromSeasonSelect;
 			prevScr = PreviousActiveScreen.SeasonSelect;
 		}
 		else if (garage.activeSelf) {
 			GaragePane.instance.SlideOutToRight();
+			nextBackAction = MenuController.instance.BackFromSeasonSelect;
 			prevScr = PreviousActiveScreen.SeasonSelect;
 		}
         Invoke("SlideIn", .5f);
@@ -143,6 +145,7 @@ public class ShopController : MonoBehaviour
 	}
 	public void SlideOutToRight()
 	{
+		MenuController.backEvent -= Back;
 		iTween.MoveTo(boxes,
 		              iTween.Hash("position", new Vector3(-2500,boxes.transform.localPosition.y, boxes.transform.localPosition.z),
 		            			"time", .5f,

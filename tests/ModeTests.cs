@@ -145,6 +145,18 @@ public class ModeTests : ModeTest {
 	}
 
 	[Fact]
+	public void LapRaceCountsACarALapAheadAsAhead() {
+		EnterMode(10);
+		DriveTo(2, 430);
+		DriveTo(3, 429);
+		// an opponent a lap ahead, at a lower buoy than the player
+		Pass(1, 0, 1, 2, 3, 0);
+		DriveTo(1, 432);
+		DriveTo(0, 440);
+		Assert.Equal("2/4", control.ui.placeDisplay.text);
+	}
+
+	[Fact]
 	public void EnduranceCountsDistanceUntilTheTimeRunsOut() {
 		EnterMode(2);
 		Assert.False(control.ui.lapDisplay.transform.parent.gameObject.activeSelf);
@@ -208,6 +220,20 @@ public class ModeTests : ModeTest {
 		Host.RunSeconds(3);
 		Assert.Equal(new[] { 4, 20, 19, 17 }, GameModeController.instance.kothPoints);
 		AssertFinished("Collected points", control.cars[1].playerName + ":20;" + control.cars[2].playerName + ":19;" + control.cars[3].playerName + ":17;Ace:4;", 0, 100);
+	}
+
+	[Fact]
+	public void KingOfTheHillTiedCarsEachTakeARow() {
+		EnterMode(9);
+		DriveTo(1, 350);
+		// the others tie on no points: each still shows once, the lower car number first
+		PassMode(1, 0);
+		string[] names = System.Array.ConvertAll(control.cars, car => car.playerName);
+		Assert.Equal(new[] { names[1], names[0], names[2], names[3] }, System.Array.ConvertAll(control.ui.playerName_Koth, name => name.text));
+		// at the player's finish cars 2 and 3 tie on 19
+		Pass(0, 0, 1, 2, 3, 0);
+		Host.RunSeconds(3);
+		Assert.Equal(names[1] + ":22;" + names[2] + ":19;" + names[3] + ":19;Ace:0;", Results());
 	}
 
 	[Fact]

@@ -61,6 +61,9 @@ public class OptionsTests : MenuTest {
 		Assert.False(OptionsPane.instance.gameObject.activeSelf);
 		Assert.True(SeasonSelectPane.instance.gameObject.activeSelf);
 		Assert.Equal(Vector3.zero, Season(1).transform.localPosition);
+		Host.PressKey(KeyCode.Escape);
+		Host.Run(2);
+		Assert.True(MenuController.instance.exitOverlayNew.activeSelf);
 	}
 
 	[Fact]

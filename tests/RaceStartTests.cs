@@ -31,4 +31,14 @@ public class RaceStartTests : RaceTest {
 		Assert.Equal(Timer.FormatTime(Timer.time), control.ui.timeDisplay.text);
 		Assert.Equal("1/1", control.ui.lapDisplay.text);
 	}
+
+	[Fact]
+	public void EachBmwWearsItsOwnSkin() {
+		LaterLaunch();
+		Tap(Season(1));
+		LoadTrack(CarModel.BMW328iE36, 3, sameCars: true);
+		for (int i = 0; i < 4; i++) {
+			Assert.Equal("BMW328iE36Skin" + Global.raceData.carInfos[i].skin, control.cars[i].GetComponentInChildren<MeshRenderer>().sharedMaterial.mainTexture.name);
+		}
+	}
 }

@@ -14,10 +14,16 @@ public abstract class RaceTest : MenuTest {
 		LoadTrack(car, opponents, level);
 	}
 
-	/// <summary> The menu's part, as its car select does: raceData, the loader shown, the track level loaded; then its first frame. </summary>
-	protected void LoadTrack(CarModel car, int opponents, string level = "Monza Track", bool reversed = false) {
+	/// <summary>
+	/// The menu's part, as its car select does: raceData (with sameCars the opponents drive the player's car, as in the
+	/// tutorial's races), the loader shown, the track level loaded; then its first frame.
+	/// </summary>
+	protected void LoadTrack(CarModel car, int opponents, string level = "Monza Track", bool reversed = false, bool sameCars = false) {
 		Global.playerCarModel = car;
 		Global.raceData = new RaceData(new CarInfo(car, 1), opponents);
+		if (sameCars) {
+			Global.raceData.EqualizeOpponents();
+		}
 		Global.raceData.trackInfo = new TrackInfo(level, reversed);
 		Loader.instance.gameObject.SetActive(true);
 		Application.LoadLevelAsync(level);

@@ -44,11 +44,23 @@ public class ShopTests : MenuTest {
 		Assert.False(garage.gameObject.activeSelf);
 		Assert.True(ShopController.instance.gameObject.activeSelf);
 
-		// back from the shop to the seasons
+		// back from the shop to the seasons, where Escape opens the exit overlay again
 		Escape();
 		Settle();
 		Assert.False(ShopController.instance.gameObject.activeSelf);
 		Assert.True(SeasonSelectPane.instance.gameObject.activeSelf);
+		Escape();
+		Assert.True(MenuController.instance.exitOverlayNew.activeSelf);
+
+		// the garage over the shop: back to the seasons too
+		Escape();
+		Tap(Find("GoToShopButton"));
+		Tap(Find("GoToGarageButton"));
+		Escape();
+		Settle();
+		Assert.True(SeasonSelectPane.instance.gameObject.activeSelf);
+		Escape();
+		Assert.True(MenuController.instance.exitOverlayNew.activeSelf);
 	}
 
 	[Fact]
