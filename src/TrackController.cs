@@ -437,7 +437,7 @@ public class TrackController : MonoBehaviour
 		int thisPos = 4;
 		
 		for(int i = 0; i < GameController.instance.cars.Length; i++){
-			if(carsBuoys[carID ] > carsBuoys[i] && playerProgresses[carID ].currentLap == playerProgresses[i].currentLap ){
+			if(playerProgresses[carID ].currentLap > playerProgresses[i].currentLap || (carsBuoys[carID ] > carsBuoys[i] && playerProgresses[carID ].currentLap == playerProgresses[i].currentLap) ){
 				thisPos--;
 			}
 		}

@@ -130,8 +130,15 @@ public class ModeTests : ModeTest {
 		EnterMode(10);
 		Assert.Equal(3, TrackController.instance.lapCount);
 		Assert.Equal("1/3", control.ui.lapDisplay.text);
-		DriveTo(0, 440);
+		DriveTo(1, 440);
+		DriveTo(2, 436);
+		DriveTo(3, 432);
+		DriveTo(0, 444);
+		Assert.Equal("1/4", control.ui.placeDisplay.text);
+		// the others a lap behind, at higher buoys than the player: the player still leads and wins
 		Pass(0, 0, 1, 2, 3, 0);
+		DriveTo(0, 432);
+		Assert.Equal("1/4", control.ui.placeDisplay.text);
 		Assert.Equal("2/3", control.ui.lapDisplay.text);
 		Pass(0, 1, 2, 3, 0);
 		Assert.Equal("3/3", control.ui.lapDisplay.text);
