@@ -166,11 +166,17 @@ public class AICar : MonoBehaviour
 			} else {
 				currentPathObj = GetNearestPointIndex () + 2;
 			}
+			// past the last point, on from the lap's first point as the path does
+			if (currentPathObj >= path.Length)
+				currentPathObj -= path.Length - 2;
 		}
 
 		else 
 		{
 			currentPathObj = GetNearestPointIndex() - 1;
+			// before the first point, on from the lap's last point
+			if (currentPathObj < 0)
+				currentPathObj += path.Length;
 		}
 
         currMaxSpeed =  speedLimitsArray[limitPosIndex+3*(currLimitIndex-1)];
@@ -305,6 +311,7 @@ public class AICar : MonoBehaviour
         GameObject temp = new GameObject("tmp");
 
         print("Temp is " + temp);
+        Destroy(temp);
 
         for (int i = 0; i < path.Length; i++)
         {
@@ -438,7 +445,7 @@ public class AICar : MonoBehaviour
             Vector3 hitcarDir = (hit3.transform.position - transform.position).normalized;
             isObstacle = true;
             isLeft = IsToCloseToBound(hit3, hitcarDir);
-            bool faster = IsOponentFaster(hit2);
+            bool faster = IsOponentFaster(hit3);
             if (faster)
             {
                 isObstacle = false;
@@ -451,7 +458,7 @@ public class AICar : MonoBehaviour
             Vector3 hitcarDir = (hit4.transform.position - transform.position).normalized;
             isObstacle = true;
             isLeft = IsToCloseToBound(hit4, hitcarDir);
-            bool faster = IsOponentFaster(hit2);
+            bool faster = IsOponentFaster(hit4);
             if (faster)
             {
                 isObstacle = false;
@@ -496,7 +503,7 @@ public class AICar : MonoBehaviour
         }
 
 
-        if(leftCollision || rightCollision && leftCollision != rightCollision)
+        if((leftCollision || rightCollision) && leftCollision != rightCollision)
         {
             isSideCollision = true;
         }

@@ -75,4 +75,22 @@ public class RaceOpponentTests : RaceTest {
 		Assert.True(Mathf.Abs(ai.newSteerNormalize) < 0.1f);
 		Assert.Equal(1f, ai.newThrottleVal);
 	}
+
+	[Fact]
+	public void AnOpponentStartingByThePathsLastPointDrivesOnIntoTheNextLap() {
+		LaterLaunch();
+		Tap(Season(1));
+		// the opponent's start location stands by the last of the AI's points
+		Host.LevelLoaded = level => {
+			TrackController prefab = ((GameObject)GameController.instance.normalTrackPrefab).GetComponent<TrackController>();
+			prefab.startLocations[1].position = prefab.buoys[prefab.buoys.Length - 1].position + Vector3.up;
+		};
+		LoadTrack(CarModel.Porsche911GT3, 1);
+		StartRace();
+		Drivetrain drivetrain = control.cars[1].GetComponent<Drivetrain>();
+		drivetrain.velo = 10f;
+		Host.RunSeconds(1);
+		Assert.Equal(1f, drivetrain.throttleInput);
+		Assert.Empty(Host.Errors);
+	}
 }
