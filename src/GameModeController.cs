@@ -48,7 +48,7 @@ public class GameModeController : MonoBehaviour
 	/// </summary>
 	Transform carPos;
 	/// <summary>
-	/// Endurance distance in whole units; Init's Endurance case does not reset it.
+	/// Endurance distance in whole units; Init's Endurance case resets it.
 	/// </summary>
 	public int traveledDistance;
 	string enduranceTraveledDistance = "EnduranceTraveledDistance";
@@ -100,7 +100,7 @@ public class GameModeController : MonoBehaviour
 	// ============================ FINDINGS VARIABLES ============================ //
 	string findingsCollectedFindings = "CollectedFindings";
 	/// <summary>
-	/// Findings checkpoints passed, shown out of 10; Init does not reset it.
+	/// Findings checkpoints passed, shown out of 10; Init resets it.
 	/// </summary>
 	public int collectedFindings;
 	public GameObject[] findings;
@@ -179,7 +179,8 @@ public class GameModeController : MonoBehaviour
 				carPos = gameController.cars[0].transform;
 				prevPos.transform.position = carPos.position;
 
-				
+				enduranceStop = false;
+				traveledDistance = 0;
 				enduranceTraveledDistance = traveledDistance.ToString();
 
 				Timer.inverseCount = true;
@@ -208,7 +209,7 @@ public class GameModeController : MonoBehaviour
 				// opponents'.
 				Timer.instance.Reset();
 				Timer.inverseCount = false;
-
+				timeAsFirst = 0f;
 			}
 			break;
 
@@ -245,6 +246,8 @@ public class GameModeController : MonoBehaviour
 			case GameMode.Findings:
 			{
 				findingsCollectedFindings = "Collected findings: 0";
+				collectedFindings = 0;
+				findingsTimesUp = false;
 
 				GameModeCheckpoint.PassedEvent += CheckpointPassed_Findings;
 
@@ -280,6 +283,7 @@ public class GameModeController : MonoBehaviour
 				Timer.instance.Reset();
 				Timer.stop = false;
 				Timer.instance.UpdateDisplay();
+				overtakeIsFirst = false;
 				// A zero-delay Invoke still defers OvertakeControll to a later frame rather than
 				// running it now.
 				Invoke("OvertakeControll", 0f);
@@ -548,10 +552,13 @@ public class GameModeController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs Init again; a counter is reset only if Init's case for the mode resets it.
+	/// Runs Init again, after removing the checkpoints the earlier Init cloned; a counter is reset
+	/// only if Init's case for the mode resets it.
 	/// </summary>
 	public void Restart()
 	{
+		foreach(GameModeCheckpoint cp in GetComponentsInChildren<GameModeCheckpoint>(true))
+			Destroy(cp.gameObject);
 		Init();
 	}
 
@@ -682,7 +689,7 @@ public class GameModeController : MonoBehaviour
 				Timer.instance.Stop();
 				GameController.instance.RaceFinished(0);
 				// If the player is first, opponents get positions 2, 3 and 4 by car index before
-				// finishing; otherwise cars 0 to 3 finish with the positions they already hold.
+				// finishing; otherwise cars 1 to 3 finish with the positions they already hold.
 				if(TrackController.instance.playerProgresses[0].currentPosition == 1)
 				{
 					for(int i = 1; i < GameController.instance.cars.Length; i++)
@@ -693,7 +700,6 @@ public class GameModeController : MonoBehaviour
 				}
 				else
 				{
-					GameController.instance.RaceFinished(0);
 					GameController.instance.RaceFinished(1);
 					GameController.instance.RaceFinished(2);
 					GameController.instance.RaceFinished(3);

@@ -126,6 +126,16 @@ public class ModeTests : ModeTest {
 	}
 
 	[Fact]
+	public void OvertakeTimedOutFinishesThePlayerOnce() {
+		EnterMode(8);
+		Host.RunSeconds(110);
+		Assert.Equal(0f, Timer.timeLeft);
+		Assert.EndsWith("Ace:0.00;", Results());
+		// one race on the Highway in the player's stats
+		Assert.Equal(1, PlayerStats.timesRacedOnTracks[5]);
+	}
+
+	[Fact]
 	public void LapRace3xRunsThreeLaps() {
 		EnterMode(10);
 		Assert.Equal(3, TrackController.instance.lapCount);
