@@ -22,7 +22,7 @@ public class CarInfo {
     
     public static CarInfo GetRandomUpToMidTier(){
         CarModel carModelToAssign = CarModel.Tsunami;
-            int randomResult = Random.Range(1, 13);
+            int randomResult = Random.Range(0, 13);
             switch (randomResult){ 
             case 0:
                  carModelToAssign = CarModel.Bullet;                        

@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class LoaderClose : MonoBehaviour {
 	void OnMouseDown () {
+		// one tap starts the game: the loader takes no more until it is offered again
+		Loader.instance.boxCollider.enabled = false;
 		FadeOut();
 	}
 

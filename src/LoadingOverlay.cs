@@ -72,7 +72,7 @@ public class LoadingOverlay : MonoBehaviour {
 		}
 		mat.color = Color.white;
 		if (dots != null && dots.Length > 0)
-			this.InvokeRepeating(AnimDots, 0.1f, 0.5f);
+			this.ReinvokeRepeating(AnimDots, 0.1f, 0.5f);
 
 		if (PlayerData.trainingRaces > 0) {
 			if (hintTutorial != null) {
@@ -96,6 +96,7 @@ public class LoadingOverlay : MonoBehaviour {
 		}
 		loadingRenderer.enabled = false;
 		loadingCollider.enabled = false;
+		this.CancelInvoke(AnimDots);
 	}
 
 	void AnimDots () {

@@ -673,7 +673,7 @@ public class TrackController : MonoBehaviour
 
 	public bool HasPlayerBarelyWon()
 	{
-		return playerProgresses[0].GetTotalTime() - playerProgresses[1].GetTotalTime() < 1f;
+		return playerProgresses[1].GetTotalTime() - playerProgresses[0].GetTotalTime() < 1f;
 	}
 	#endregion
 
