@@ -120,7 +120,7 @@ public class CarSelectPaneNew : MonoBehaviour
                     array = season01cars;
                     for (int  i0 = 0; i0 < backgroundSprites.Length; i0++)
                     {
-                        InitCarDetails(i0, carDetails[i0], backgroundSprites[i0].gameObject, season01materials[i0], season01textures[i0], season01carNames[0], 0.45f, 0.5f + 0.08f * (float)i0, 0.75f + 0.04f * (float)i0, 100);
+                        InitCarDetails(i0, carDetails[i0], backgroundSprites[i0].gameObject, season01materials[i0], season01textures[i0], season01carNames[i0], 0.45f, 0.5f + 0.08f * (float)i0, 0.75f + 0.04f * (float)i0, 100);
                         InitCarDisplayName(i0, season01carNames[i0]);
                         InitCarrClassDisplayName(i0, allSeasonsCarClasses[selectedSeasonNum - 1]);
                     }
@@ -132,7 +132,7 @@ public class CarSelectPaneNew : MonoBehaviour
                 array = season02cars;
                 for (int  i0 = 0; i0 < backgroundSprites.Length; i0++)
                 {
-                    InitCarDetails(i0, carDetails[i0], backgroundSprites[i0].gameObject, season02materials[i0], season02textures[i0], season02carNames[0], 0.58f, 0.69f + 0.08f * (float)i0, 0.68f + 0.04f * (float)i0, 150);
+                    InitCarDetails(i0, carDetails[i0], backgroundSprites[i0].gameObject, season02materials[i0], season02textures[i0], season02carNames[i0], 0.58f, 0.69f + 0.08f * (float)i0, 0.68f + 0.04f * (float)i0, 150);
                     InitCarDisplayName(i0, season02carNames[i0]);
                     InitCarrClassDisplayName(i0, allSeasonsCarClasses[selectedSeasonNum - 1]);
                 }
@@ -144,7 +144,7 @@ public class CarSelectPaneNew : MonoBehaviour
                 array = season03cars;
                 for (int  i0 = 0; i0 < backgroundSprites.Length; i0++)
                 {
-                    InitCarDetails(i0, carDetails[i0], backgroundSprites[i0].gameObject, season03materials[i0], season03textures[i0], season03carNames[0], 0.72f, 0.64f + 0.08f * (float)i0, 0.58f + 0.04f * (float)i0, 200);
+                    InitCarDetails(i0, carDetails[i0], backgroundSprites[i0].gameObject, season03materials[i0], season03textures[i0], season03carNames[i0], 0.72f, 0.64f + 0.08f * (float)i0, 0.58f + 0.04f * (float)i0, 200);
                     InitCarDisplayName(i0, season03carNames[i0]);
                     InitCarrClassDisplayName(i0, allSeasonsCarClasses[selectedSeasonNum - 1]);
                 }
@@ -156,7 +156,7 @@ public class CarSelectPaneNew : MonoBehaviour
                 array = season04cars;
                 for (int  i0 = 0; i0 < backgroundSprites.Length; i0++)
                 {
-                    InitCarDetails(i0, carDetails[i0], backgroundSprites[i0].gameObject, season04materials[i0], season04textures[i0], season04carNames[0], 0.87f, 0.73f + 0.08f * (float)i0, 0.9f + 0.04f * (float)i0, 250);
+                    InitCarDetails(i0, carDetails[i0], backgroundSprites[i0].gameObject, season04materials[i0], season04textures[i0], season04carNames[i0], 0.87f, 0.73f + 0.08f * (float)i0, 0.9f + 0.04f * (float)i0, 250);
                     InitCarDisplayName(i0, season04carNames[i0]);
                     InitCarrClassDisplayName(i0, allSeasonsCarClasses[selectedSeasonNum - 1]);
                 }
@@ -168,7 +168,7 @@ public class CarSelectPaneNew : MonoBehaviour
                 array = season05cars;
                 for (int  i0 = 0; i0 < backgroundSprites.Length; i0++)
                 {
-                    InitCarDetails(i0, carDetails[i0], backgroundSprites[i0].gameObject, season05materials[i0], season05textures[i0], season05carNames[0], 0.95f, 0.9f + 0.08f * (float)i0, 0.8f + 0.04f * (float)i0, 300);
+                    InitCarDetails(i0, carDetails[i0], backgroundSprites[i0].gameObject, season05materials[i0], season05textures[i0], season05carNames[i0], 0.95f, 0.9f + 0.08f * (float)i0, 0.8f + 0.04f * (float)i0, 300);
                     InitCarDisplayName(i0, season05carNames[i0]);
                     InitCarrClassDisplayName(i0, allSeasonsCarClasses[selectedSeasonNum - 1]);
                 }

@@ -198,6 +198,7 @@ public class MenuController : MonoBehaviour, IEscapeBackable
 	{
 		EscapeButtonHandler.Deregister(this);
 		UnlistenFromEvents();
+		StopBackEvents();
 	}
 
 	private void InitGameServicesIfAdFailed()

@@ -146,7 +146,7 @@ public class PaneSwipeNew : MonoBehaviour
 			setPosition = -(panes.Length - 1);	
 		}
 		
-		StartCoroutine(SetAtNearest(setPosition));
+		StartCoroutine("SetAtNearest", setPosition);
 	}
 	
 	public IEnumerator SetAtNearest(int setPosition)
@@ -155,11 +155,11 @@ public class PaneSwipeNew : MonoBehaviour
 		if (actualPosition - setPosition > seAtNearestPrecision) {
 			actualPosition -= setAtNearestSpeed;
 			yield return new WaitForSeconds(waitTime);
-			StartCoroutine(SetAtNearest(setPosition));
+			StartCoroutine("SetAtNearest", setPosition);
 		} else if (actualPosition - setPosition < -seAtNearestPrecision) {
 			actualPosition += setAtNearestSpeed;
 			yield return new WaitForSeconds(waitTime);
-			StartCoroutine(SetAtNearest(setPosition));
+			StartCoroutine("SetAtNearest", setPosition);
 		} else {
 			actualPosition = setPosition;
 			isMoving = false;

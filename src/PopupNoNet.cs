@@ -29,6 +29,6 @@ public class PopupNoNet : MonoBehaviour, IEscapeBackable {
 	
 	public void EscapeButtonAction()
 	{
-		ContinueAction();
+		CancelAction();
 	}
 }

@@ -190,13 +190,13 @@ public class SelectMode : MonoBehaviour
         {
             control.ActualPosition -= 0.04f;
             yield return new WaitForSeconds(0.00001f);
-            StartCoroutine(SetAtZero());
+            StartCoroutine("SetAtZero");
         }
         else if (transform.localPosition.x < -1f)
         {
             control.ActualPosition += 0.04f;
             yield return new WaitForSeconds(0.00001f);
-            StartCoroutine(SetAtZero());
+            StartCoroutine("SetAtZero");
         }
         else
         {

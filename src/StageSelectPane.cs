@@ -73,7 +73,7 @@ public class StageSelectPane : MonoBehaviour
                 this.carClassLabel.text = "GT";
                 break;
             case 5:
-                sprites = this.season01sprites;
+                sprites = this.season05sprites;
                 this.carClassLabel.text = "Le Mans";
                 break;
         }

@@ -166,6 +166,18 @@ public class OptionsTests : MenuTest {
 		Swipe(seasons.gameObject, 300f, 360f, 1200f, 360f);
 		Swipe(seasons.gameObject, 300f, 360f, 1200f, 360f); // before the first season: back to it
 		Assert.Equal(0f, seasons.actualPosition);
+		// touched again while they snap into place, the seasons stay where the finger holds them
+		Host.MouseDown(seasons.gameObject, new Vector3(900f, 360f, 0f));
+		Host.Frame();
+		Host.MouseDrag(new Vector3(700f, 360f, 0f));
+		Host.MouseUp(new Vector3(700f, 360f, 0f));
+		Host.Frame();
+		Host.MouseDown(seasons.gameObject, new Vector3(700f, 360f, 0f));
+		float held = seasons.actualPosition;
+		Host.RunSeconds(1);
+		Assert.Equal(held, seasons.actualPosition);
+		Host.MouseUp(new Vector3(700f, 360f, 0f));
+		Settle();
 		Tap(SeasonSelectPane.instance.transform.Find("Dot3").gameObject);
 		Assert.Equal(-3f, seasons.actualPosition);
 		Assert.Equal(0f, Season(4).transform.localPosition.x, 2);
