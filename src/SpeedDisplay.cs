@@ -10,8 +10,7 @@ public class SpeedDisplay : MonoBehaviour
 	public void Init(Drivetrain dt)
 	{
 		this.drivetrain = dt;
-		float num = dt.veloLimit * 2f * 3.6f;
-		this.maxSpeed = num;
+		this.maxSpeed = dt.veloLimit * 2f * 3.6f;
 	}
 	private void Update()
 	{
@@ -20,7 +19,7 @@ public class SpeedDisplay : MonoBehaviour
 		{
 			this.achievedMaxSpeed = displaySpeed;
 		}
-		this.speedBarMaterial.SetFloat("_Progress", (1f - (1f - (float)displaySpeed / this.maxSpeed) * (1f - (float)displaySpeed / this.maxSpeed)) * 0.99f);
+		this.speedBarMaterial.SetFloat("_Progress", (1f - (1f - displaySpeed / this.maxSpeed) * (1f - displaySpeed / this.maxSpeed)) * 0.99f);
 		this.speedDisplay.text = displaySpeed.ToString() + " kmh";
 	}
 }
