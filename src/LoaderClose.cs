@@ -8,10 +8,10 @@ public class LoaderClose : MonoBehaviour {
 	}
 
 	void FadeOut () {
-		Renderer[] array = Loader.instance.GetComponentsInChildren<Renderer>();
-		for (int i = 0; i < array.Length; i++) {
-			if (array[i].sharedMaterial.HasProperty("_Color")) {
-				iTween.FadeTo(array[i].gameObject, iTween.Hash("alpha", 0f, "time", SeasonSelectPane.moveTime));
+		Renderer[] renderers = Loader.instance.GetComponentsInChildren<Renderer>();
+		for (int i = 0; i < renderers.Length; i++) {
+			if (renderers[i].sharedMaterial.HasProperty("_Color")) {
+				iTween.FadeTo(renderers[i].gameObject, iTween.Hash("alpha", 0f, "time", SeasonSelectPane.moveTime));
 			}
 		}
 		if (PlayerData.trainingRaces > 0) {
