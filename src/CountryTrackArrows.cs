@@ -25,7 +25,7 @@ public class CountryTrackArrows : MonoBehaviour
 		if(step >= maxSteps)
 			step = 0;
 		
-		offset.x = 1 - (float)step/(float)maxSteps;
+		offset.x = 1 - (float)step/maxSteps;
 		
 		arrows.mainTextureOffset = offset;
 	}
