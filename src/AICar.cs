@@ -56,7 +56,7 @@ public class AICar : MonoBehaviour
     };
 
 
-    private static int slowCnt;
+    private static int aiCarCount;
     private static Transform[] cars;
     private bool once;
 
@@ -106,19 +106,19 @@ public class AICar : MonoBehaviour
         if (Global.raceData.trackInfo.track == TrackInfo.Track.Desert)
         {
 			if (addParam == 1) {
-				GameObject trGrp = (GameObject)Instantiate (Resources.Load("AI/DesertExtraPoints_1")) as GameObject;
+				GameObject trGrp = (GameObject)Instantiate (Resources.Load("AI/DesertExtraPoints_1"));
 				trGrp.transform.parent = pathGroup.transform;
 				trGrp.transform.localPosition = new Vector3 (60.15948f, -45.32373f, -132.0386f);
 			}
 
 			if (addParam == 2) {
-				GameObject trGrp = (GameObject)Instantiate (Resources.Load ("AI/DesertExtraPoints_2")) as GameObject;
+				GameObject trGrp = (GameObject)Instantiate (Resources.Load ("AI/DesertExtraPoints_2"));
 				trGrp.transform.parent = pathGroup.transform;
 				trGrp.transform.localPosition = new Vector3 (-60.65009f, 27.6035f, 24.47513f);
 			}
 
 			if (addParam == 3) {
-				GameObject trGrp = (GameObject)Instantiate (Resources.Load ("AI/DesertExtraPoints_3")) as GameObject;
+				GameObject trGrp = (GameObject)Instantiate (Resources.Load ("AI/DesertExtraPoints_3"));
 				trGrp.transform.parent = pathGroup.transform;
 				trGrp.transform.localPosition = new Vector3 (29.64563f, -84.46387f, 101.8057f);
 			}
@@ -134,8 +134,8 @@ public class AICar : MonoBehaviour
         aiSkillModifierPercent = AISkillModifierController.GetAiSkillModifier();
         aiSkillModifier = Mathf.Clamp(aiSkillModifierPercent, 1, 100) / 100f;
 
-        carNo = slowCnt;
-        slowCnt++;
+        carNo = aiCarCount;
+        aiCarCount++;
 
         car = GetComponent<Car>();
         aiSpeedSelector = GetComponent<AISpeedLimitsSelector>();
@@ -857,8 +857,7 @@ public class AICar : MonoBehaviour
         }
 
 		int lim;
-		int tmpInd = limitPosIndex+3*(currLimitIndex-1);
-		lim = (int)(speedLimitsArray[tmpInd] * aiSkillModifier);
+		lim = (int)(speedLimitsArray[limitPosIndex+3*(currLimitIndex-1)] * aiSkillModifier);
 
 		if (isSlow)
 		{
