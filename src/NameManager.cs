@@ -23,47 +23,43 @@ public static class NameManager {
     }
     
     public static string GetRandomName () {
-		string rName;
-		Queue<string> lastNames;
 		string word;
         do {
-			lastNames = lastUsedNames;
     	    word = baseNames.GetRandom<string>();
-	   	    rName = word;
-        } while (lastNames.Contains(word) && lastUsedNames.Count < baseNames.Length);
+        } while (lastUsedNames.Contains(word) && lastUsedNames.Count < baseNames.Length);
         
-   	    lastUsedNames.Enqueue(rName);
+   	    lastUsedNames.Enqueue(word);
    	    if (lastUsedNames.Count > 5) {
    	    	lastUsedNames.Dequeue();
    	    }
 		
-   	    return DecorateName(rName);
+   	    return DecorateName(word);
     }
     
     public static string DecorateName(string name) {
-		StringBuilder text = new StringBuilder();
+		StringBuilder decorated = new StringBuilder();
 		if (UnityEngine.Random.Range(0, 10) == 0) {
 			char[] chars = name.ToCharArray();
 			for (var i = 0; i < chars.Length; i++) {
 				if (UnityEngine.Random.Range(0, 2) == 0) {
-					text.Append(char.ToUpper(chars[i]));
+					decorated.Append(char.ToUpper(chars[i]));
 				} else {
-					text.Append(chars[i]);
+					decorated.Append(chars[i]);
 				}
 			}
 		} else if (UnityEngine.Random.Range(0, 3) == 0) {
-			text.Append(name);
+			decorated.Append(name);
 			if (UnityEngine.Random.Range(0, 2) == 0) {
-				text[0] = char.ToUpper(text[0]);
+				decorated[0] = char.ToUpper(decorated[0]);
 			} else {
-				text[text.Length - 1] = char.ToUpper(text[text.Length - 1]);
+				decorated[decorated.Length - 1] = char.ToUpper(decorated[decorated.Length - 1]);
 			}
 		} else {
-			text.Append(name);
+			decorated.Append(name);
 		}
 		
 		if (UnityEngine.Random.Range(0, 8) == 0) {
-			text.Append(UnityEngine.Random.Range(1, 2014));
+			decorated.Append(UnityEngine.Random.Range(1, 2014));
 		}
 		
 		if (UnityEngine.Random.Range(0, 10) == 0) {
@@ -73,8 +69,8 @@ public static class NameManager {
 			} else {
 				decorator = xxDecorators.GetRandom<string>();
 			}
-			return text.Insert(0, decorator).Append(decorator).ToString();
+			return decorated.Insert(0, decorator).Append(decorator).ToString();
 		}
-		return text.ToString();
+		return decorated.ToString();
 	}
 }
