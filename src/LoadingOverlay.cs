@@ -88,10 +88,10 @@ public class LoadingOverlay : MonoBehaviour {
 	IEnumerator FadeOutColor () {
 		float fadeTime = 0.300f;
 		mat.color = Color.white;
-		Color white2 = new Color(1, 1, 1, 0);
+		Color clearWhite = new Color(1, 1, 1, 0);
 		float time = fadeTime;
 		while ((time -= Time.deltaTime) >= 0) {
-			mat.color = Color.Lerp(Color.white, white2, (1 - time / fadeTime));
+			mat.color = Color.Lerp(Color.white, clearWhite, (1 - time / fadeTime));
 			yield return null;
 		}
 		loadingRenderer.enabled = false;
