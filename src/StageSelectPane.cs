@@ -158,8 +158,7 @@ public class StageSelectPane : MonoBehaviour
             this.Invoke("EnableOverlays", 0.0f);
 
             SeasonSelectPane.instantFade = false;
-            int tiers = -StageSelectPane.prevSelectedTierNum;
-            this.paneSwipe.SetAtNumberInstant(tiers);
+            this.paneSwipe.SetAtNumberInstant(-StageSelectPane.prevSelectedTierNum);
             this.paneSwipe.OnMouseUp();
             MenuController.instance.StopBackEvents();
             MenuController.backEvent += MenuController.instance.BackFromStageSelect;
@@ -256,8 +255,7 @@ public class StageSelectPane : MonoBehaviour
 
     public void StageSelect()
     {
-        TrackSelectInfo currTrackInfo = this.tracks[this.selectedTrackNum];
-        this.selectedTrackInfo = currTrackInfo;
+        this.selectedTrackInfo = this.tracks[this.selectedTrackNum];
 
         if (PlayerData.trainingRaces > 0)
         {
