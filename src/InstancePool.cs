@@ -26,7 +26,7 @@ public class InstancePool:Pool {
 
 		void CreateItem() {
 			GameObject newGo = Instantiate(prefabs[spawnedPrefabNum]) as GameObject;
-			PoolItem pi = newGo.GetComponent<PoolItem>() as PoolItem;
+			PoolItem pi = newGo.GetComponent<PoolItem>();
 			pi.Init(this);
 			poolItems.Add(pi);
 			newGo.transform.parent = anchor;
