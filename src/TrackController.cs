@@ -53,7 +53,7 @@ public class TrackController : MonoBehaviour
 	public int prevCarBuoy;
 	public bool[] passedStart;
 	public int startBuoy;
-	bool tmp;
+	bool buoyZeroReached;
 
 	//for assigning position
 	protected bool positionUpdateEnabled;
@@ -308,23 +308,23 @@ public class TrackController : MonoBehaviour
 		}
 		
 		// just for score, for all modes
-		if(carsBuoys[carID] == 0 && !tmp && Global.gameMode != GameModeController.GameMode.LapRace3x)
-		 	tmp = true;
-		if(carsBuoys[carID] == 0 && !tmp && Global.gameMode == GameModeController.GameMode.LapRace3x && carID == 0)
-		 	tmp = true;
-		if(carsBuoys[carID] == 0 &&  !tmp && Global.gameMode == GameModeController.GameMode.Overtake && carID == 0)
-		 	tmp = true;
-		if(carsBuoys[carID] == 0 &&  !tmp && Global.gameMode == GameModeController.GameMode.Survival && carID == 0)
-		 	tmp = true;
+		if(carsBuoys[carID] == 0 && !buoyZeroReached && Global.gameMode != GameModeController.GameMode.LapRace3x)
+		 	buoyZeroReached = true;
+		if(carsBuoys[carID] == 0 && !buoyZeroReached && Global.gameMode == GameModeController.GameMode.LapRace3x && carID == 0)
+		 	buoyZeroReached = true;
+		if(carsBuoys[carID] == 0 &&  !buoyZeroReached && Global.gameMode == GameModeController.GameMode.Overtake && carID == 0)
+		 	buoyZeroReached = true;
+		if(carsBuoys[carID] == 0 &&  !buoyZeroReached && Global.gameMode == GameModeController.GameMode.Survival && carID == 0)
+		 	buoyZeroReached = true;
 		
 		// Setting last position in Domination or Overtake
-		if((Global.gameMode == GameModeController.GameMode.Domination || Global.gameMode == GameModeController.GameMode.Overtake) && carID == 0 && carsBuoys[carID] >= startBuoy && !tmp){
+		if((Global.gameMode == GameModeController.GameMode.Domination || Global.gameMode == GameModeController.GameMode.Overtake) && carID == 0 && carsBuoys[carID] >= startBuoy && !buoyZeroReached){
 			if(prevCarBuoy < carsBuoys[carID]){
 				overtakePlayerPass = true;
 				pos = carsPositions.Length;
 				return pos;
 			}
-			if(carsBuoys[carID] >= startBuoy && !tmp){
+			if(carsBuoys[carID] >= startBuoy && !buoyZeroReached){
 				overtakePlayerPass = true;
 				pos = carsPositions.Length;
 				return pos;
@@ -337,19 +337,19 @@ public class TrackController : MonoBehaviour
 				pos = carsPositions.Length;
 				return pos;
 			}
-			if(carsBuoys[carID] <= startBuoy && !tmp){
+			if(carsBuoys[carID] <= startBuoy && !buoyZeroReached){
 				pos = carsPositions.Length;
 				return pos;
 			}
 		}
 		
 		// Setting last position LapRace3x
-		if(Global.gameMode == GameModeController.GameMode.LapRace3x && carID == 0 && carsBuoys[carID] <= startBuoy && !tmp){
+		if(Global.gameMode == GameModeController.GameMode.LapRace3x && carID == 0 && carsBuoys[carID] <= startBuoy && !buoyZeroReached){
 			if(prevCarBuoy > carsBuoys[carID]){
 				pos = carsPositions.Length;
 				return pos;
 			}
-			if(carsBuoys[carID] <= startBuoy && !tmp){
+			if(carsBuoys[carID] <= startBuoy && !buoyZeroReached){
 				pos = carsPositions.Length;
 				return pos;
 			}
