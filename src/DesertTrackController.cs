@@ -83,11 +83,11 @@ public class DesertTrackController : TrackController
 	int[] GetRandomCheckpointGroup()
 	{
 		//get checkpoint count
-		int num = checkpoints.Length;
-		int[] group = new int[num];
+		int count = checkpoints.Length;
+		int[] group = new int[count];
 		
 		//construct list of numbers
-		for(int i = 0; i < num; i++)
+		for(int i = 0; i < count; i++)
 		{
 			group[i] = i + 1;
 		}
