@@ -9,18 +9,18 @@ public static class JSONPrinter {
 		return Print(dictionary, string.Empty);
 	}
 
-	public static string Print(Dictionary<string, object> dictionary, string startGizmo) {
+	public static string Print(Dictionary<string, object> dictionary, string indent) {
 		
 		string saveString = string.Empty;
 		foreach (KeyValuePair<string, object> kvp in dictionary) {
 
 			if (kvp.Value is Dictionary<string, object>) {
 				
-				saveString += startGizmo + " " + kvp.Key + " => dict(\n" + Print(kvp.Value as Dictionary<string,System.Object>, "\t" + startGizmo) + startGizmo + ")\n";
+				saveString += indent + " " + kvp.Key + " => dict(\n" + Print(kvp.Value as Dictionary<string,System.Object>, "\t" + indent) + indent + ")\n";
 				
 			} else if (kvp.Value is IList) {
 				
-				saveString += startGizmo + " " + kvp.Key + " => array(";
+				saveString += indent + " " + kvp.Key + " => array(";
 				IList list = kvp.Value as IList;
 				if (list.Count > 0) {
 					for (int i = 0 ; i < list.Count - 1; ++i) {
@@ -33,7 +33,7 @@ public static class JSONPrinter {
 				}
 				
 			} else {
-				saveString += startGizmo + " " + kvp.Key + " => " + kvp.Value + "\n"; 
+				saveString += indent + " " + kvp.Key + " => " + kvp.Value + "\n"; 
 			}
 		}
 
