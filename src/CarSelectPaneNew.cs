@@ -112,74 +112,74 @@ public class CarSelectPaneNew : MonoBehaviour
     {
         paneSwipe.Init();
         selectedSeasonNum = SeasonSelectPane.instance.selectedSeasonNum;
-        Sprite[] array;
+        Sprite[] carSprites;
         switch (selectedSeasonNum)
         {
             case 1:
                 default:
-                    array = season01cars;
-                    for (int  i0 = 0; i0 < backgroundSprites.Length; i0++)
+                    carSprites = season01cars;
+                    for (int  i = 0; i < backgroundSprites.Length; i++)
                     {
-                        InitCarDetails(i0, carDetails[i0], backgroundSprites[i0].gameObject, season01materials[i0], season01textures[i0], season01carNames[i0], 0.45f, 0.5f + 0.08f * (float)i0, 0.75f + 0.04f * (float)i0, 100);
-                        InitCarDisplayName(i0, season01carNames[i0]);
-                        InitCarrClassDisplayName(i0, allSeasonsCarClasses[selectedSeasonNum - 1]);
+                        InitCarDetails(i, carDetails[i], backgroundSprites[i].gameObject, season01materials[i], season01textures[i], season01carNames[i], 0.45f, 0.5f + 0.08f * i, 0.75f + 0.04f * i, 100);
+                        InitCarDisplayName(i, season01carNames[i]);
+                        InitCarClassDisplayName(i, allSeasonsCarClasses[selectedSeasonNum - 1]);
                     }
                     InitCar(car[0], CarModel.BMW328iE36, string.Empty);
                     InitCar(car[1], CarModel.FordFiesta, string.Empty);
                     InitCar(car[2], CarModel.Porsche911GT3, string.Empty);
                     break;
             case 2:
-                array = season02cars;
-                for (int  i0 = 0; i0 < backgroundSprites.Length; i0++)
+                carSprites = season02cars;
+                for (int  i = 0; i < backgroundSprites.Length; i++)
                 {
-                    InitCarDetails(i0, carDetails[i0], backgroundSprites[i0].gameObject, season02materials[i0], season02textures[i0], season02carNames[i0], 0.58f, 0.69f + 0.08f * (float)i0, 0.68f + 0.04f * (float)i0, 150);
-                    InitCarDisplayName(i0, season02carNames[i0]);
-                    InitCarrClassDisplayName(i0, allSeasonsCarClasses[selectedSeasonNum - 1]);
+                    InitCarDetails(i, carDetails[i], backgroundSprites[i].gameObject, season02materials[i], season02textures[i], season02carNames[i], 0.58f, 0.69f + 0.08f * i, 0.68f + 0.04f * i, 150);
+                    InitCarDisplayName(i, season02carNames[i]);
+                    InitCarClassDisplayName(i, allSeasonsCarClasses[selectedSeasonNum - 1]);
                 }
                 InitCar(car[0], CarModel.NissanSkyline, string.Empty);
                 InitCar(car[1], CarModel.AstonMartinV12VantageGT3, string.Empty);
                 InitCar(car[2], CarModel.DodgeViper, string.Empty);
                 break;
             case 3:
-                array = season03cars;
-                for (int  i0 = 0; i0 < backgroundSprites.Length; i0++)
+                carSprites = season03cars;
+                for (int  i = 0; i < backgroundSprites.Length; i++)
                 {
-                    InitCarDetails(i0, carDetails[i0], backgroundSprites[i0].gameObject, season03materials[i0], season03textures[i0], season03carNames[i0], 0.72f, 0.64f + 0.08f * (float)i0, 0.58f + 0.04f * (float)i0, 200);
-                    InitCarDisplayName(i0, season03carNames[i0]);
-                    InitCarrClassDisplayName(i0, allSeasonsCarClasses[selectedSeasonNum - 1]);
+                    InitCarDetails(i, carDetails[i], backgroundSprites[i].gameObject, season03materials[i], season03textures[i], season03carNames[i], 0.72f, 0.64f + 0.08f * i, 0.58f + 0.04f * i, 200);
+                    InitCarDisplayName(i, season03carNames[i]);
+                    InitCarClassDisplayName(i, allSeasonsCarClasses[selectedSeasonNum - 1]);
                 }
                 InitCar(car[0], CarModel.FordMustangGT, string.Empty);
                 InitCar(car[1], CarModel.ChevroletChevelleSS, string.Empty);
                 InitCar(car[2], CarModel.PlymouthCuda, string.Empty);
                 break;
             case 4:
-                array = season04cars;
-                for (int  i0 = 0; i0 < backgroundSprites.Length; i0++)
+                carSprites = season04cars;
+                for (int  i = 0; i < backgroundSprites.Length; i++)
                 {
-                    InitCarDetails(i0, carDetails[i0], backgroundSprites[i0].gameObject, season04materials[i0], season04textures[i0], season04carNames[i0], 0.87f, 0.73f + 0.08f * (float)i0, 0.9f + 0.04f * (float)i0, 250);
-                    InitCarDisplayName(i0, season04carNames[i0]);
-                    InitCarrClassDisplayName(i0, allSeasonsCarClasses[selectedSeasonNum - 1]);
+                    InitCarDetails(i, carDetails[i], backgroundSprites[i].gameObject, season04materials[i], season04textures[i], season04carNames[i], 0.87f, 0.73f + 0.08f * i, 0.9f + 0.04f * i, 250);
+                    InitCarDisplayName(i, season04carNames[i]);
+                    InitCarClassDisplayName(i, allSeasonsCarClasses[selectedSeasonNum - 1]);
                 }
                 InitCar(car[0], CarModel.Blaze, string.Empty);
                 InitCar(car[1], CarModel.Vice, string.Empty);
                 InitCar(car[2], CarModel.Sunstorm, string.Empty);
                 break;
             case 5:
-                array = season05cars;
-                for (int  i0 = 0; i0 < backgroundSprites.Length; i0++)
+                carSprites = season05cars;
+                for (int  i = 0; i < backgroundSprites.Length; i++)
                 {
-                    InitCarDetails(i0, carDetails[i0], backgroundSprites[i0].gameObject, season05materials[i0], season05textures[i0], season05carNames[i0], 0.95f, 0.9f + 0.08f * (float)i0, 0.8f + 0.04f * (float)i0, 300);
-                    InitCarDisplayName(i0, season05carNames[i0]);
-                    InitCarrClassDisplayName(i0, allSeasonsCarClasses[selectedSeasonNum - 1]);
+                    InitCarDetails(i, carDetails[i], backgroundSprites[i].gameObject, season05materials[i], season05textures[i], season05carNames[i], 0.95f, 0.9f + 0.08f * i, 0.8f + 0.04f * i, 300);
+                    InitCarDisplayName(i, season05carNames[i]);
+                    InitCarClassDisplayName(i, allSeasonsCarClasses[selectedSeasonNum - 1]);
                 }
                 InitCar(car[0], CarModel.AudiR10_2, string.Empty);
                 InitCar(car[1], CarModel.AudiR10_1, string.Empty);
                 InitCar(car[2], CarModel.R18, string.Empty);
                 break;
         }
-        for (int  i0 = 0; i0 < backgroundSprites.Length; i0++)
+        for (int  i = 0; i < backgroundSprites.Length; i++)
         {
-            backgroundSprites[i0].sprite = array[i0];
+            backgroundSprites[i].sprite = carSprites[i];
         }
         CheckCarLocks();
     }
@@ -195,12 +195,12 @@ public class CarSelectPaneNew : MonoBehaviour
 	{
 		carDetails.model = model;
 		carDetails.mat = mat;
-		Texture2D[] array = new Texture2D[4];
+		Texture2D[] skins = new Texture2D[4];
 		for (int i = 0; i < 4; i++)
 		{
-			array[i] = skin;
+			skins[i] = skin;
 		}
-		carDetails.skins = array;
+		carDetails.skins = skins;
 		carDetails.carName = carName;
 		carDetails.speedStat = speedStat;
 		carDetails.accelStat = accelStat;
@@ -216,7 +216,7 @@ public class CarSelectPaneNew : MonoBehaviour
 		carNameDisplayUpBar[index].text = (carNameDisplayBox[index].text = carName);
 	}
 
-	private void InitCarrClassDisplayName(int index, string carClassStr)
+	private void InitCarClassDisplayName(int index, string carClassStr)
 	{
 		carClass[index].text = carClassStr;
 	}
@@ -260,16 +260,16 @@ public class CarSelectPaneNew : MonoBehaviour
 		loadingPlanes = Loader.instance.loadingPlanes;
 		GameObject spinner = Loader.instance.spinner;
 		spinner.transform.localPosition = new Vector3(925f, spinner.transform.localPosition.y, spinner.transform.localPosition.z);
-		Renderer[] componentsInChildren = spinner.GetComponentsInChildren<Renderer>();
+		Renderer[] spinnerRenderers = spinner.GetComponentsInChildren<Renderer>();
 		float x_pos = 413f;
 		if (Device.ScreenAspect == ScreenRatio.Ratio43)
 		{
 			x_pos = 345f;
 		}
 		iTween.MoveTo(spinner, iTween.Hash("position", new Vector3(x_pos, spinner.transform.localPosition.y, spinner.transform.localPosition.z), "time", SeasonSelectPane.moveTime, "isLocal", true, "easetype", iTween.EaseType.easeInCubic));
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		for (int i = 0; i < spinnerRenderers.Length; i++)
 		{
-			iTween.FadeTo(componentsInChildren[i].gameObject, iTween.Hash("alpha", 1f, "time", SeasonSelectPane.moveTime, "delay", SeasonSelectPane.moveTime / 2f));
+			iTween.FadeTo(spinnerRenderers[i].gameObject, iTween.Hash("alpha", 1f, "time", SeasonSelectPane.moveTime, "delay", SeasonSelectPane.moveTime / 2f));
 		}
 		GameObject gameLoadingLabelsParent = Loader.instance.gameLoadingLabelsParent;
 		GameObject[] gameLoadingLabels = Loader.instance.gameLoadingLabels;
@@ -282,22 +282,22 @@ public class CarSelectPaneNew : MonoBehaviour
 		{
 			iTween.FadeTo(gameLoadingLabels[k], iTween.Hash("alpha", 1f, "time", SeasonSelectPane.moveTime, "delay", SeasonSelectPane.moveTime / 2f));
 		}
-		GameObject gameObject = PrizeCondition.instance.gameObject;
-		gameObject.SetActive(true);
-		Renderer[] componentsInChildren2 = gameObject.GetComponentsInChildren<Renderer>();
-		for (int l = 0; l < componentsInChildren2.Length; l++)
+		GameObject prizeCondition = PrizeCondition.instance.gameObject;
+		prizeCondition.SetActive(true);
+		Renderer[] prizeConditionRenderers = prizeCondition.GetComponentsInChildren<Renderer>();
+		for (int l = 0; l < prizeConditionRenderers.Length; l++)
 		{
-			componentsInChildren2[l].material.color = new Color(componentsInChildren2[l].material.color.r, componentsInChildren2[l].material.color.g, componentsInChildren2[l].material.color.b, 0f);
+			prizeConditionRenderers[l].material.color = new Color(prizeConditionRenderers[l].material.color.r, prizeConditionRenderers[l].material.color.g, prizeConditionRenderers[l].material.color.b, 0f);
 		}
-		for (int m = 0; m < componentsInChildren2.Length; m++)
+		for (int m = 0; m < prizeConditionRenderers.Length; m++)
 		{
-			if (componentsInChildren2[m].gameObject.tag.Equals("Overlay"))
+			if (prizeConditionRenderers[m].gameObject.tag.Equals("Overlay"))
 			{
-				iTween.FadeTo(componentsInChildren2[m].gameObject, iTween.Hash("alpha", 0.4509804f, "time", SeasonSelectPane.moveTime, "delay", SeasonSelectPane.moveTime / 2f));
+				iTween.FadeTo(prizeConditionRenderers[m].gameObject, iTween.Hash("alpha", 0.4509804f, "time", SeasonSelectPane.moveTime, "delay", SeasonSelectPane.moveTime / 2f));
 			}
 			else
 			{
-				iTween.FadeTo(componentsInChildren2[m].gameObject, iTween.Hash("alpha", 1f, "time", SeasonSelectPane.moveTime, "delay", SeasonSelectPane.moveTime / 2f));
+				iTween.FadeTo(prizeConditionRenderers[m].gameObject, iTween.Hash("alpha", 1f, "time", SeasonSelectPane.moveTime, "delay", SeasonSelectPane.moveTime / 2f));
 			}
 		}
 		Invoke("GoToGame", SeasonSelectPane.moveTime * 2f);
@@ -306,16 +306,16 @@ public class CarSelectPaneNew : MonoBehaviour
 	private void GoToGame()
 	{
 		loadingPlanes.SetActive(true);
-		Renderer[] componentsInChildren = loadingPlanes.GetComponentsInChildren<Renderer>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Renderer[] planeRenderers = loadingPlanes.GetComponentsInChildren<Renderer>();
+		for (int i = 0; i < planeRenderers.Length; i++)
 		{
-			if (componentsInChildren[i].gameObject.tag.Equals("Overlay"))
+			if (planeRenderers[i].gameObject.tag.Equals("Overlay"))
 			{
-				componentsInChildren[i].material.color = new Color(componentsInChildren[i].material.color.r, componentsInChildren[i].material.color.g, componentsInChildren[i].material.color.b, 0.7490196f);
+				planeRenderers[i].material.color = new Color(planeRenderers[i].material.color.r, planeRenderers[i].material.color.g, planeRenderers[i].material.color.b, 0.7490196f);
 			}
 			else
 			{
-				componentsInChildren[i].material.color = new Color(componentsInChildren[i].material.color.r, componentsInChildren[i].material.color.g, componentsInChildren[i].material.color.b, 1f);
+				planeRenderers[i].material.color = new Color(planeRenderers[i].material.color.r, planeRenderers[i].material.color.g, planeRenderers[i].material.color.b, 1f);
 			}
 		}
 		MenuController.instance.ContinueFromTrackSelect();
