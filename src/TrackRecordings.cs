@@ -68,10 +68,7 @@ public class TrackRecordings : MonoBehaviour
 
 		do
 		{
-			var queue = lastUsedNames;
-			var rec = carRecords.GetRandom();
-			
-			record = rec;
+			record = carRecords.GetRandom();
 		} while (lastUsedNames.Contains(record.name) && carRecords.Length > lastUsedNames.Count);
 
 
