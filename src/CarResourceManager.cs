@@ -59,8 +59,7 @@ public class CarResourceManager : MonoBehaviour
 	{
 		CarResourcePack pack = GetResourcePackForModel(carInfo.model);
 
-		Object prefab = pack.drivablePrefab;
-		Car car = (Instantiate(prefab) as GameObject).GetComponent<Car>();
+		Car car = (Instantiate(pack.drivablePrefab) as GameObject).GetComponent<Car>();
 		car.Init(carID, carInfo.name);
 
 		Material bodyMat = Instantiate(baseBodyMat) as Material;
@@ -86,7 +85,7 @@ public class CarResourceManager : MonoBehaviour
 			{
 				mr.material = bodyMat;
 			}
-			else if((int)carInfo.SetupType(carInfo.model) == 0 && !mr.name.Contains("Shadow"))
+			else if(carInfo.SetupType(carInfo.model) == CarSetupType.Old && !mr.name.Contains("Shadow"))
 			{
 				mr.material = wheelMat;
 			}
