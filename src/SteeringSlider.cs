@@ -47,8 +47,8 @@ public class SteeringSlider : MultiTouchable
 	}
 	public override void OnTouchDrag(Vector2 touchPoint)
 	{
-		Vector3 vector = this.indicator.parent.InverseTransformPoint(this.mainCam.ScreenToWorldPoint(touchPoint));
-		this.currentPosition = (vector.x - this.startX - this.halfLength) / this.length * 2f;
+		Vector3 localTouch = this.indicator.parent.InverseTransformPoint(this.mainCam.ScreenToWorldPoint(touchPoint));
+		this.currentPosition = (localTouch.x - this.startX - this.halfLength) / this.length * 2f;
 		if (this.currentPosition > 1f)
 		{
 			this.currentPosition = 1f;
