@@ -482,7 +482,6 @@ public class GameModeController : MonoBehaviour
 		for(int i = 0; i < GameController.instance.cars.Length; i++)
 		{
 			int curCar = i;
-			int pos = 0;
 			int place = 0;
 
 			for(int j = 0; j < kothPoints.Length; j++)
