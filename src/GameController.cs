@@ -417,19 +417,19 @@ public class GameController : MonoBehaviour {
 
 		case GameModeController.GameMode.KingOfTheHill:
 			if (playerID == 0) {
-				int val = (60 - GameModeController.instance.kothPoints[playerID] - GameModeController.instance.kothPoints[1] - 
+				int remainingShare = (60 - GameModeController.instance.kothPoints[playerID] - GameModeController.instance.kothPoints[1] - 
 						GameModeController.instance.kothPoints[2] - GameModeController.instance.kothPoints[3]) / 3;
 				for (int i = 1; i < instance.cars.Length; i++) {
 					instance.cars[i].gameObject.SetActive(false);
-					GameModeController.instance.kothPoints[i] += val;
+					GameModeController.instance.kothPoints[i] += remainingShare;
 				}
 
-				int tmp = 0;
+				int totalPoints = 0;
 				for (int i = 0; i < instance.cars.Length; i++) {
-					tmp += GameModeController.instance.kothPoints[i];
+					totalPoints += GameModeController.instance.kothPoints[i];
 				}
 				
-				GameModeController.instance.kothPoints[2] += 60 - tmp;
+				GameModeController.instance.kothPoints[2] += 60 - totalPoints;
 
 				for (int i = 0; i < instance.cars.Length; i++) {
 					int CurrentCarId = i;
