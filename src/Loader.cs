@@ -160,10 +160,10 @@ public class Loader : MonoBehaviour, IEscapeBackable {
 	}
 
 	public void ResetLoadingPlanes() {
-		Renderer[] array = loadingPlanes.GetComponentsInChildren<Renderer>();
-		for (int i = 0; i < array.Length; i++) {
-			if (array[i].sharedMaterial.HasProperty("_Color") && !array[i].gameObject.tag.Equals("Overlay")) {
-				array[i].material.color = new Color(array[i].material.color.r, array[i].material.color.g, array[i].material.color.b, 0f);
+		Renderer[] renderers = loadingPlanes.GetComponentsInChildren<Renderer>();
+		for (int i = 0; i < renderers.Length; i++) {
+			if (renderers[i].sharedMaterial.HasProperty("_Color") && !renderers[i].gameObject.tag.Equals("Overlay")) {
+				renderers[i].material.color = new Color(renderers[i].material.color.r, renderers[i].material.color.g, renderers[i].material.color.b, 0f);
 			}
 		}
 	}
@@ -192,14 +192,14 @@ public class Loader : MonoBehaviour, IEscapeBackable {
 
 		tapToContinue.SetActive(false);
 		loadingPlanes.SetActive(true);
-		Renderer[] array = loadingPlanes.GetComponentsInChildren<Renderer>();
-		for (int i = 0; i < array.Length; i++) {
-			if (array[i].sharedMaterial.HasProperty("_Color")) {
-				if (array[i].gameObject.tag.Equals("Overlay")) {
-					iTween.FadeTo(array[i].gameObject, iTween.Hash("alpha", 0.7490196f, "time", time));
+		Renderer[] renderers = loadingPlanes.GetComponentsInChildren<Renderer>();
+		for (int i = 0; i < renderers.Length; i++) {
+			if (renderers[i].sharedMaterial.HasProperty("_Color")) {
+				if (renderers[i].gameObject.tag.Equals("Overlay")) {
+					iTween.FadeTo(renderers[i].gameObject, iTween.Hash("alpha", 0.7490196f, "time", time));
 				}
 				else {
-					iTween.FadeTo(array[i].gameObject, iTween.Hash("alpha", 1f, "time", time));
+					iTween.FadeTo(renderers[i].gameObject, iTween.Hash("alpha", 1f, "time", time));
 				}
 			}
 		}
