@@ -54,9 +54,9 @@ public class VolumeSlider : Touchable
 	{
 		var input = mainCam.ScreenToWorldPoint(Input.mousePosition);
 		
-		var val = Mathf.Clamp01((input.x - 2369.64f - startX)/length);
+		var volume = Mathf.Clamp01((input.x - 2369.64f - startX)/length);
 		
-		ChangeVolume(val);
+		ChangeVolume(volume);
 		SetIndicatorForCurrentVolume();
 	}
 
