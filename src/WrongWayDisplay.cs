@@ -7,13 +7,13 @@ using UnityEngine;
 
 public class WrongWayDisplay : MonoBehaviour 
 {
-    Renderer[] r;
+    Renderer[] renderers;
 
     int blinkNum;
 
     void Awake()
     {
-        r = GetComponentsInChildren<Renderer>();
+        renderers = GetComponentsInChildren<Renderer>();
     }
 
     public void Play()
@@ -25,9 +25,9 @@ public class WrongWayDisplay : MonoBehaviour
 
     void Blink()
     {
-        for (int i = 0; i < r.Length; i++)
+        for (int i = 0; i < renderers.Length; i++)
         {
-            r[i].enabled = !r[i].enabled;
+            renderers[i].enabled = !renderers[i].enabled;
         }
 
         blinkNum++;
@@ -37,9 +37,9 @@ public class WrongWayDisplay : MonoBehaviour
             this.CancelInvoke(Blink);
 
             //make sure it's disabled
-            for (int i = 0; i < r.Length; i++)
+            for (int i = 0; i < renderers.Length; i++)
             {
-                r[i].enabled = false;
+                renderers[i].enabled = false;
             }
         }
     }
