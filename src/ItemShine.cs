@@ -16,9 +16,9 @@ public class ItemShine : MonoBehaviour
 
 	public bool loopSelectShineOnAwake;
 
-	private float val;
+	private float shineValue;
 
-	private float tempVal;
+	private float fadeValue;
 
     public event Action afterShineEvent;
 
@@ -83,9 +83,9 @@ public class ItemShine : MonoBehaviour
 		StartCoroutine("StartGray");
 	}
 
-	public void SetColor(float val)
+	public void SetColor(float grayscale)
 	{
-		base.renderer.material.SetFloat("_Grayscale", val);
+		base.renderer.material.SetFloat("_Grayscale", grayscale);
 	}
 
 	private IEnumerator StartShiningCoroutine()
@@ -93,8 +93,8 @@ public class ItemShine : MonoBehaviour
 		float timePassed = 0f;
 		while (timePassed < shineTime)
 		{
-			val = timePassed / shineTime * 1.4f;
-			base.renderer.material.SetFloat("_Progress", val);
+			shineValue = timePassed / shineTime * 1.4f;
+			base.renderer.material.SetFloat("_Progress", shineValue);
 			timePassed += Time.deltaTime;
 			yield return null;
 		}
@@ -108,11 +108,9 @@ public class ItemShine : MonoBehaviour
 	private IEnumerator StartGray()
 	{
 		float timePassed = 0f;
-		float tmpVal = 0f;
 		while (timePassed < 1f)
 		{
-			tmpVal = timePassed;
-			base.renderer.material.SetFloat("_Grayscale", tmpVal);
+			base.renderer.material.SetFloat("_Grayscale", timePassed);
 			timePassed += Time.deltaTime;
 			yield return null;
 		}
@@ -123,11 +121,11 @@ public class ItemShine : MonoBehaviour
 	{
 		float timeLeft = 0f;
 		timeLeft = 1f;
-		tempVal = 0f;
+		fadeValue = 0f;
 		while (timeLeft >= 0f)
 		{
-			tempVal = timeLeft;
-			base.renderer.material.SetFloat("_Grayscale", tempVal);
+			fadeValue = timeLeft;
+			base.renderer.material.SetFloat("_Grayscale", fadeValue);
 			timeLeft -= Time.deltaTime;
 			yield return null;
 		}
@@ -140,8 +138,8 @@ public class ItemShine : MonoBehaviour
 		float selectShineTime = this.selectShineTime;
 		while (timePassed < selectShineTime)
 		{
-			val = 1f + timePassed / selectShineTime;
-			base.renderer.material.SetFloat("_Amp", val);
+			shineValue = 1f + timePassed / selectShineTime;
+			base.renderer.material.SetFloat("_Amp", shineValue);
 			timePassed += Time.deltaTime;
 			yield return null;
 		}
@@ -154,11 +152,11 @@ public class ItemShine : MonoBehaviour
 		float timeLeft = 0f;
 		float selectShineTime = this.selectShineTime;
 		timeLeft = selectShineTime;
-		tempVal = 0f;
+		fadeValue = 0f;
 		while (timeLeft >= 0f)
 		{
-			tempVal = 1f + timeLeft / selectShineTime;
-			base.renderer.material.SetFloat("_Amp", tempVal);
+			fadeValue = 1f + timeLeft / selectShineTime;
+			base.renderer.material.SetFloat("_Amp", fadeValue);
 			timeLeft -= Time.deltaTime;
 			yield return null;
 		}
