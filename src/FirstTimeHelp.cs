@@ -6,7 +6,7 @@ public class FirstTimeHelp : MonoBehaviour
 	{
 		if (PlayerData.trainingRaces > 0)
 		{
-			this.Invoke(new MonoBehExtensions.Task(this.Blink), 3f);
+			this.Invoke(this.Blink, 3f);
 		}
 	}
 	private void Blink()
@@ -16,13 +16,13 @@ public class FirstTimeHelp : MonoBehaviour
 			base.gameObject.SetActive(false);
 			if (this.blinkTimes++ < 6)
 			{
-				this.Invoke(new MonoBehExtensions.Task(this.Blink), 0.5f);
+				this.Invoke(this.Blink, 0.5f);
 			}
 		}
 		else
 		{
 			base.gameObject.SetActive(true);
-			this.Invoke(new MonoBehExtensions.Task(this.Blink), 1f);
+			this.Invoke(this.Blink, 1f);
 		}
 	}
 }
