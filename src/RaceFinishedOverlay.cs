@@ -76,26 +76,12 @@ public class RaceFinishedOverlay : MonoBehaviour
 	}
 	private void SetStageCupStatus()
 	{
-		int @int = PlayerPrefs.GetInt(string.Concat(new object[]
+		int savedCups = PlayerPrefs.GetInt("Season" + SeasonSelectPane.instance.selectedSeasonNum + "Stage" + (StageSelectPane.instance.selectedTrackNum + 1) + "Cup", 0);
+		if (savedCups < this.cupsWon)
 		{
-			"Season",
-			SeasonSelectPane.instance.selectedSeasonNum,
-			"Stage",
-			StageSelectPane.instance.selectedTrackNum + 1,
-			"Cup"
-		}), 0);
-		if (@int < this.cupsWon)
-		{
-			Global.ChangeCupCount(-@int);
+			Global.ChangeCupCount(-savedCups);
 			Global.ChangeCupCount(this.cupsWon);
-			PlayerPrefs.SetInt(string.Concat(new object[]
-			{
-				"Season",
-				SeasonSelectPane.instance.selectedSeasonNum,
-				"Stage",
-				StageSelectPane.instance.selectedTrackNum + 1,
-				"Cup"
-			}), this.cupsWon);
+			PlayerPrefs.SetInt("Season" + SeasonSelectPane.instance.selectedSeasonNum + "Stage" + (StageSelectPane.instance.selectedTrackNum + 1) + "Cup", this.cupsWon);
 		}
 	}
 	private void ManageScorePrize()
@@ -109,24 +95,24 @@ public class RaceFinishedOverlay : MonoBehaviour
 			Global.ChangeGoldCount(num);
 			return;
 		}
-		int num2 = 2;
+		int prizeIndex = 2;
 		if (Global.gameMode == GameModeController.GameMode.Duel)
 		{
 			int firstPassed = GameModeController.instance.firstPassed;
 			if (firstPassed >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 0])
 			{
 				this.cupsWon = 3;
-				num2 = 0;
+				prizeIndex = 0;
 			}
 			else if (firstPassed >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 1])
 			{
 				this.cupsWon = 2;
-				num2 = 1;
+				prizeIndex = 1;
 			}
 			else if (firstPassed >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 2])
 			{
 				this.cupsWon = 1;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 		}
 		else if (Global.gameMode == GameModeController.GameMode.Endurance)
@@ -135,50 +121,50 @@ public class RaceFinishedOverlay : MonoBehaviour
 			if (traveledDistance >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 0])
 			{
 				this.cupsWon = 3;
-				num2 = 0;
+				prizeIndex = 0;
 			}
 			else if (traveledDistance >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 1])
 			{
 				this.cupsWon = 2;
-				num2 = 1;
+				prizeIndex = 1;
 			}
 			else if (traveledDistance >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 2])
 			{
 				this.cupsWon = 1;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 			else
 			{
 				this.cupsWon = 0;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 		}
 		else if (Global.gameMode == GameModeController.GameMode.Domination)
 		{
-			int num3 = (int)(GameModeController.instance.timeAsFirst - GameModeController.instance.timeOponentFirst);
-			if (num3 < 0)
+			int dominationTime = (int)(GameModeController.instance.timeAsFirst - GameModeController.instance.timeOponentFirst);
+			if (dominationTime < 0)
 			{
-				num3 = 0;
+				dominationTime = 0;
 			}
-			if (num3 >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 0])
+			if (dominationTime >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 0])
 			{
 				this.cupsWon = 3;
-				num2 = 0;
+				prizeIndex = 0;
 			}
-			else if (num3 >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 1])
+			else if (dominationTime >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 1])
 			{
 				this.cupsWon = 2;
-				num2 = 1;
+				prizeIndex = 1;
 			}
-			else if (num3 >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 2])
+			else if (dominationTime >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 2])
 			{
 				this.cupsWon = 1;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 			else
 			{
 				this.cupsWon = 0;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 		}
 		else if (Global.gameMode == GameModeController.GameMode.BestSpeed)
@@ -187,50 +173,50 @@ public class RaceFinishedOverlay : MonoBehaviour
 			if (bestSpeedPassVal >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 0])
 			{
 				this.cupsWon = 3;
-				num2 = 0;
+				prizeIndex = 0;
 			}
 			else if (bestSpeedPassVal >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 1])
 			{
 				this.cupsWon = 2;
-				num2 = 1;
+				prizeIndex = 1;
 			}
 			else if (bestSpeedPassVal >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 2])
 			{
 				this.cupsWon = 1;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 			else
 			{
 				this.cupsWon = 0;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 		}
 		else if (Global.gameMode == GameModeController.GameMode.Survival)
 		{
-			int num4 = GameModeController.instance.eliminatedPlayers;
+			int eliminatedPlayers = GameModeController.instance.eliminatedPlayers;
 			if (TrackController.instance.playerProgresses[0].currentPosition != 1)
 			{
-				num4--;
+				eliminatedPlayers--;
 			}
-			if (num4 >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 0])
+			if (eliminatedPlayers >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 0])
 			{
 				this.cupsWon = 3;
-				num2 = 0;
+				prizeIndex = 0;
 			}
-			else if (num4 >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 1])
+			else if (eliminatedPlayers >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 1])
 			{
 				this.cupsWon = 2;
-				num2 = 1;
+				prizeIndex = 1;
 			}
-			else if (num4 >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 2])
+			else if (eliminatedPlayers >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 2])
 			{
 				this.cupsWon = 1;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 			else
 			{
 				this.cupsWon = 0;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 		}
 		else if (Global.gameMode == GameModeController.GameMode.Findings)
@@ -239,94 +225,94 @@ public class RaceFinishedOverlay : MonoBehaviour
 			if (collectedFindings >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 0])
 			{
 				this.cupsWon = 3;
-				num2 = 0;
+				prizeIndex = 0;
 			}
 			else if (collectedFindings >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 1])
 			{
 				this.cupsWon = 2;
-				num2 = 1;
+				prizeIndex = 1;
 			}
 			else if (collectedFindings >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 2])
 			{
 				this.cupsWon = 1;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 			else
 			{
 				this.cupsWon = 0;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 		}
 		else if (Global.gameMode == GameModeController.GameMode.BestTime)
 		{
-			int num5 = (int)Timer.time;
-			if (num5 <= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 0])
+			int raceTime = (int)Timer.time;
+			if (raceTime <= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 0])
 			{
 				this.cupsWon = 3;
-				num2 = 0;
+				prizeIndex = 0;
 			}
-			else if (num5 <= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 1])
+			else if (raceTime <= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 1])
 			{
 				this.cupsWon = 2;
-				num2 = 1;
+				prizeIndex = 1;
 			}
-			else if (num5 <= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 2])
+			else if (raceTime <= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 2])
 			{
 				this.cupsWon = 1;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 			else
 			{
 				this.cupsWon = 0;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 		}
 		else if (Global.gameMode == GameModeController.GameMode.Overtake)
 		{
-			int num6 = (int)Timer.timeLimit - (int)Timer.timeLeft;
-			if (num6 <= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 0])
+			int usedTime = (int)Timer.timeLimit - (int)Timer.timeLeft;
+			if (usedTime <= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 0])
 			{
 				this.cupsWon = 3;
-				num2 = 0;
+				prizeIndex = 0;
 			}
-			else if (num6 <= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 1])
+			else if (usedTime <= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 1])
 			{
 				this.cupsWon = 2;
-				num2 = 1;
+				prizeIndex = 1;
 			}
-			else if (num6 <= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 2])
+			else if (usedTime <= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 2])
 			{
 				this.cupsWon = 1;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 			else
 			{
 				this.cupsWon = 0;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 		}
 		else if (Global.gameMode == GameModeController.GameMode.KingOfTheHill)
 		{
-			int num7 = GameModeController.instance.kothPoints[0];
-			if (num7 >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 0])
+			int kothPoints = GameModeController.instance.kothPoints[0];
+			if (kothPoints >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 0])
 			{
 				this.cupsWon = 3;
-				num2 = 0;
+				prizeIndex = 0;
 			}
-			else if (num7 >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 1])
+			else if (kothPoints >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 1])
 			{
 				this.cupsWon = 2;
-				num2 = 1;
+				prizeIndex = 1;
 			}
-			else if (num7 >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 2])
+			else if (kothPoints >= LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 2])
 			{
 				this.cupsWon = 1;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 			else
 			{
 				this.cupsWon = 0;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 		}
 		else if (Global.gameMode == GameModeController.GameMode.LapRace3x)
@@ -335,31 +321,31 @@ public class RaceFinishedOverlay : MonoBehaviour
 			if (currentPosition == LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 0])
 			{
 				this.cupsWon = 3;
-				num2 = 0;
+				prizeIndex = 0;
 			}
 			else if (currentPosition == LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 1])
 			{
 				this.cupsWon = 2;
-				num2 = 1;
+				prizeIndex = 1;
 			}
 			else if (currentPosition == LocksPriceConfig.stageConditions[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, 2])
 			{
 				this.cupsWon = 1;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 			else
 			{
 				this.cupsWon = 0;
-				num2 = 2;
+				prizeIndex = 2;
 			}
 		}
-		if (num2 == 3)
+		if (prizeIndex == 3)
 		{
-			num2--;
+			prizeIndex--;
 		}
-		int num8 = LocksPriceConfig.goldPrize[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, num2];
-		this.gold.GetComponentInChildren<TextMesh>().text = "+" + num8.ToString();
-		Global.ChangeGoldCount(num8);
+		int goldWon = LocksPriceConfig.goldPrize[SeasonSelectPane.instance.selectedSeasonNum - 1, StageSelectPane.instance.selectedTrackNum, prizeIndex];
+		this.gold.GetComponentInChildren<TextMesh>().text = "+" + goldWon.ToString();
+		Global.ChangeGoldCount(goldWon);
 		this.SetStageCupStatus();
 	}
 	private void MovePlacesOutside()
@@ -384,7 +370,7 @@ public class RaceFinishedOverlay : MonoBehaviour
 				"easetype",
 				iTween.EaseType.easeOutCubic,
 				"delay",
-				0.1f * (float)i
+				0.1f * i
 			}));
 		}
 	}
@@ -463,7 +449,7 @@ public class RaceFinishedOverlay : MonoBehaviour
 				"easetype",
 				iTween.EaseType.easeOutCubic,
 				"delay",
-				0.1f * (float)j
+				0.1f * j
 			}));
 		}
 		base.Invoke("FillCups", 0.7f);
@@ -477,27 +463,27 @@ public class RaceFinishedOverlay : MonoBehaviour
 			this.raceAgainObj.SetActive(false);
 		}
 		this.continueLabel.SetActive(true);
-		Renderer[] componentsInChildren = this.raceAgainObj.GetComponentsInChildren<Renderer>();
-		Renderer[] componentsInChildren2 = this.continueObj.GetComponentsInChildren<Renderer>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Renderer[] raceAgainRenderers = this.raceAgainObj.GetComponentsInChildren<Renderer>();
+		Renderer[] continueRenderers = this.continueObj.GetComponentsInChildren<Renderer>();
+		for (int i = 0; i < raceAgainRenderers.Length; i++)
 		{
-			if (componentsInChildren[i].sharedMaterial.HasProperty("_Color"))
+			if (raceAgainRenderers[i].sharedMaterial.HasProperty("_Color"))
 			{
-				componentsInChildren[i].material.color = new Color(componentsInChildren[i].material.color.r, componentsInChildren[i].material.color.g, componentsInChildren[i].material.color.b, 0f);
+				raceAgainRenderers[i].material.color = new Color(raceAgainRenderers[i].material.color.r, raceAgainRenderers[i].material.color.g, raceAgainRenderers[i].material.color.b, 0f);
 			}
 		}
-		for (int j = 0; j < componentsInChildren2.Length; j++)
+		for (int j = 0; j < continueRenderers.Length; j++)
 		{
-			if (componentsInChildren2[j].sharedMaterial.HasProperty("_Color"))
+			if (continueRenderers[j].sharedMaterial.HasProperty("_Color"))
 			{
-				componentsInChildren2[j].material.color = new Color(componentsInChildren2[j].material.color.r, componentsInChildren2[j].material.color.g, componentsInChildren2[j].material.color.b, 0f);
+				continueRenderers[j].material.color = new Color(continueRenderers[j].material.color.r, continueRenderers[j].material.color.g, continueRenderers[j].material.color.b, 0f);
 			}
 		}
-		for (int k = 0; k < componentsInChildren.Length; k++)
+		for (int k = 0; k < raceAgainRenderers.Length; k++)
 		{
-			if (componentsInChildren[k].sharedMaterial.HasProperty("_Color"))
+			if (raceAgainRenderers[k].sharedMaterial.HasProperty("_Color"))
 			{
-				iTween.FadeTo(componentsInChildren[k].gameObject, iTween.Hash(new object[]
+				iTween.FadeTo(raceAgainRenderers[k].gameObject, iTween.Hash(new object[]
 				{
 					"alpha",
 					1f,
@@ -508,11 +494,11 @@ public class RaceFinishedOverlay : MonoBehaviour
 				}));
 			}
 		}
-		for (int l = 0; l < componentsInChildren2.Length; l++)
+		for (int l = 0; l < continueRenderers.Length; l++)
 		{
-			if (componentsInChildren2[l].sharedMaterial.HasProperty("_Color"))
+			if (continueRenderers[l].sharedMaterial.HasProperty("_Color"))
 			{
-				iTween.FadeTo(componentsInChildren2[l].gameObject, iTween.Hash(new object[]
+				iTween.FadeTo(continueRenderers[l].gameObject, iTween.Hash(new object[]
 				{
 					"alpha",
 					1f,
