@@ -208,13 +208,13 @@ public class UIControl : MonoBehaviour, IEscapeBackable
         raceFinishedText.SetActive(true);
 
         //set all renderers to transparent
-        Renderer[] r = raceFinished.GetComponentsInChildren<Renderer>();
-        for (int i = 0; i < r.Length; i++)
+        Renderer[] renderers = raceFinished.GetComponentsInChildren<Renderer>();
+        for (int i = 0; i < renderers.Length; i++)
         {
-            r[i].material.color = new Color(
-                r[i].material.color.r,
-                r[i].material.color.g,
-                r[i].material.color.b,0);
+            renderers[i].material.color = new Color(
+                renderers[i].material.color.r,
+                renderers[i].material.color.g,
+                renderers[i].material.color.b,0);
         }
         //race finished text
         raceFinishedText.renderer.material.color = new Color(
@@ -225,17 +225,17 @@ public class UIControl : MonoBehaviour, IEscapeBackable
         iTween.FadeTo(raceFinishedText, iTween.Hash("alpha", 1f, "time", .5f));
 
         //fade in renderers
-        for (int i = 0; i < r.Length; i++)
+        for (int i = 0; i < renderers.Length; i++)
         {
-            if (r[i].gameObject.tag.Equals("Overlay"))
+            if (renderers[i].gameObject.tag.Equals("Overlay"))
             {
                 // Renderers tagged Overlay stop at 191/255, about 75% opacity, which leaves them
                 // see-through.
-                iTween.FadeTo(r[i].gameObject, iTween.Hash("alpha", 191f / 255f, "time", .5f, "delay", .5f));
+                iTween.FadeTo(renderers[i].gameObject, iTween.Hash("alpha", 191f / 255f, "time", .5f, "delay", .5f));
             }
             else
             {
-                iTween.FadeTo(r[i].gameObject, iTween.Hash("alpha", 1f, "time", .5, "delay", .5f));
+                iTween.FadeTo(renderers[i].gameObject, iTween.Hash("alpha", 1f, "time", .5, "delay", .5f));
             }
         }
 
