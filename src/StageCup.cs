@@ -10,11 +10,11 @@ public class StageCup : MonoBehaviour
         for (int i = 0; i < stageCups.Length; i++) {
             stageCups[i].SetActive(false);            
         }
-        int statusNotZero = GetCupStatus(seasonNum);
-        for (int i = 0; i < statusNotZero; i++) {
+        int cupCount = GetCupStatus(seasonNum);
+        for (int i = 0; i < cupCount; i++) {
             stageCups[i].SetActive(true);
         }
-        if (statusNotZero == 3) {
+        if (cupCount == 3) {
             upBar.SetActive(true);
         }
     }

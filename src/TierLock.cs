@@ -93,8 +93,8 @@ public class TierLock : MonoBehaviour
 	        }
 			return;	
 		}
-        int statusNotZero = PlayerPrefs.GetInt("S0" + selectedSeasonNum +  "TIER_" + tierNum + "_New", 0);
-        if (statusNotZero == 0)
+        int newStatus = PlayerPrefs.GetInt("S0" + selectedSeasonNum +  "TIER_" + tierNum + "_New", 0);
+        if (newStatus == 0)
 		{
 			//new that is already not viewed, show NEW
             PlayerPrefs.SetInt("S0" + selectedSeasonNum +  "TIER_" + tierNum + "_New", 1);
@@ -129,8 +129,8 @@ public class TierLock : MonoBehaviour
         if (Global.cupCount >= cupUnlockCount) {
             return false;
         }
-        int statusNotZero = PlayerPrefs.GetInt("S0" + selectedSeasonNum +  "TIER_" + tierNum + "_Lock", 0);
-        if (statusNotZero == 0) { 
+        int savedLockStatus = PlayerPrefs.GetInt("S0" + selectedSeasonNum +  "TIER_" + tierNum + "_Lock", 0);
+        if (savedLockStatus == 0) { 
             lockStatus = true;
         }
         else {
