@@ -60,21 +60,21 @@ public static class PlayerStats {
     }
     
     public static void AddTrackCompletion(TrackInfo.Track track, bool isReverse, float bestLapTime) {
-        int val = 0;
+        int trackIndex = 0;
         
         switch (track) {
             case TrackInfo.Track.Monza:
-                val = isReverse ? 2 : 0;
+                trackIndex = isReverse ? 2 : 0;
                 break;
             case TrackInfo.Track.Canyon:
-                val = isReverse ? 3 : 1;
+                trackIndex = isReverse ? 3 : 1;
                 break;
             case TrackInfo.Track.Country:
-                val = isReverse ? 5 : 4;
+                trackIndex = isReverse ? 5 : 4;
                 break;
         }
         
-        ++timesRacedOnTracks[val];
+        ++timesRacedOnTracks[trackIndex];
         CheckForTrackAchiev();
     }
     
@@ -87,30 +87,30 @@ public static class PlayerStats {
     }
 	
     public static void AddCarCompletion(CarModel model, int skin) {
-        int val = 0;
+        int carIndex = 0;
         
         switch (model) {
             case CarModel.Blaze:
-                val = 0;
+                carIndex = 0;
                 break;
             case CarModel.Bullet:
-                val = 1;
+                carIndex = 1;
                 break;
             case CarModel.R18:
-                val = 2;
+                carIndex = 2;
                 break;
             case CarModel.Sunstorm:
-                val = 3;
+                carIndex = 3;
                 break;
             case CarModel.Tsunami:
-                val = 4;
+                carIndex = 4;
                 break;
             case CarModel.Vice:
-                val = 5;
+                carIndex = 5;
                 break;
         }
         
-        ++timesRacedWithCars[val][skin];
+        ++timesRacedWithCars[carIndex][skin];
         CheckForCarAchievs();
     }
     
@@ -118,14 +118,14 @@ public static class PlayerStats {
         bool achievWasChecked = true;
         bool achievWasFullChecked = true;
         foreach (var entry in timesRacedWithCars) {
-            bool hasZeroValue = false;
-            bool hasNotZeroValue = true;
-            foreach (int val in entry) {
-                if (val != 0) hasZeroValue = true;
-                else          hasNotZeroValue = false;
+            bool hasNonZeroValue = false;
+            bool hasNoZeroValue = true;
+            foreach (int timesRaced in entry) {
+                if (timesRaced != 0) hasNonZeroValue = true;
+                else          hasNoZeroValue = false;
             }
-            if (!hasNotZeroValue) achievWasFullChecked = false;
-            if (!hasZeroValue)    achievWasChecked = false;
+            if (!hasNoZeroValue) achievWasFullChecked = false;
+            if (!hasNonZeroValue)    achievWasChecked = false;
         }
         
     }
