@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// R6: the finish pays gold and cups by the stage's conditions, keeps the best cup count per stage and saves the
+// the finish pays gold and cups by the stage's conditions, keeps the best cup count per stage and saves the
 // player's statistics; each race here is a new launch over the saved data
 public class FinishTests : ModeTest {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// R5: each game mode from its start (the stage chosen, the level loaded, the countdown), its scoring, its end
+// each game mode from its start (the stage chosen, the level loaded, the countdown), its scoring, its end
 // and the value the results show with the cups and gold it pays
 public class ModeTests : ModeTest {
 	string Text(GameObject readout) {

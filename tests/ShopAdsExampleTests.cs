@@ -3,7 +3,7 @@ using MIVEFEN.Ads.Example;
 using UnityEngine;
 using Xunit;
 
-/// <summary> L1: the ad library's examples on the ad layer with no ad network. </summary>
+/// <summary> The ad library's examples on the ad layer with no ad network. </summary>
 public class ShopAdsExampleTests : GameTest {
 	static string Shown(string start) {
 		return Host.GuiTexts.FindLast(text => text.StartsWith(start));

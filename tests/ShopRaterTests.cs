@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary> M14: the rater, asked when the player quits a race to the menu (from the second launch, the second race on). </summary>
+/// <summary> The rater, asked when the player quits a race to the menu (from the second launch, the second race on). </summary>
 public class ShopRaterTests : RaceTest {
 	// from the stage screen: the first stage with the first car, the race started, then quit through the pause
 	// menu; true if the rater window came up instead of the menu

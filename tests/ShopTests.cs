@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary> The menu's garage, shop, video for gold and premium store (M6, M7, M8, M12), reached from the menu screens. </summary>
+/// <summary> The menu's garage, shop, video for gold and premium store, reached from the menu screens. </summary>
 public class ShopTests : MenuTest {
 	static void Escape() {
 		Host.PressKey(KeyCode.Escape);
