@@ -10,8 +10,7 @@ namespace Example {
 			Host.AddScene("Loader", Loader);
 			Host.AddScene("Main", MainMenu);
 			foreach (string level in new[] { "Monza Track", "Canyon Track", "Country Track", "Desert", "Test Track" }) {
-				string name = level;
-				Host.AddScene(name, () => Track(name));
+				Host.AddScene(level, () => Track(level));
 			}
 			Prefabs();
 		}
