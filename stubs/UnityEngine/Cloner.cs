@@ -29,7 +29,7 @@ namespace UnityEngine {
 			}
 			clone.name = source.name + "(Clone)";
 			Engine.WakeAll();
-			return go != null ? (Object)clone : map[comp];
+			return go != null ? clone : map[comp];
 		}
 
 		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map) {
