@@ -187,8 +187,7 @@ public class OptionsTests : MenuTest {
 		Roller roller = MenuController.instance.creditsPage.GetComponentInChildren<Roller>();
 		GameObject credits = roller.transform.parent.Find("CreditsSwipe").gameObject;
 		Swipe(credits, 640f, 100f, 640f, 300f);
-		float y = roller.transform.localPosition.y;
-		Assert.InRange(y, 0.3f, roller.endY - 0.1f);
+		Assert.InRange(roller.transform.localPosition.y, 0.3f, roller.endY - 0.1f);
 		Swipe(credits, 640f, 0f, 640f, 720f); // past the end of the text
 		Swipe(credits, 640f, 0f, 640f, 720f);
 		Assert.Equal(roller.endY, roller.transform.localPosition.y);
