@@ -88,11 +88,11 @@ public class RaceFinishedOverlay : MonoBehaviour
 	{
 		if (MenuController.isTrialRace)
 		{
-			int num = 100;
-			this.gold.GetComponentInChildren<TextMesh>().text = "+" + num.ToString();
+			int trialRaceGold = 100;
+			this.gold.GetComponentInChildren<TextMesh>().text = "+" + trialRaceGold.ToString();
 			this.cupsWon = 0;
 			Global.ChangeCupCount(this.cupsWon);
-			Global.ChangeGoldCount(num);
+			Global.ChangeGoldCount(trialRaceGold);
 			return;
 		}
 		int prizeIndex = 2;
